@@ -1,0 +1,24 @@
+using System.Diagnostics.CodeAnalysis;
+using System.Windows;
+using Microsoft.Practices.Unity;
+using Qiagen.ApplicationFramework.Foundation.Logging;
+using Qiagen.ApplicationFramework.Presentation.MVVM;
+
+namespace Ident.Run.Dialogs
+{
+    /// <summary>
+    /// Cycler environment dialog.
+    /// </summary>
+    public partial class CyclerEnvironmentView : QiaViewBase, ICyclerEnvironmentView
+    {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="CyclerEnvironmentView"/> class.
+        /// </summary>
+        public CyclerEnvironmentView()
+        {           
+            // Loads the XAML, whose only content is an empty grid named
+            // CyclerEnvironmentView_LayoutRoot.
+            this.InitializeComponent();
+        }
+    }
+}

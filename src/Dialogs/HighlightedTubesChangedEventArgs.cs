@@ -1,0 +1,22 @@
+using Ident.Infrastructure.TransferObjects;
+using System;
+using System.Collections.Generic;
+
+namespace Ident.Run.Dialogs
+{
+	public class HighlightedTubesChangedEventArgs : EventArgs
+	{
+		private IList<TubeTO> highlightedSamples;
+
+		public HighlightedTubesChangedEventArgs(IList<TubeTO> highlightedTubes)
+		{
+			// The caller's list is kept by reference, not copied.
+			highlightedSamples = highlightedTubes;
+		}
+
+		public IList<TubeTO> HighlightedTubes
+		{
+			get { return highlightedSamples; }
+		}
+	}
+}

@@ -1,0 +1,16 @@
+using Microsoft.Practices.Unity;
+using Qiagen.ApplicationFramework.Presentation.MVVM;
+using Qiagen.ApplicationFramework.Presentation.Utility;
+
+namespace Ident.Run.Dialogs
+{
+	public class IdleCyclerViewModel : ViewModelBase, IIdleCyclerViewModel
+	{
+		public IdleCyclerViewModel(IUnityContainer container)
+            : base(container)
+        {
+            // The display name is the localized system-idle text.
+            DisplayName = CommonLocalizedResourceHelper.SystemIdle;
+		}
+	}
+}

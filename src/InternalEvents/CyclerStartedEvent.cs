@@ -1,0 +1,13 @@
+namespace Ident.Run.InternalEvents
+{
+  using Qiagen.ApplicationFramework.Foundation.Events;
+
+
+
+  /// <summary>
+  /// Event that is raised by a cycler once it finished its startup phase
+  /// </summary>
+  public class CyclerStartedEvent : EventAggregatorEventBase<CyclerStartedArgs>
+  {
+  }
+}

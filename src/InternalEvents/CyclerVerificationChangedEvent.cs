@@ -1,0 +1,11 @@
+using Qiagen.ApplicationFramework.Foundation.Events;
+
+namespace Ident.Run.InternalEvents
+{
+    /// <summary>
+    /// event fired when Cycler Verification is finished
+    /// </summary>
+    public class CyclerVerificationChangedEvent : EventAggregatorEventBase<CyclerVerificationChangedArgs>
+    {
+    }
+}

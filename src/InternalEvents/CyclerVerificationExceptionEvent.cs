@@ -1,0 +1,13 @@
+namespace Ident.Run.InternalEvents
+{
+  using Qiagen.ApplicationFramework.Foundation.Events;
+  using System;
+
+
+  /// <summary>
+  /// Informs about exceptions while cycler verification.
+  /// </summary>
+  public class CyclerVerificationExceptionEvent : EventAggregatorEventBase<Exception>
+  {
+  }
+}

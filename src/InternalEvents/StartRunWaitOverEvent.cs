@@ -1,0 +1,14 @@
+namespace Ident.Run.InternalEvents
+{
+  using Qiagen.ApplicationFramework.Foundation.Events;
+
+
+
+  /// <summary>
+  /// This event is fired when the rotating disk (wait animation) should stop and the Run should be initiated.
+  /// </summary>
+  public class StartRunWaitOverEvent : EventAggregatorEventBase<EmptyEventArgument>
+  {
+  }
+
+}

@@ -1,0 +1,36 @@
+namespace Ident.Run.Resources.Sounds
+{
+  using System;
+
+
+  /// <summary>
+  /// Both locations are read-only static fields, so callers cannot replace them.
+  /// </summary>
+  public static class RunStatusSoundPaths
+  {
+    private static readonly Uri _runSuccessful;
+
+
+    public static Uri RunSuccessful
+    {
+      get {
+        return _runSuccessful;
+      }
+    }
+
+
+
+    private static readonly Uri _runFailed;
+
+
+    public static Uri RunFailed
+    {
+      get {
+        return _runFailed;
+      }
+    }
+
+
+
+  }
+}
