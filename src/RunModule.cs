@@ -4,7 +4,8 @@ using System.Configuration;
 using System.Globalization;
 
 using Microsoft.Practices.Composite.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Lifetime;
 using Ralsatra.ApplicationFramework.Foundation;
 using Ralsatra.ApplicationFramework.Foundation.Logging;
 using Ralsatra.ApplicationFramework.Presentation.Utility;

@@ -2,7 +2,7 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Controls;
-using Qiagen.ApplicationFramework.Presentation.MVVM;
+using Ralsatra.ApplicationFramework.Presentation.MVVM;
 
 namespace Ident.Run.Dialogs
 {

@@ -6,15 +6,17 @@ using Ident.Infrastructure.Utility;
 using Ident.ObjectModel.DataTypes;
 using Ident.ObjectModel.Profiles.Assay.Run;
 using Ident.Run.InternalEvents;
+using Ident.Run.Services.CyclerService.Acquisition.Events;
+using Ident.Run.Services.PatientDatabaseService.Events;
 using Ident.Run.Resources;
 using Microsoft.Practices.Composite.Events;
 using Microsoft.Practices.Composite.Presentation.Events;
-using Microsoft.Practices.Unity;
-using Qiagen.ApplicationFramework.Foundation.Exceptions;
-using Qiagen.ApplicationFramework.Foundation.Security;
-using Qiagen.ApplicationFramework.Presentation.Commands;
-using Qiagen.ApplicationFramework.Presentation.Dialogs;
-using Qiagen.ApplicationFramework.Presentation.MVVM;
+using Unity;
+using Ralsatra.ApplicationFramework.Foundation.Exceptions;
+using Ralsatra.ApplicationFramework.Foundation.Security;
+using Ralsatra.ApplicationFramework.Presentation.Commands;
+using Ralsatra.ApplicationFramework.Presentation.Dialogs;
+using Ralsatra.ApplicationFramework.Presentation.MVVM;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -76,12 +78,12 @@ namespace Ident.Run.Dialogs {
             this.sessionController = sessionController;
         }
 
-        /* This method throws a QiagenException if it is called before the initialize() method has been called!
+        /* This method throws a RalsatraException if it is called before the initialize() method has been called!
          * This encourages the caller to always call the initialize() method*/
         protected override void OnPrepare() {
 
             if (!initialized) {
-                throw new QiagenException(new Qiagen.ApplicationFramework.Internationalization.QiagenMessage(Ident.Run.Resources.ErrorMessages.MessageKeys.ViewModelNotInitialized, new object[] { DisplayName }));
+                throw new RalsatraException(new Ralsatra.ApplicationFramework.Internationalization.RalsatraMessage(Ident.Run.Resources.ErrorMessages.MessageKeys.ViewModelNotInitialized, new object[] { DisplayName }));
             }
 
             // The filters compare against currentCycler when each event arrives, so only events
@@ -522,17 +524,17 @@ namespace Ident.Run.Dialogs {
 
         private void CreateLocalCommands() {
 
-            StopProcessCommand = new QiagenCommand(this, OnStopProcessCommand, OnStopProcessCommandCanExecute);
-            ReleaseCyclerCommand = new QiagenCommand(this, OnReleaseCyclerCommand, OnReleaseCyclerCommandCanExecute);
-            AutoScaleRequestedCommand = new QiagenCommand(this, OnAutoScaleRequestedCommand, OnAutoScaleRequestedCommandCanExecute);
-            ZoomResetRequestedCommand = new QiagenCommand(this, OnZoomResetRequestedCommand, OnZoomResetRequestedCommandCanExecute);
+            StopProcessCommand = new RalsatraCommand(this, OnStopProcessCommand, OnStopProcessCommandCanExecute);
+            ReleaseCyclerCommand = new RalsatraCommand(this, OnReleaseCyclerCommand, OnReleaseCyclerCommandCanExecute);
+            AutoScaleRequestedCommand = new RalsatraCommand(this, OnAutoScaleRequestedCommand, OnAutoScaleRequestedCommandCanExecute);
+            ZoomResetRequestedCommand = new RalsatraCommand(this, OnZoomResetRequestedCommand, OnZoomResetRequestedCommandCanExecute);
         }
 
-        public QiagenCommand StopProcessCommand { get; private set; }
+        public RalsatraCommand StopProcessCommand { get; private set; }
         private void OnStopProcessCommand(EmptyCommandArgument obj) {
 
             // Any answer other than OK aborts without touching the process.
-            if (Container.Resolve<IConfirmationDialogViewModel>().ShowConfirmation(new Qiagen.ApplicationFramework.Internationalization.QiagenMessage(Ident.Run.Resources.Messages.MessageKeys.CurveProgressViewModel_CancelProcessConfirmation_Text), Ident.Run.Resources.Messages.CurveProgressViewModel_CancelProcessConfirmation_Header) != MessageBoxResult.OK) {
+            if (Container.Resolve<IConfirmationDialogViewModel>().ShowConfirmation(new Ralsatra.ApplicationFramework.Internationalization.RalsatraMessage(Ident.Run.Resources.Messages.MessageKeys.CurveProgressViewModel_CancelProcessConfirmation_Text), Ident.Run.Resources.Messages.CurveProgressViewModel_CancelProcessConfirmation_Header) != MessageBoxResult.OK) {
                 return;
             }
 
@@ -542,7 +544,7 @@ namespace Ident.Run.Dialogs {
                 //Should not happen
 
                 //Inform user
-                Container.Resolve<IInformationDialogViewModel>().ShowInformation(new Qiagen.ApplicationFramework.Internationalization.QiagenMessage(Ident.Run.Resources.Messages.MessageKeys.CurveProgressViewModel_CancelNotPossibleInformation_Text_msg), Ident.Run.Resources.Messages.CurveProgressViewModel_CancelNotPossibleInformation_Header);
+                Container.Resolve<IInformationDialogViewModel>().ShowInformation(new Ralsatra.ApplicationFramework.Internationalization.RalsatraMessage(Ident.Run.Resources.Messages.MessageKeys.CurveProgressViewModel_CancelNotPossibleInformation_Text_msg), Ident.Run.Resources.Messages.CurveProgressViewModel_CancelNotPossibleInformation_Header);
                 return;
             }
 
@@ -562,7 +564,7 @@ namespace Ident.Run.Dialogs {
             return IsProcessRunning && !processCancellationInitiated && !IsAnalysisRunning && sessionController.CurrentUserHasPermission(UserPermissions.Identifier.Command_Stop);
         }
 
-        public QiagenCommand ReleaseCyclerCommand { get; private set; }
+        public RalsatraCommand ReleaseCyclerCommand { get; private set; }
         private void OnReleaseCyclerCommand(EmptyCommandArgument obj) {
 
             CheckWhetherApprovalInProgressEventArgs ev = new CheckWhetherApprovalInProgressEventArgs();
@@ -583,7 +585,7 @@ namespace Ident.Run.Dialogs {
         }
 
 
-        public QiagenCommand AutoScaleRequestedCommand { get; private set; }
+        public RalsatraCommand AutoScaleRequestedCommand { get; private set; }
         private void OnAutoScaleRequestedCommand(EmptyCommandArgument parameter) {
             OnAutoScaleRequested();
         }
@@ -606,7 +608,7 @@ namespace Ident.Run.Dialogs {
         /// </summary>
         public event EventHandler AutoScaleRequested;
 
-        public QiagenCommand ZoomResetRequestedCommand { get; private set; }
+        public RalsatraCommand ZoomResetRequestedCommand { get; private set; }
 
         private void OnZoomResetRequestedCommand(EmptyCommandArgument parameter) {
             OnZoomRequested();

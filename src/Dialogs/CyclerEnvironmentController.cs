@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Practices.Composite.Events;
 using Ident.Infrastructure.Interfaces;
-using Qiagen.ApplicationFramework.Foundation.Extensions;
-using Qiagen.ApplicationFramework.Foundation.Logging;
-using Qiagen.ApplicationFramework.Foundation.Services;
+using Ralsatra.ApplicationFramework.Foundation.Extensions;
+using Ralsatra.ApplicationFramework.Foundation.Logging;
+using Ralsatra.ApplicationFramework.Foundation.Services;
 using Ident.Run.Resources;
 
 namespace Ident.Run.Dialogs
@@ -22,7 +22,7 @@ namespace Ident.Run.Dialogs
         private bool mInitialized;
         private string mInstrumentSerialNumber;
 
-        public CyclerEnvironmentController(IEventAggregator eventAggregator, IQiagenLoggerFacade logger, IProcessDispatcher processDispatcher) : 
+        public CyclerEnvironmentController(IEventAggregator eventAggregator, IRalsatraLoggerFacade logger, IProcessDispatcher processDispatcher) : 
             base(eventAggregator, logger)
         {
             _selectedTubes = new List<int>();

@@ -1,8 +1,8 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
-using Microsoft.Practices.Unity;
-using Qiagen.ApplicationFramework.Foundation.Logging;
-using Qiagen.ApplicationFramework.Presentation.MVVM;
+using Unity;
+using Ralsatra.ApplicationFramework.Foundation.Logging;
+using Ralsatra.ApplicationFramework.Presentation.MVVM;
 
 namespace Ident.Run.Dialogs
 {

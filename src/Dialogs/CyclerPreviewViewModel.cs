@@ -8,7 +8,7 @@ using System.Text.RegularExpressions;
 
 using Microsoft.Practices.Composite.Events;
 using Microsoft.Practices.Composite.Presentation.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 using Ralsatra.ApplicationFramework.Foundation.Logging;
 using Ralsatra.ApplicationFramework.Presentation;
@@ -38,7 +38,7 @@ namespace Ident.Run.Dialogs
         {
             CreateLocalCommands();
 
-            DisplayName = Resources.CyclerPreviewViewModel_DisplayName;
+            DisplayName = Resources.Labels.CyclerPreviewViewModel_DisplayName;
 
             this.eventAggregator = eventAggregator;
             this.connectedCyclerManagement = connectedCyclerManagement;

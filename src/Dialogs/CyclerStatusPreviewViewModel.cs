@@ -6,7 +6,7 @@ using Ident.Infrastructure.Interfaces;
 using Ident.ObjectModel.DataTypes;
 using Microsoft.Practices.Composite.Events;
 using Microsoft.Practices.Composite.Presentation.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using Ralsatra.ApplicationFramework.Foundation.Logging;
 using Ralsatra.ApplicationFramework.Presentation.MVVM;
 using System;

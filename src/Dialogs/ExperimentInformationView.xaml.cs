@@ -1,5 +1,5 @@
 using Ident.Run.Dialogs;
-using Qiagen.ApplicationFramework.Presentation.MVVM;
+using Ralsatra.ApplicationFramework.Presentation.MVVM;
 
 namespace Ident.Run.Dialogs
 {

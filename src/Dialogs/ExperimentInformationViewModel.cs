@@ -2,8 +2,8 @@
 
 using Ident.Run.Resources;
 using Ident.Run.Services;
-using Qiagen.ApplicationFramework.Presentation.MVVM;
-using Microsoft.Practices.Unity;
+using Ralsatra.ApplicationFramework.Presentation.MVVM;
+using Unity;
 using Ident.Infrastructure.Interfaces;
 
 #endregion

@@ -1,9 +1,9 @@
 #region References
 
 using System;
-using Qiagen.ApplicationFramework.Presentation.MVVM;
-using Microsoft.Practices.Unity;
-using Qiagen.ApplicationFramework.Foundation.Security;
+using Ralsatra.ApplicationFramework.Presentation.MVVM;
+using Unity;
+using Ralsatra.ApplicationFramework.Foundation.Security;
 using Ident.Run.Resources;
 using Ident.Infrastructure.TransferObjects;
 using Ident.Run.Services;
@@ -12,14 +12,14 @@ using Ident.Infrastructure.Interfaces.ApplicationSettings;
 using Ident.Infrastructure.Interfaces.Plugins.ReusableResults;
 using Ident.ObjectModel.Profiles.Assay;
 using System.Collections.Generic;
-using Qiagen.ApplicationFramework.Foundation.Exceptions;
-using Ident.Run.Resources.ErrorMessages;
-using Qiagen.ApplicationFramework.Foundation.Data;
+using Ralsatra.ApplicationFramework.Foundation.Exceptions;
+using static Ident.Run.Resources.ErrorMessages;
+using Ralsatra.ApplicationFramework.Foundation.Data;
 using System.Linq;
 using Ident.ObjectModel.Experiments;
 using System.Globalization;
 using System.Text;
-using Qiagen.ApplicationFramework.Internationalization;
+using Ralsatra.ApplicationFramework.Internationalization;
 
 #endregion
 
@@ -77,7 +77,7 @@ namespace Ident.Run.Dialogs
             {
                 // Preparation reads from the controller, so Initialize must have been called
                 // first.
-                throw new QiagenException(new QiagenMessage(MessageKeys.ExperimentSummaryView_NotInitialized));
+                throw new RalsatraException(new RalsatraMessage(MessageKeys.ExperimentSummaryView_NotInitialized));
             }
 
             ExperimentSummary = mController.ProcessController.GetExperimentSummary;
@@ -248,7 +248,7 @@ namespace Ident.Run.Dialogs
         private void CanAssaysBePendingAfterRun()
         {
             var str = new StringBuilder();
-            var messageList = new List<QiagenMessage>();
+            var messageList = new List<RalsatraMessage>();
             
             // All repository reads for the assessment share this unit of work, which is disposed
             // after the messages are built.
@@ -267,7 +267,7 @@ namespace Ident.Run.Dialogs
 
                     // Messages from all assays are gathered first, so duplicates across assays can
                     // be removed in one pass.
-                    foreach (QiagenMessage message in messages)
+                    foreach (RalsatraMessage message in messages)
                     {
                         messageList.Add(message);
                     }

@@ -12,20 +12,21 @@ namespace Ident.Run.Dialogs
     using Ident.ObjectModel.AuditTrail;
     using Ident.ObjectModel.DataTypes;
     using Ident.Run.InternalEvents;
+    using Ident.Run.Services.CyclerService.Events;
     using Ident.Run.Resources;
     using Microsoft.Practices.Composite.Events;
-    using Microsoft.Practices.Unity;
-    using Qiagen.ApplicationFramework.Foundation.Data;
-    using Qiagen.ApplicationFramework.Foundation.Logging;
-    using Qiagen.ApplicationFramework.Foundation.Security;
-    using Qiagen.ApplicationFramework.Foundation.Utility.Collections;
-    using Qiagen.ApplicationFramework.Foundation.Utility.Wrappers;
-    using Qiagen.ApplicationFramework.Internationalization;
-    using Qiagen.ApplicationFramework.Presentation.Commands;
-    using Qiagen.ApplicationFramework.Presentation.Dialogs;
-    using Qiagen.ApplicationFramework.Presentation.Dialogs.Security;
-    using Qiagen.ApplicationFramework.Presentation.Events;
-    using Qiagen.ApplicationFramework.Presentation.MVVM;
+    using Unity;
+    using Ralsatra.ApplicationFramework.Foundation.Data;
+    using Ralsatra.ApplicationFramework.Foundation.Logging;
+    using Ralsatra.ApplicationFramework.Foundation.Security;
+    using Ralsatra.ApplicationFramework.Foundation.Utility.Collections;
+    using Ralsatra.ApplicationFramework.Foundation.Utility.Wrappers;
+    using Ralsatra.ApplicationFramework.Internationalization;
+    using Ralsatra.ApplicationFramework.Presentation.Commands;
+    using Ralsatra.ApplicationFramework.Presentation.Dialogs;
+    using Ralsatra.ApplicationFramework.Presentation.Dialogs.Security;
+    using Ralsatra.ApplicationFramework.Presentation.Events;
+    using Ralsatra.ApplicationFramework.Presentation.MVVM;
     using Qiagen.QiaAuth.Model;
     using Qiagen.QiaAuth.Services;
     using Qiagen.Theme.Utility;
@@ -44,7 +45,7 @@ namespace Ident.Run.Dialogs
 
         private ICyclerEnvironmentController cyclerEnvironmentController;
 
-        private IQiagenLoggerFacade logger;
+        private IRalsatraLoggerFacade logger;
 
         private bool isInitialized;
         private bool canApprovalInProcess;
@@ -55,7 +56,7 @@ namespace Ident.Run.Dialogs
         private string password;
         private string passwordValidationMessage;
         private string approvalValidationMessage;
-        private IQiagenObservableCollection<MessageItem> messages;
+        private IRalsatraObservableCollection<MessageItem> messages;
         private bool isCapsLocked;
 
         private RunSummaryTO runSummary;
@@ -78,7 +79,7 @@ namespace Ident.Run.Dialogs
 
             this.systemConstantsService = systemConstantsService;
             this.controller = sessionController;
-            this.Messages = new QiagenObservableCollection<MessageItem>();
+            this.Messages = new RalsatraObservableCollection<MessageItem>();
 
             // The backing fields are set directly, not through the Password setter. The setter
             // calls CheckErrorsAndWarnings, which reads IsSignatureEnabled and so dereferences
@@ -132,7 +133,7 @@ namespace Ident.Run.Dialogs
             }
         }
 
-        public IQiagenObservableCollection<MessageItem> Messages
+        public IRalsatraObservableCollection<MessageItem> Messages
         {
             get
             {
@@ -306,7 +307,7 @@ namespace Ident.Run.Dialogs
                 // When approval is already in process, this message is shown and the
                 // go-to-approval command stays disabled, because its CanExecute requires
                 // canApprovalInProcess to be false.
-                this.ApprovalValidationMessage = new QiagenMessage(ErrorMessages.MessageKeys.FinishRunViewModel_ApprovalInProcess).ToString();
+                this.ApprovalValidationMessage = new RalsatraMessage(ErrorMessages.MessageKeys.FinishRunViewModel_ApprovalInProcess).ToString();
             }
         }
 
@@ -373,7 +374,7 @@ namespace Ident.Run.Dialogs
             // password stays valid whatever its content.
             if (string.IsNullOrEmpty(this.Password) && this.IsSignatureEnabled)
             {
-                var passwordError = new InfoMessageItem(new QiagenMessage(Ident.Run.Resources.Messages.MessageKeys.FinishRunViewModel_EmptyPassword));
+                var passwordError = new InfoMessageItem(new RalsatraMessage(Ident.Run.Resources.Messages.MessageKeys.FinishRunViewModel_EmptyPassword));
                 this.PasswordValidationMessage = passwordError.MessageOnly;
                 this.IsPasswordValid = false;
 
@@ -420,7 +421,7 @@ namespace Ident.Run.Dialogs
         private void Release(bool gotoApproval)
         {
             // Built before the release, while runSummary still describes this run.
-            var loggerMessage = new QiagenMessage(LogMessages.MessageKeys.RunView_Release, this.CyclerName);
+            var loggerMessage = new RalsatraMessage(LogMessages.MessageKeys.RunView_Release, this.CyclerName);
 
             if (this.IsSignatureEnabled)
             {
@@ -464,7 +465,7 @@ namespace Ident.Run.Dialogs
                             this.PasswordEnteredManytimesMessage();
 
                             this.Container.Resolve<IDeactivatedUserDialogViewModel>().ShowDialog(
-                                new QiagenMessage(ErrorMessages.MessageKeys.FinishRunViewModel_WrongPasswordEnteredTooManyTimes_msg),
+                                new RalsatraMessage(ErrorMessages.MessageKeys.FinishRunViewModel_WrongPasswordEnteredTooManyTimes_msg),
                                 userName);
 
                             this.DialogResult = MessageBoxResult.Cancel;
@@ -512,7 +513,7 @@ namespace Ident.Run.Dialogs
                 }
             }
 
-            this.GetLogger().Log(QiagenLogLevel.Notification, QiagenLogCategory.User, loggerMessage);
+            this.GetLogger().Log(RalsatraLogLevel.Notification, RalsatraLogCategory.User, loggerMessage);
 
             // isTracking is set to true on every branch that did not release the run here (invalid
             // password, expired password, locked out, deactivated). That keeps approval navigation
@@ -535,7 +536,7 @@ namespace Ident.Run.Dialogs
             {
                 using (IGenericTransaction transaction = unitOfWork.StartTransaction())
                 {
-                    var auditTrailMessage = new QiagenMessage(
+                    var auditTrailMessage = new RalsatraMessage(
                         LogMessages.MessageKeys.FinishRunViewModel_AuditTrail_UserDeactivated,
                         this.controller.CurrentSession.CurrentUser.UserName);
                     this.Container.Resolve<IIdentAuditTrailLogger>().Log(AuditTrailContext.Login, auditTrailMessage, this.runSummary.ExperimentId, this.runSummary.ExperimentName, false);
@@ -544,7 +545,7 @@ namespace Ident.Run.Dialogs
             }
 
             this.Container.Resolve<IDeactivatedUserDialogViewModel>().ShowDialog(
-                new QiagenMessage(ErrorMessages.MessageKeys.FinishRunViewModel_UserDeactivated),
+                new RalsatraMessage(ErrorMessages.MessageKeys.FinishRunViewModel_UserDeactivated),
                 userName);
 
             // Marks this dialog as cancelled. The caller then closes it and ends the session.
@@ -560,7 +561,7 @@ namespace Ident.Run.Dialogs
             {
                 using (IGenericTransaction transaction = unitOfWork.StartTransaction())
                 {
-                    var auditTrailMessage = new QiagenMessage(LogMessages.MessageKeys.FinishRunViewModel_AuditTrail_PasswordEnteredWrongTooManyTimes_msg, this.controller.CurrentSession.CurrentUser.UserName);
+                    var auditTrailMessage = new RalsatraMessage(LogMessages.MessageKeys.FinishRunViewModel_AuditTrail_PasswordEnteredWrongTooManyTimes_msg, this.controller.CurrentSession.CurrentUser.UserName);
                     this.Container.Resolve<IIdentAuditTrailLogger>().Log(AuditTrailContext.Login, auditTrailMessage, this.runSummary.ExperimentId, this.runSummary.ExperimentName, false);
                     transaction.Commit();
                 }
@@ -616,7 +617,7 @@ namespace Ident.Run.Dialogs
                     // message.
                     var worklistName = this.Container.Resolve<IExperimentRepository>().GetByName(this.runSummary.ExperimentName).WorklistName;
 
-                    var auditTrailMessage = new QiagenMessage(LogMessages.MessageKeys.FinishRunViewModel_AuditTrail_InvalidPassword, this.runSummary.ExperimentName, worklistName, this.runSummary.CyclerName, userName);
+                    var auditTrailMessage = new RalsatraMessage(LogMessages.MessageKeys.FinishRunViewModel_AuditTrail_InvalidPassword, this.runSummary.ExperimentName, worklistName, this.runSummary.CyclerName, userName);
 
                     this.Container.Resolve<IIdentAuditTrailLogger>()
                         .Log(AuditTrailContext.Login, auditTrailMessage, this.runSummary.ExperimentId, this.runSummary.ExperimentName, false);
@@ -625,7 +626,7 @@ namespace Ident.Run.Dialogs
             }
 
             this.Container.Resolve<IErrorDialogViewModel>().ShowError(
-                new QiagenMessage(ErrorMessages.MessageKeys.FinishRunViewModel_InvalidPassword),
+                new RalsatraMessage(ErrorMessages.MessageKeys.FinishRunViewModel_InvalidPassword),
                 ErrorMessages.FinishRunViewModel_ErrorCaption);
 
             // Raises ClearPasswordField so subscribers can clear the rejected password from the
@@ -641,8 +642,8 @@ namespace Ident.Run.Dialogs
             // The navigation is logged first. Then the switch to the approval environment is
             // requested, and then the run's name, start time and finish time are published for
             // approval.
-            var loggerMessage = new QiagenMessage(LogMessages.MessageKeys.RunView_ReleaseApproval);
-            this.GetLogger().Log(QiagenLogLevel.Notification, QiagenLogCategory.User, loggerMessage);
+            var loggerMessage = new RalsatraMessage(LogMessages.MessageKeys.RunView_ReleaseApproval);
+            this.GetLogger().Log(RalsatraLogLevel.Notification, RalsatraLogCategory.User, loggerMessage);
             this.eventAggregator.GetEvent<EnvironmentNavigationRequestEvent>().Publish(new EnvironmentNavigationRequestEventArgs(Environmental.Approval.ToString()));
             var eventParameters = new ProceedToApprovalAfterRunReleaseEventArgs { ExperimentName = this.runSummary.ExperimentName, StartTime = this.runSummary.StartTime, FinishTime = this.runSummary.FinishTime };
             this.eventAggregator.GetEvent<ProceedToApprovalAfterRunReleaseEvent>().Publish(eventParameters);
@@ -654,14 +655,14 @@ namespace Ident.Run.Dialogs
 
         private void CreateLocalCommands()
         {
-            this.ReleaseCommand = new QiagenCommand(this, this.OnReleaseCommand, this.OnReleaseCommandCanExecute);
-            this.ReleaseAndGoToApprovalCommand = new QiagenCommand(this, this.OnReleaseAndGoToApprovalCommand, this.OnReleaseAndGoToApprovalCommandCanExecute);
+            this.ReleaseCommand = new RalsatraCommand(this, this.OnReleaseCommand, this.OnReleaseCommandCanExecute);
+            this.ReleaseAndGoToApprovalCommand = new RalsatraCommand(this, this.OnReleaseAndGoToApprovalCommand, this.OnReleaseAndGoToApprovalCommandCanExecute);
         }
 
         /// <summary>
         /// Gets ReleaseCommand
         /// </summary>
-        public QiagenCommand ReleaseCommand { get; private set; }
+        public RalsatraCommand ReleaseCommand { get; private set; }
 
         /// <summary>
         /// Code to execute to run the ReleaseCommand
@@ -705,7 +706,7 @@ namespace Ident.Run.Dialogs
         /// <summary>
         /// Gets ReleaseAndGoToApprovalCommand
         /// </summary>
-        public QiagenCommand ReleaseAndGoToApprovalCommand { get; private set; }
+        public RalsatraCommand ReleaseAndGoToApprovalCommand { get; private set; }
 
         /// <summary>
         /// Code to execute to run the ReleaseAndGoToApprovalCommand
@@ -725,7 +726,7 @@ namespace Ident.Run.Dialogs
             // mode.
             if (this.cyclerEnvironmentController.ProcessController.ExperimentApplicationMode != this.controller.CurrentSession.Mode)
             {
-                this.ApprovalValidationMessage = new QiagenMessage(
+                this.ApprovalValidationMessage = new RalsatraMessage(
                     ErrorMessages.MessageKeys.FinishRunViewModel_IncorrectApplicationMode,
                     this.cyclerEnvironmentController.ProcessController.ExperimentApplicationMode.DisplayName).ToStringUI();
                 return false;

@@ -1,6 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
-using Qiagen.ApplicationFramework.Presentation.MVVM;
+using Ralsatra.ApplicationFramework.Presentation.MVVM;
 
 namespace Ident.Run.Dialogs
 {

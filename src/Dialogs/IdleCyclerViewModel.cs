@@ -1,6 +1,6 @@
-using Microsoft.Practices.Unity;
-using Qiagen.ApplicationFramework.Presentation.MVVM;
-using Qiagen.ApplicationFramework.Presentation.Utility;
+using Unity;
+using Ralsatra.ApplicationFramework.Presentation.MVVM;
+using Ralsatra.ApplicationFramework.Presentation.Utility;
 
 namespace Ident.Run.Dialogs
 {

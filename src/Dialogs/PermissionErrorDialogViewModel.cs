@@ -1,8 +1,8 @@
 using Microsoft.Practices.Composite.Regions;
-using Microsoft.Practices.Unity;
-using Qiagen.ApplicationFramework.Foundation.Security;
-using Qiagen.ApplicationFramework.Internationalization;
-using Qiagen.ApplicationFramework.Presentation.Dialogs;
+using Unity;
+using Ralsatra.ApplicationFramework.Foundation.Security;
+using Ralsatra.ApplicationFramework.Internationalization;
+using Ralsatra.ApplicationFramework.Presentation.Dialogs;
 using System.ComponentModel;
 using System.Windows;
 
@@ -18,7 +18,7 @@ namespace Ident.Run.Dialogs
 
 		}
 
-		public void ShowError(QiagenMessageBase message, string caption, IRegionManager regionManager, string dialogRegionName, string permissionToCheck)
+		public void ShowError(RalsatraMessageBase message, string caption, IRegionManager regionManager, string dialogRegionName, string permissionToCheck)
 		{
 			// Permission is resolved before the dialog is shown, so the close command's
 			// can-execute state is correct from the start.

@@ -4,8 +4,8 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Qiagen.ApplicationFramework.Presentation.MVVM;
-using Qiagen.ApplicationFramework.Presentation.Utility;
+using Ralsatra.ApplicationFramework.Presentation.MVVM;
+using Ralsatra.ApplicationFramework.Presentation.Utility;
 using Qiagen.Theme.AttachedBehaviors;
 using Xceed.Wpf.DataGrid;
 

@@ -1,16 +1,16 @@
 namespace Ident.Run.Dialogs
 {
     using Ident.Infrastructure.TransferObjects;
-    using Ident.Run.Resources.ErrorMessages;
+    using static Ident.Run.Resources.ErrorMessages;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Linq;
-    using Microsoft.Practices.Unity;
-    using Qiagen.ApplicationFramework.Foundation.Exceptions;
-    using Qiagen.ApplicationFramework.Foundation.Utility.Collections;
-    using Qiagen.ApplicationFramework.Internationalization;
-    using Qiagen.ApplicationFramework.Presentation.MVVM;
+    using Unity;
+    using Ralsatra.ApplicationFramework.Foundation.Exceptions;
+    using Ralsatra.ApplicationFramework.Foundation.Utility.Collections;
+    using Ralsatra.ApplicationFramework.Internationalization;
+    using Ralsatra.ApplicationFramework.Presentation.MVVM;
 
     /// <summary>
     /// View model for TubeListView
@@ -20,7 +20,7 @@ namespace Ident.Run.Dialogs
         /// <summary>
         /// List of all tube rows
         /// </summary>
-        private readonly IQiagenObservableList<TubeTO> tubeListRows;
+        private readonly IRalsatraObservableList<TubeTO> tubeListRows;
 
         /// <summary>
         /// Instance of the Cycler Environment Controller
@@ -47,13 +47,13 @@ namespace Ident.Run.Dialogs
             this.CreateLocalCommands();
             this.DisplayName = Infrastructure.Localization.TubeListView_ViewModel_DisplayName;
 
-            this.tubeListRows = new QiagenObservableList<TubeTO>();
+            this.tubeListRows = new RalsatraObservableList<TubeTO>();
         }
 
         /// <summary>
         /// Gets a collection of all tube rows
         /// </summary>
-        public IQiagenObservableList<TubeTO> TubeListRows
+        public IRalsatraObservableList<TubeTO> TubeListRows
         {
             get
             {
@@ -84,7 +84,7 @@ namespace Ident.Run.Dialogs
             // the controller it sets.
             if (!this.isInitialized)
             {
-                throw new QiagenException(new QiagenMessage(MessageKeys.ViewModelNotInitialized, this.DisplayName));
+                throw new RalsatraException(new RalsatraMessage(MessageKeys.ViewModelNotInitialized, this.DisplayName));
             }
 
             // These handlers are detached in OnRelease, so the controller holds no reference to a
@@ -122,7 +122,7 @@ namespace Ident.Run.Dialogs
         {
             if (controller == null)
             {
-                throw new QiagenException(new QiagenMessage(MessageKeys.TubeListView_CyclerEnvironmentControllerInvalid));
+                throw new RalsatraException(new RalsatraMessage(MessageKeys.TubeListView_CyclerEnvironmentControllerInvalid));
             }
 
             // The flag is set only after a non-null controller is stored, so a failed Initialize

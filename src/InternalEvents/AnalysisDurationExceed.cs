@@ -1,7 +1,7 @@
 namespace Ident.Run.InternalEvents
 {
     using Ident.ObjectModel.Instrument;
-    using Qiagen.ApplicationFramework.Foundation.Events;
+    using Ralsatra.ApplicationFramework.Foundation.Events;
     using System;
 
     /// <summary>

@@ -1,6 +1,6 @@
 namespace Ident.Run.InternalEvents
 {
-    using Qiagen.ApplicationFramework.Foundation.Events;
+    using Ralsatra.ApplicationFramework.Foundation.Events;
 
     /// <summary>
     /// Event that is raised by a cycler once it started its analysis.

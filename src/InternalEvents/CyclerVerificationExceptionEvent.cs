@@ -1,6 +1,6 @@
 namespace Ident.Run.InternalEvents
 {
-  using Qiagen.ApplicationFramework.Foundation.Events;
+  using Ralsatra.ApplicationFramework.Foundation.Events;
   using System;
 
 

@@ -395,427 +395,427 @@ namespace Ident.Run.Resources {
         
         public class MessageKeys {
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey connectedCyclerManagement_CyclerVerificationExceptionOccure_msg;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey connectedCyclerManagement_CyclerVerificationExceptionOccure_msg;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey cyclerManagement_RegisteredCycler_adt;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey cyclerManagement_RegisteredCycler_adt;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey cyclerManagement_RemovedCycler_adt;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey cyclerManagement_RemovedCycler_adt;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey cyclerManagement_VerificationDisabled_adt;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey cyclerManagement_VerificationDisabled_adt;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey cyclerManagement_VerificationEnabled_adt;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey cyclerManagement_VerificationEnabled_adt;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey finishRunViewModel_AuditTrail_InvalidPassword;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey finishRunViewModel_AuditTrail_InvalidPassword;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey finishRunViewModel_AuditTrail_PasswordEnteredWrongTooManyTimes_msg;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey finishRunViewModel_AuditTrail_PasswordEnteredWrongTooManyTimes_msg;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey finishRunViewModel_AuditTrail_UserDeactivated;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey finishRunViewModel_AuditTrail_UserDeactivated;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey hwStatusController_DeviceFactory_IncorrectSetup;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey hwStatusController_DeviceFactory_IncorrectSetup;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey hwStatusController_RegisterNewDevice;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey hwStatusController_RegisterNewDevice;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey hwStatusController_RegisterRemovedDevice;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey hwStatusController_RegisterRemovedDevice;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey hwStatusController_UsbComScanner_IncorrectSetup;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey hwStatusController_UsbComScanner_IncorrectSetup;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey processController_Aborted;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey processController_Aborted;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey processController_AcquisitionDone;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey processController_AcquisitionDone;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey processController_AnalysisFailed;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey processController_AnalysisFailed;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey processController_CleanUpDone;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey processController_CleanUpDone;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey processController_CyclerReleased_adt;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey processController_CyclerReleased_adt;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey processController_ExperimentRunReleased_adt;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey processController_ExperimentRunReleased_adt;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey processController_InitDone;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey processController_InitDone;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey processController_MeltAcquireStepCompleted;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey processController_MeltAcquireStepCompleted;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey processController_OTVCommitted;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey processController_OTVCommitted;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey processController_OTVRunCompleted;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey processController_OTVRunCompleted;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey processController_PcrAcquireStepCompleted;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey processController_PcrAcquireStepCompleted;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey processController_ProcessExecFailure;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey processController_ProcessExecFailure;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey processController_ProfileComplete;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey processController_ProfileComplete;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey processController_ProfileStarted;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey processController_ProfileStarted;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey processController_ResumeDuringRun;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey processController_ResumeDuringRun;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey processController_RexFileExportCompleted;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey processController_RexFileExportCompleted;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey processController_RunAborted_adt;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey processController_RunAborted_adt;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey processController_RunComplete;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey processController_RunComplete;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey processController_RunDataSetup;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey processController_RunDataSetup;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey processController_RunFailed_adt;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey processController_RunFailed_adt;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey processController_RunFinished_adt;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey processController_RunFinished_adt;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey processController_RunStarted_adt;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey processController_RunStarted_adt;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey processController_StepComplete;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey processController_StepComplete;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey processController_StepStarted;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey processController_StepStarted;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey processController_SubProfileComplete;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey processController_SubProfileComplete;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey processController_SubProfileStarted;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey processController_SubProfileStarted;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey processController_SuspendDuringRun;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey processController_SuspendDuringRun;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey processController_TemperatureHit;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey processController_TemperatureHit;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey processController_Trace;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey processController_Trace;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey processControllerException_DeviceError;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey processControllerException_DeviceError;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey runModule_FoundSimulatorConfiguration;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey runModule_FoundSimulatorConfiguration;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey runModule_NoSimulatorsConfigured;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey runModule_NoSimulatorsConfigured;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey runView_Release;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey runView_Release;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey runView_ReleaseApproval;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey runView_ReleaseApproval;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey runView_StopRun;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey runView_StopRun;
             
             static MessageKeys() {
-                connectedCyclerManagement_CyclerVerificationExceptionOccure_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ConnectedCyclerManagement_CyclerVerificationExceptionOccure_msg, 420044);
-                cyclerManagement_RegisteredCycler_adt = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.CyclerManagement_RegisteredCycler_adt, 420024);
-                cyclerManagement_RemovedCycler_adt = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.CyclerManagement_RemovedCycler_adt, 420025);
-                cyclerManagement_VerificationDisabled_adt = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.CyclerManagement_VerificationDisabled_adt, 420038);
-                cyclerManagement_VerificationEnabled_adt = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.CyclerManagement_VerificationEnabled_adt, 420039);
-                finishRunViewModel_AuditTrail_InvalidPassword = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.FinishRunViewModel_AuditTrail_InvalidPassword, 420032);
-                finishRunViewModel_AuditTrail_PasswordEnteredWrongTooManyTimes_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.FinishRunViewModel_AuditTrail_PasswordEnteredWrongTooManyTimes_msg, 420037);
-                finishRunViewModel_AuditTrail_UserDeactivated = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.FinishRunViewModel_AuditTrail_UserDeactivated, 420035);
-                hwStatusController_DeviceFactory_IncorrectSetup = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.HWStatusController_DeviceFactory_IncorrectSetup, 420000);
-                hwStatusController_RegisterNewDevice = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.HWStatusController_RegisterNewDevice, 420001);
-                hwStatusController_RegisterRemovedDevice = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.HWStatusController_RegisterRemovedDevice, 420002);
-                hwStatusController_UsbComScanner_IncorrectSetup = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.HWStatusController_UsbComScanner_IncorrectSetup, 420003);
-                processController_Aborted = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_Aborted, 420004);
-                processController_AcquisitionDone = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_AcquisitionDone, 420005);
-                processController_AnalysisFailed = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_AnalysisFailed, 420031);
-                processController_CleanUpDone = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_CleanUpDone, 420006);
-                processController_CyclerReleased_adt = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_CyclerReleased_adt, 420030);
-                processController_ExperimentRunReleased_adt = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_ExperimentRunReleased_adt, 420036);
-                processController_InitDone = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_InitDone, 420007);
-                processController_MeltAcquireStepCompleted = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_MeltAcquireStepCompleted, 420008);
-                processController_OTVCommitted = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_OTVCommitted, 420009);
-                processController_OTVRunCompleted = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_OTVRunCompleted, 420010);
-                processController_PcrAcquireStepCompleted = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_PcrAcquireStepCompleted, 420011);
-                processController_ProcessExecFailure = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_ProcessExecFailure, 420012);
-                processController_ProfileComplete = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_ProfileComplete, 420013);
-                processController_ProfileStarted = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_ProfileStarted, 420014);
-                processController_ResumeDuringRun = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_ResumeDuringRun, 420046);
-                processController_RexFileExportCompleted = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_RexFileExportCompleted, 420015);
-                processController_RunAborted_adt = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_RunAborted_adt, 420026);
-                processController_RunComplete = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_RunComplete, 420040);
-                processController_RunDataSetup = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_RunDataSetup, 420049);
-                processController_RunFailed_adt = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_RunFailed_adt, 420027);
-                processController_RunFinished_adt = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_RunFinished_adt, 420028);
-                processController_RunStarted_adt = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_RunStarted_adt, 420029);
-                processController_StepComplete = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_StepComplete, 420016);
-                processController_StepStarted = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_StepStarted, 420017);
-                processController_SubProfileComplete = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_SubProfileComplete, 420018);
-                processController_SubProfileStarted = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_SubProfileStarted, 420019);
-                processController_SuspendDuringRun = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_SuspendDuringRun, 420045);
-                processController_TemperatureHit = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_TemperatureHit, 420020);
-                processController_Trace = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_Trace, 420021);
-                processControllerException_DeviceError = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessControllerException_DeviceError, 420050);
-                runModule_FoundSimulatorConfiguration = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.RunModule_FoundSimulatorConfiguration, 420022);
-                runModule_NoSimulatorsConfigured = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.RunModule_NoSimulatorsConfigured, 420023);
-                runView_Release = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.RunView_Release, 420041);
-                runView_ReleaseApproval = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.RunView_ReleaseApproval, 420042);
-                runView_StopRun = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.RunView_StopRun, 420043);
+                connectedCyclerManagement_CyclerVerificationExceptionOccure_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ConnectedCyclerManagement_CyclerVerificationExceptionOccure_msg, 420044);
+                cyclerManagement_RegisteredCycler_adt = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.CyclerManagement_RegisteredCycler_adt, 420024);
+                cyclerManagement_RemovedCycler_adt = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.CyclerManagement_RemovedCycler_adt, 420025);
+                cyclerManagement_VerificationDisabled_adt = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.CyclerManagement_VerificationDisabled_adt, 420038);
+                cyclerManagement_VerificationEnabled_adt = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.CyclerManagement_VerificationEnabled_adt, 420039);
+                finishRunViewModel_AuditTrail_InvalidPassword = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.FinishRunViewModel_AuditTrail_InvalidPassword, 420032);
+                finishRunViewModel_AuditTrail_PasswordEnteredWrongTooManyTimes_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.FinishRunViewModel_AuditTrail_PasswordEnteredWrongTooManyTimes_msg, 420037);
+                finishRunViewModel_AuditTrail_UserDeactivated = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.FinishRunViewModel_AuditTrail_UserDeactivated, 420035);
+                hwStatusController_DeviceFactory_IncorrectSetup = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.HWStatusController_DeviceFactory_IncorrectSetup, 420000);
+                hwStatusController_RegisterNewDevice = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.HWStatusController_RegisterNewDevice, 420001);
+                hwStatusController_RegisterRemovedDevice = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.HWStatusController_RegisterRemovedDevice, 420002);
+                hwStatusController_UsbComScanner_IncorrectSetup = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.HWStatusController_UsbComScanner_IncorrectSetup, 420003);
+                processController_Aborted = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_Aborted, 420004);
+                processController_AcquisitionDone = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_AcquisitionDone, 420005);
+                processController_AnalysisFailed = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_AnalysisFailed, 420031);
+                processController_CleanUpDone = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_CleanUpDone, 420006);
+                processController_CyclerReleased_adt = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_CyclerReleased_adt, 420030);
+                processController_ExperimentRunReleased_adt = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_ExperimentRunReleased_adt, 420036);
+                processController_InitDone = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_InitDone, 420007);
+                processController_MeltAcquireStepCompleted = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_MeltAcquireStepCompleted, 420008);
+                processController_OTVCommitted = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_OTVCommitted, 420009);
+                processController_OTVRunCompleted = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_OTVRunCompleted, 420010);
+                processController_PcrAcquireStepCompleted = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_PcrAcquireStepCompleted, 420011);
+                processController_ProcessExecFailure = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_ProcessExecFailure, 420012);
+                processController_ProfileComplete = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_ProfileComplete, 420013);
+                processController_ProfileStarted = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_ProfileStarted, 420014);
+                processController_ResumeDuringRun = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_ResumeDuringRun, 420046);
+                processController_RexFileExportCompleted = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_RexFileExportCompleted, 420015);
+                processController_RunAborted_adt = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_RunAborted_adt, 420026);
+                processController_RunComplete = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_RunComplete, 420040);
+                processController_RunDataSetup = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_RunDataSetup, 420049);
+                processController_RunFailed_adt = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_RunFailed_adt, 420027);
+                processController_RunFinished_adt = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_RunFinished_adt, 420028);
+                processController_RunStarted_adt = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_RunStarted_adt, 420029);
+                processController_StepComplete = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_StepComplete, 420016);
+                processController_StepStarted = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_StepStarted, 420017);
+                processController_SubProfileComplete = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_SubProfileComplete, 420018);
+                processController_SubProfileStarted = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_SubProfileStarted, 420019);
+                processController_SuspendDuringRun = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_SuspendDuringRun, 420045);
+                processController_TemperatureHit = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_TemperatureHit, 420020);
+                processController_Trace = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessController_Trace, 420021);
+                processControllerException_DeviceError = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.ProcessControllerException_DeviceError, 420050);
+                runModule_FoundSimulatorConfiguration = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.RunModule_FoundSimulatorConfiguration, 420022);
+                runModule_NoSimulatorsConfigured = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.RunModule_NoSimulatorsConfigured, 420023);
+                runView_Release = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.RunView_Release, 420041);
+                runView_ReleaseApproval = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.RunView_ReleaseApproval, 420042);
+                runView_StopRun = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(LogMessages.ResourceManager, ResourceNames.RunView_StopRun, 420043);
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ConnectedCyclerManagement_CyclerVerificationExceptionOccure_msg {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ConnectedCyclerManagement_CyclerVerificationExceptionOccure_msg {
                 get {
                     return connectedCyclerManagement_CyclerVerificationExceptionOccure_msg;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey CyclerManagement_RegisteredCycler_adt {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey CyclerManagement_RegisteredCycler_adt {
                 get {
                     return cyclerManagement_RegisteredCycler_adt;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey CyclerManagement_RemovedCycler_adt {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey CyclerManagement_RemovedCycler_adt {
                 get {
                     return cyclerManagement_RemovedCycler_adt;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey CyclerManagement_VerificationDisabled_adt {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey CyclerManagement_VerificationDisabled_adt {
                 get {
                     return cyclerManagement_VerificationDisabled_adt;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey CyclerManagement_VerificationEnabled_adt {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey CyclerManagement_VerificationEnabled_adt {
                 get {
                     return cyclerManagement_VerificationEnabled_adt;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey FinishRunViewModel_AuditTrail_InvalidPassword {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey FinishRunViewModel_AuditTrail_InvalidPassword {
                 get {
                     return finishRunViewModel_AuditTrail_InvalidPassword;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey FinishRunViewModel_AuditTrail_PasswordEnteredWrongTooManyTimes_msg {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey FinishRunViewModel_AuditTrail_PasswordEnteredWrongTooManyTimes_msg {
                 get {
                     return finishRunViewModel_AuditTrail_PasswordEnteredWrongTooManyTimes_msg;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey FinishRunViewModel_AuditTrail_UserDeactivated {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey FinishRunViewModel_AuditTrail_UserDeactivated {
                 get {
                     return finishRunViewModel_AuditTrail_UserDeactivated;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey HWStatusController_DeviceFactory_IncorrectSetup {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey HWStatusController_DeviceFactory_IncorrectSetup {
                 get {
                     return hwStatusController_DeviceFactory_IncorrectSetup;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey HWStatusController_RegisterNewDevice {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey HWStatusController_RegisterNewDevice {
                 get {
                     return hwStatusController_RegisterNewDevice;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey HWStatusController_RegisterRemovedDevice {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey HWStatusController_RegisterRemovedDevice {
                 get {
                     return hwStatusController_RegisterRemovedDevice;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey HWStatusController_UsbComScanner_IncorrectSetup {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey HWStatusController_UsbComScanner_IncorrectSetup {
                 get {
                     return hwStatusController_UsbComScanner_IncorrectSetup;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ProcessController_Aborted {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ProcessController_Aborted {
                 get {
                     return processController_Aborted;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ProcessController_AcquisitionDone {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ProcessController_AcquisitionDone {
                 get {
                     return processController_AcquisitionDone;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ProcessController_AnalysisFailed {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ProcessController_AnalysisFailed {
                 get {
                     return processController_AnalysisFailed;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ProcessController_CleanUpDone {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ProcessController_CleanUpDone {
                 get {
                     return processController_CleanUpDone;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ProcessController_CyclerReleased_adt {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ProcessController_CyclerReleased_adt {
                 get {
                     return processController_CyclerReleased_adt;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ProcessController_ExperimentRunReleased_adt {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ProcessController_ExperimentRunReleased_adt {
                 get {
                     return processController_ExperimentRunReleased_adt;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ProcessController_InitDone {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ProcessController_InitDone {
                 get {
                     return processController_InitDone;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ProcessController_MeltAcquireStepCompleted {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ProcessController_MeltAcquireStepCompleted {
                 get {
                     return processController_MeltAcquireStepCompleted;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ProcessController_OTVCommitted {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ProcessController_OTVCommitted {
                 get {
                     return processController_OTVCommitted;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ProcessController_OTVRunCompleted {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ProcessController_OTVRunCompleted {
                 get {
                     return processController_OTVRunCompleted;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ProcessController_PcrAcquireStepCompleted {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ProcessController_PcrAcquireStepCompleted {
                 get {
                     return processController_PcrAcquireStepCompleted;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ProcessController_ProcessExecFailure {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ProcessController_ProcessExecFailure {
                 get {
                     return processController_ProcessExecFailure;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ProcessController_ProfileComplete {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ProcessController_ProfileComplete {
                 get {
                     return processController_ProfileComplete;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ProcessController_ProfileStarted {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ProcessController_ProfileStarted {
                 get {
                     return processController_ProfileStarted;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ProcessController_ResumeDuringRun {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ProcessController_ResumeDuringRun {
                 get {
                     return processController_ResumeDuringRun;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ProcessController_RexFileExportCompleted {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ProcessController_RexFileExportCompleted {
                 get {
                     return processController_RexFileExportCompleted;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ProcessController_RunAborted_adt {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ProcessController_RunAborted_adt {
                 get {
                     return processController_RunAborted_adt;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ProcessController_RunComplete {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ProcessController_RunComplete {
                 get {
                     return processController_RunComplete;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ProcessController_RunDataSetup {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ProcessController_RunDataSetup {
                 get {
                     return processController_RunDataSetup;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ProcessController_RunFailed_adt {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ProcessController_RunFailed_adt {
                 get {
                     return processController_RunFailed_adt;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ProcessController_RunFinished_adt {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ProcessController_RunFinished_adt {
                 get {
                     return processController_RunFinished_adt;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ProcessController_RunStarted_adt {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ProcessController_RunStarted_adt {
                 get {
                     return processController_RunStarted_adt;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ProcessController_StepComplete {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ProcessController_StepComplete {
                 get {
                     return processController_StepComplete;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ProcessController_StepStarted {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ProcessController_StepStarted {
                 get {
                     return processController_StepStarted;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ProcessController_SubProfileComplete {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ProcessController_SubProfileComplete {
                 get {
                     return processController_SubProfileComplete;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ProcessController_SubProfileStarted {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ProcessController_SubProfileStarted {
                 get {
                     return processController_SubProfileStarted;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ProcessController_SuspendDuringRun {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ProcessController_SuspendDuringRun {
                 get {
                     return processController_SuspendDuringRun;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ProcessController_TemperatureHit {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ProcessController_TemperatureHit {
                 get {
                     return processController_TemperatureHit;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ProcessController_Trace {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ProcessController_Trace {
                 get {
                     return processController_Trace;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ProcessControllerException_DeviceError {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ProcessControllerException_DeviceError {
                 get {
                     return processControllerException_DeviceError;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey RunModule_FoundSimulatorConfiguration {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey RunModule_FoundSimulatorConfiguration {
                 get {
                     return runModule_FoundSimulatorConfiguration;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey RunModule_NoSimulatorsConfigured {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey RunModule_NoSimulatorsConfigured {
                 get {
                     return runModule_NoSimulatorsConfigured;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey RunView_Release {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey RunView_Release {
                 get {
                     return runView_Release;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey RunView_ReleaseApproval {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey RunView_ReleaseApproval {
                 get {
                     return runView_ReleaseApproval;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey RunView_StopRun {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey RunView_StopRun {
                 get {
                     return runView_StopRun;
                 }

@@ -151,106 +151,106 @@ namespace Ident.Run.Resources {
         /// </summary>
         public class MessageKeys {
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _CurveProgressViewModel_CancelNotPossibleInformation_Header;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _CurveProgressViewModel_CancelNotPossibleInformation_Header;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _CurveProgressViewModel_CancelNotPossibleInformation_Text_msg;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _CurveProgressViewModel_CancelNotPossibleInformation_Text_msg;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _CurveProgressViewModel_CancelProcessConfirmation_Header;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _CurveProgressViewModel_CancelProcessConfirmation_Header;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _CurveProgressViewModel_CancelProcessConfirmation_Text;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _CurveProgressViewModel_CancelProcessConfirmation_Text;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _ExperimentSummary_RunWithoutStandard_msg;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _ExperimentSummary_RunWithoutStandard_msg;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _ExperimentSummaryView_CommentDisabled_msg;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _ExperimentSummaryView_CommentDisabled_msg;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _FinishRunViewModel_EmptyPassword;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _FinishRunViewModel_EmptyPassword;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _InstrumentStateChanged;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _InstrumentStateChanged;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _ProcessDispatcher_PendingReleases_ApplicationCannotShutdown;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _ProcessDispatcher_PendingReleases_ApplicationCannotShutdown;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _RGQLoggerAdapter_LogFormat;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _RGQLoggerAdapter_LogFormat;
             
-            private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _RunModule_SimulatorPort;
+            private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _RunModule_SimulatorPort;
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey CurveProgressViewModel_CancelNotPossibleInformation_Header {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey CurveProgressViewModel_CancelNotPossibleInformation_Header {
                 get {
                     return _CurveProgressViewModel_CancelNotPossibleInformation_Header;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey CurveProgressViewModel_CancelNotPossibleInformation_Text_msg {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey CurveProgressViewModel_CancelNotPossibleInformation_Text_msg {
                 get {
                     return _CurveProgressViewModel_CancelNotPossibleInformation_Text_msg;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey CurveProgressViewModel_CancelProcessConfirmation_Header {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey CurveProgressViewModel_CancelProcessConfirmation_Header {
                 get {
                     return _CurveProgressViewModel_CancelProcessConfirmation_Header;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey CurveProgressViewModel_CancelProcessConfirmation_Text {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey CurveProgressViewModel_CancelProcessConfirmation_Text {
                 get {
                     return _CurveProgressViewModel_CancelProcessConfirmation_Text;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ExperimentSummary_RunWithoutStandard_msg {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ExperimentSummary_RunWithoutStandard_msg {
                 get {
                     return _ExperimentSummary_RunWithoutStandard_msg;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ExperimentSummaryView_CommentDisabled_msg {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ExperimentSummaryView_CommentDisabled_msg {
                 get {
                     return _ExperimentSummaryView_CommentDisabled_msg;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey FinishRunViewModel_EmptyPassword {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey FinishRunViewModel_EmptyPassword {
                 get {
                     return _FinishRunViewModel_EmptyPassword;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey InstrumentStateChanged {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey InstrumentStateChanged {
                 get {
                     return _InstrumentStateChanged;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ProcessDispatcher_PendingReleases_ApplicationCannotShutdown {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ProcessDispatcher_PendingReleases_ApplicationCannotShutdown {
                 get {
                     return _ProcessDispatcher_PendingReleases_ApplicationCannotShutdown;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey RGQLoggerAdapter_LogFormat {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey RGQLoggerAdapter_LogFormat {
                 get {
                     return _RGQLoggerAdapter_LogFormat;
                 }
             }
             
-            public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey RunModule_SimulatorPort {
+            public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey RunModule_SimulatorPort {
                 get {
                     return _RunModule_SimulatorPort;
                 }
             }
             
             static MessageKeys() {
-                _CurveProgressViewModel_CancelNotPossibleInformation_Header = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(Messages.ResourceManager, "CurveProgressViewModel_CancelNotPossibleInformation_Header", 890000);
-                _CurveProgressViewModel_CancelNotPossibleInformation_Text_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(Messages.ResourceManager, "CurveProgressViewModel_CancelNotPossibleInformation_Text_msg", 890001);
-                _CurveProgressViewModel_CancelProcessConfirmation_Header = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(Messages.ResourceManager, "CurveProgressViewModel_CancelProcessConfirmation_Header", 890002);
-                _CurveProgressViewModel_CancelProcessConfirmation_Text = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(Messages.ResourceManager, "CurveProgressViewModel_CancelProcessConfirmation_Text", 890003);
-                _ExperimentSummary_RunWithoutStandard_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(Messages.ResourceManager, "ExperimentSummary_RunWithoutStandard_msg", 890005);
-                _ExperimentSummaryView_CommentDisabled_msg = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(Messages.ResourceManager, "ExperimentSummaryView_CommentDisabled_msg", 890004);
-                _FinishRunViewModel_EmptyPassword = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(Messages.ResourceManager, "FinishRunViewModel_EmptyPassword", 890009);
-                _InstrumentStateChanged = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(Messages.ResourceManager, "InstrumentStateChanged", 890008);
-                _ProcessDispatcher_PendingReleases_ApplicationCannotShutdown = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(Messages.ResourceManager, "ProcessDispatcher_PendingReleases_ApplicationCannotShutdown", 890006);
-                _RGQLoggerAdapter_LogFormat = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(Messages.ResourceManager, "RGQLoggerAdapter_LogFormat", 890010);
-                _RunModule_SimulatorPort = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(Messages.ResourceManager, "RunModule_SimulatorPort", 890007);
+                _CurveProgressViewModel_CancelNotPossibleInformation_Header = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(Messages.ResourceManager, "CurveProgressViewModel_CancelNotPossibleInformation_Header", 890000);
+                _CurveProgressViewModel_CancelNotPossibleInformation_Text_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(Messages.ResourceManager, "CurveProgressViewModel_CancelNotPossibleInformation_Text_msg", 890001);
+                _CurveProgressViewModel_CancelProcessConfirmation_Header = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(Messages.ResourceManager, "CurveProgressViewModel_CancelProcessConfirmation_Header", 890002);
+                _CurveProgressViewModel_CancelProcessConfirmation_Text = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(Messages.ResourceManager, "CurveProgressViewModel_CancelProcessConfirmation_Text", 890003);
+                _ExperimentSummary_RunWithoutStandard_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(Messages.ResourceManager, "ExperimentSummary_RunWithoutStandard_msg", 890005);
+                _ExperimentSummaryView_CommentDisabled_msg = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(Messages.ResourceManager, "ExperimentSummaryView_CommentDisabled_msg", 890004);
+                _FinishRunViewModel_EmptyPassword = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(Messages.ResourceManager, "FinishRunViewModel_EmptyPassword", 890009);
+                _InstrumentStateChanged = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(Messages.ResourceManager, "InstrumentStateChanged", 890008);
+                _ProcessDispatcher_PendingReleases_ApplicationCannotShutdown = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(Messages.ResourceManager, "ProcessDispatcher_PendingReleases_ApplicationCannotShutdown", 890006);
+                _RGQLoggerAdapter_LogFormat = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(Messages.ResourceManager, "RGQLoggerAdapter_LogFormat", 890010);
+                _RunModule_SimulatorPort = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(Messages.ResourceManager, "RunModule_SimulatorPort", 890007);
             }
         }
     }

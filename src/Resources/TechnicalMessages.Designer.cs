@@ -166,18 +166,18 @@ namespace Ident.Run.Resources
 
     public class MessageKeys
     {
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _instrumentSerialNumberNullOrEmpty;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _invalidSerialNumber;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _wasNotInitialized;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _inputValueNotValid;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _databaseError;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _calibratedShoot;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _machineVersion;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _programVersion;
-      private static global::Qiagen.ApplicationFramework.Internationalization.MessageKey _mustContainAnAssay;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _instrumentSerialNumberNullOrEmpty;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _invalidSerialNumber;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _wasNotInitialized;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _inputValueNotValid;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _databaseError;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _calibratedShoot;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _machineVersion;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _programVersion;
+      private static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey _mustContainAnAssay;
 
 
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ConnectedCyclerManagement_InstrumentSerialNumberNullOrEmpty_ArgumentException
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ConnectedCyclerManagement_InstrumentSerialNumberNullOrEmpty_ArgumentException
       {
         get
         {
@@ -185,7 +185,7 @@ namespace Ident.Run.Resources
         }
       }
     
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ConnectedCyclerManagement_InvalidSerialNumber_ArgumentException
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ConnectedCyclerManagement_InvalidSerialNumber_ArgumentException
       {
         get
         {
@@ -193,7 +193,7 @@ namespace Ident.Run.Resources
         }
       }
     
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey FinishRunViewModel_OnActivate_WasNotInitializedException
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey FinishRunViewModel_OnActivate_WasNotInitializedException
       {
         get
         {
@@ -201,7 +201,7 @@ namespace Ident.Run.Resources
         }
       }
     
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey Input_Value_Not_Valid
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey Input_Value_Not_Valid
       {
         get
         {
@@ -209,7 +209,7 @@ namespace Ident.Run.Resources
         }
       }
     
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ProcessController_DatabaseError_msg
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ProcessController_DatabaseError_msg
       {
         get
         {
@@ -217,7 +217,7 @@ namespace Ident.Run.Resources
         }
       }
     
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ProcessController_ExperimentRunResult_CalibratedShoot
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ProcessController_ExperimentRunResult_CalibratedShoot
       {
         get
         {
@@ -225,7 +225,7 @@ namespace Ident.Run.Resources
         }
       }
     
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ProcessController_ExperimentRunResult_MachineVersion
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ProcessController_ExperimentRunResult_MachineVersion
       {
         get
         {
@@ -233,7 +233,7 @@ namespace Ident.Run.Resources
         }
       }
     
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey ProcessController_ExperimentRunResult_ProgramVersion
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey ProcessController_ExperimentRunResult_ProgramVersion
       {
         get
         {
@@ -241,7 +241,7 @@ namespace Ident.Run.Resources
         }
       }
     
-      public static global::Qiagen.ApplicationFramework.Internationalization.MessageKey WorklistToExperimentTransformer_Worklist_MustContainAnAssay
+      public static global::Ralsatra.ApplicationFramework.Internationalization.MessageKey WorklistToExperimentTransformer_Worklist_MustContainAnAssay
       {
         get
         {
@@ -252,15 +252,15 @@ namespace Ident.Run.Resources
 
       static MessageKeys()
       {
-        _instrumentSerialNumberNullOrEmpty = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(TechnicalMessages.ResourceManager, ResourceNames.ConnectedCyclerManagement_InstrumentSerialNumberNullOrEmpty_ArgumentException, 440003);
-        _invalidSerialNumber = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(TechnicalMessages.ResourceManager, ResourceNames.ConnectedCyclerManagement_InvalidSerialNumber_ArgumentException, 440002);
-        _wasNotInitialized = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(TechnicalMessages.ResourceManager, ResourceNames.FinishRunViewModel_OnActivate_WasNotInitializedException, 440005);
-        _inputValueNotValid = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(TechnicalMessages.ResourceManager, ResourceNames.Input_Value_Not_Valid, 440000);
-        _databaseError = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(TechnicalMessages.ResourceManager, ResourceNames.ProcessController_DatabaseError_msg, 440009);
-        _calibratedShoot = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(TechnicalMessages.ResourceManager, ResourceNames.ProcessController_ExperimentRunResult_CalibratedShoot, 440008);
-        _machineVersion = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(TechnicalMessages.ResourceManager, ResourceNames.ProcessController_ExperimentRunResult_MachineVersion, 440006);
-        _programVersion = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(TechnicalMessages.ResourceManager, ResourceNames.ProcessController_ExperimentRunResult_ProgramVersion, 440007);
-        _mustContainAnAssay = new global::Qiagen.ApplicationFramework.Internationalization.MessageKey(TechnicalMessages.ResourceManager, ResourceNames.WorklistToExperimentTransformer_Worklist_MustContainAnAssay, 440004);
+        _instrumentSerialNumberNullOrEmpty = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(TechnicalMessages.ResourceManager, ResourceNames.ConnectedCyclerManagement_InstrumentSerialNumberNullOrEmpty_ArgumentException, 440003);
+        _invalidSerialNumber = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(TechnicalMessages.ResourceManager, ResourceNames.ConnectedCyclerManagement_InvalidSerialNumber_ArgumentException, 440002);
+        _wasNotInitialized = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(TechnicalMessages.ResourceManager, ResourceNames.FinishRunViewModel_OnActivate_WasNotInitializedException, 440005);
+        _inputValueNotValid = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(TechnicalMessages.ResourceManager, ResourceNames.Input_Value_Not_Valid, 440000);
+        _databaseError = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(TechnicalMessages.ResourceManager, ResourceNames.ProcessController_DatabaseError_msg, 440009);
+        _calibratedShoot = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(TechnicalMessages.ResourceManager, ResourceNames.ProcessController_ExperimentRunResult_CalibratedShoot, 440008);
+        _machineVersion = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(TechnicalMessages.ResourceManager, ResourceNames.ProcessController_ExperimentRunResult_MachineVersion, 440006);
+        _programVersion = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(TechnicalMessages.ResourceManager, ResourceNames.ProcessController_ExperimentRunResult_ProgramVersion, 440007);
+        _mustContainAnAssay = new global::Ralsatra.ApplicationFramework.Internationalization.MessageKey(TechnicalMessages.ResourceManager, ResourceNames.WorklistToExperimentTransformer_Worklist_MustContainAnAssay, 440004);
       }
     }
   }

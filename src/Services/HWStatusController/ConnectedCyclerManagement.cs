@@ -19,12 +19,12 @@ using Ident.ObjectModel.Instrument.Rotor;
 using Ident.Run.InternalEvents;
 using Ident.Run.Resources;
 using Microsoft.Practices.Composite.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Unity.InterceptionExtension;
-using Qiagen.ApplicationFramework.Foundation.Data;
-using Qiagen.ApplicationFramework.Foundation.Exceptions;
-using Qiagen.ApplicationFramework.Foundation.Logging;
-using Qiagen.ApplicationFramework.Internationalization;
+using Ralsatra.ApplicationFramework.Foundation.Data;
+using Ralsatra.ApplicationFramework.Foundation.Exceptions;
+using Ralsatra.ApplicationFramework.Foundation.Logging;
+using Ralsatra.ApplicationFramework.Internationalization;
 using RotorGene.RGQDeviceController.Common;
 using RotorGene.RGQDeviceController.Device;
 using RotorGene.RGQDeviceController.Device.ThermalModel;
@@ -44,7 +44,7 @@ namespace Ident.Run.Services.HWStatusController
         private readonly object m_lock = new object();
 
         private readonly IEventAggregator m_eventAggregator;
-        private readonly IQiagenLoggerFacade m_logger;
+        private readonly IRalsatraLoggerFacade m_logger;
         private readonly IDeviceFactory m_deviceFactory;
         private readonly IUnitOfWorkFactory m_unitOfWorkFactory;
         private readonly IInstrumentRepository m_instrumentRepository;
@@ -122,7 +122,7 @@ namespace Ident.Run.Services.HWStatusController
 
             if (args.Error != null)
             {
-                m_logger.Log(QiagenLogLevel.Error, QiagenLogCategory.Error, args.Error.MessageWrapper);
+                m_logger.Log(RalsatraLogLevel.Error, RalsatraLogCategory.Error, args.Error.MessageWrapper);
             }
 
             DisposeIntrumentIfNeeded(args.InstrumentSerialNumber);
@@ -139,26 +139,26 @@ namespace Ident.Run.Services.HWStatusController
 
         private void OnNewUsbDeviceFoundEvent(NewUsbDeviceFoundArgs args)
         {
-            m_logger.Log(QiagenLogLevel.Debug, QiagenLogCategory.Debug, new QiagenMessage(LogMessages.MessageKeys.HWStatusController_RegisterNewDevice, args.PortName));
+            m_logger.Log(RalsatraLogLevel.Debug, RalsatraLogCategory.Debug, new RalsatraMessage(LogMessages.MessageKeys.HWStatusController_RegisterNewDevice, args.PortName));
             AddDevice(args.PortName);
         }
 
         private void OnUsbDeviceRemovedEvent(UsbDeviceRemovedArgs args)
         {
-            m_logger.Log(QiagenLogLevel.Debug, QiagenLogCategory.Debug, new QiagenMessage(LogMessages.MessageKeys.HWStatusController_RegisterRemovedDevice, args.PortName));
+            m_logger.Log(RalsatraLogLevel.Debug, RalsatraLogCategory.Debug, new RalsatraMessage(LogMessages.MessageKeys.HWStatusController_RegisterRemovedDevice, args.PortName));
             RemovePhysicalDevice(args.PortName);
         }
 
         private void OnInstrumentStateChangedEvent(InstrumentStateChangedEventArgs args)
         {
-            m_logger.Log(QiagenLogLevel.Info, QiagenLogCategory.Error, new QiagenMessage(Messages.MessageKeys.InstrumentStateChanged, args.State, args.SerialNumber));
+            m_logger.Log(RalsatraLogLevel.Info, RalsatraLogCategory.Error, new RalsatraMessage(Messages.MessageKeys.InstrumentStateChanged, args.State, args.SerialNumber));
         }
 
         private void OnCyclerVerificationException(Exception ex)
         {
             // The exception is rethrown wrapped, so it surfaces at whoever publishes
             // CyclerVerificationExceptionEvent.
-            throw new PersistenceException(new QiagenMessage(LogMessages.MessageKeys.ConnectedCyclerManagement_CyclerVerificationExceptionOccure_msg, ex.Message), ex);
+            throw new PersistenceException(new RalsatraMessage(LogMessages.MessageKeys.ConnectedCyclerManagement_CyclerVerificationExceptionOccure_msg, ex.Message), ex);
         }
 
         /// <summary>
@@ -228,7 +228,7 @@ namespace Ident.Run.Services.HWStatusController
 
                 if (!foundFittingFirmwareVersions)
                 {
-                    QiagenMessageBase firmwareVersionNotSupportedWarning = new QiagenMessage(ErrorMessages.MessageKeys.ConnectedCyclerManagement_FirmwareVersionNotSupported, major, minor, build);
+                    RalsatraMessageBase firmwareVersionNotSupportedWarning = new RalsatraMessage(ErrorMessages.MessageKeys.ConnectedCyclerManagement_FirmwareVersionNotSupported, major, minor, build);
                     m_eventAggregator.GetEvent<BackgroundErrorEvent>().Publish(new BackgroundErrorArguments(new InstrumentManagementException(firmwareVersionNotSupportedWarning), Labels.ConnectedCyclerManagement_InstrumentInitializationFailed_ErrorDlg_Caption));
                     return;
                 }
@@ -270,7 +270,7 @@ namespace Ident.Run.Services.HWStatusController
                         // with the device's key. Only a different positive id stops configuration.
                         if (instrument.OpticalConfigurationId != opticalConfigurationKey && instrument.OpticalConfigurationId > 0)
                         {
-                            QiagenMessageBase error = new QiagenMessage(ErrorMessages.MessageKeys.ConnectedCyclerManagement_OpticalConfigurationIdDoesntMatch);
+                            RalsatraMessageBase error = new RalsatraMessage(ErrorMessages.MessageKeys.ConnectedCyclerManagement_OpticalConfigurationIdDoesntMatch);
                             m_eventAggregator.GetEvent<BackgroundErrorEvent>().Publish(new BackgroundErrorArguments(new InstrumentManagementException(error), Labels.ConnectedCyclerManagement_InstrumentInitializationFailed_ErrorDlg_Caption));
                             return;
                         }
@@ -390,7 +390,7 @@ namespace Ident.Run.Services.HWStatusController
             // the cycler instead of failing.
             if (opticalConfiguration == null)
             {
-                QiagenMessageBase error = new QiagenMessage(ErrorMessages.MessageKeys.CyclerInitialization_OpticalConfigurationUnkown, opticalId);
+                RalsatraMessageBase error = new RalsatraMessage(ErrorMessages.MessageKeys.CyclerInitialization_OpticalConfigurationUnkown, opticalId);
                 throw new InstrumentManagementException(error);
             }
 
@@ -925,7 +925,7 @@ namespace Ident.Run.Services.HWStatusController
                     instrument.Name = String.Empty;
                     m_instrumentRepository.SaveOrUpdate(instrument);
 
-                    m_auditTrailLogger.Log(AuditTrailContext.Device, new QiagenMessage(LogMessages.MessageKeys.CyclerManagement_RemovedCycler_adt, name, instrument.SerialNumber, position));
+                    m_auditTrailLogger.Log(AuditTrailContext.Device, new RalsatraMessage(LogMessages.MessageKeys.CyclerManagement_RemovedCycler_adt, name, instrument.SerialNumber, position));
                     transaction.Commit();
                 }
             }
@@ -1109,7 +1109,7 @@ namespace Ident.Run.Services.HWStatusController
             {
                 var state = new EnumTranslator<InstrumentState>().Translate(GetStateBySerialNumber(existingInstrument.SerialNumber)).Translation;
 
-                throw new InstrumentManagementException(new QiagenMessage(ErrorMessages.MessageKeys.ConnectedCyclerManagement_InstrumentUpdatedNotAllowed_Exception, instrumentToUpdate.SerialNumber, state));
+                throw new InstrumentManagementException(new RalsatraMessage(ErrorMessages.MessageKeys.ConnectedCyclerManagement_InstrumentUpdatedNotAllowed_Exception, instrumentToUpdate.SerialNumber, state));
             }
         }
 
@@ -1132,7 +1132,7 @@ namespace Ident.Run.Services.HWStatusController
 
         private void AddAuditTrailLog(CyclerTO instrumentToUpdate)
         {
-            var msg = new QiagenMessage(LogMessages.MessageKeys.CyclerManagement_RegisteredCycler_adt,
+            var msg = new RalsatraMessage(LogMessages.MessageKeys.CyclerManagement_RegisteredCycler_adt,
                 instrumentToUpdate.Position, instrumentToUpdate.CyclerName, instrumentToUpdate.SerialNumber, instrumentToUpdate.OpticalConfiguration,
                 !instrumentToUpdate.NextVerification.HasValue ? string.Empty : instrumentToUpdate.NextVerification.Value.ToShortDateString(),
                 instrumentToUpdate.VerificationComment, CultureInfo.CurrentUICulture);
@@ -1147,7 +1147,7 @@ namespace Ident.Run.Services.HWStatusController
             {
                 var state = new EnumTranslator<InstrumentState>().Translate(GetStateBySerialNumber(instrumentToUpdate.SerialNumber)).Translation;
 
-                throw new InstrumentManagementException(new QiagenMessage(ErrorMessages.MessageKeys.ConnectedCyclerManagement_InstrumentUpdatedNotAllowed_Exception, instrumentToUpdate.SerialNumber, state));
+                throw new InstrumentManagementException(new RalsatraMessage(ErrorMessages.MessageKeys.ConnectedCyclerManagement_InstrumentUpdatedNotAllowed_Exception, instrumentToUpdate.SerialNumber, state));
             }
         }
 
@@ -1248,7 +1248,7 @@ namespace Ident.Run.Services.HWStatusController
                     m_stateMachines.GetBySerialNumber(serialNumber).FireTrigger(InstrumentStateTrigger.InstrumentVerificationEnabled);
                     using (var transaction = unitOfWork.StartTransaction())
                     {
-                        m_auditTrailLogger.Log(AuditTrailContext.Device, new QiagenMessage(LogMessages.MessageKeys.CyclerManagement_VerificationEnabled_adt, cycler.Name, cycler.SerialNumber, cycler.Position));
+                        m_auditTrailLogger.Log(AuditTrailContext.Device, new RalsatraMessage(LogMessages.MessageKeys.CyclerManagement_VerificationEnabled_adt, cycler.Name, cycler.SerialNumber, cycler.Position));
                         transaction.Commit();
                     }
                 }
@@ -1278,7 +1278,7 @@ namespace Ident.Run.Services.HWStatusController
                     m_stateMachines.GetBySerialNumber(serialNumber).FireTrigger(InstrumentStateTrigger.InstrumentVerificationDisabled);
                     using (var transaction = unitOfWork.StartTransaction())
                     {
-                        m_auditTrailLogger.Log(AuditTrailContext.Device, new QiagenMessage(LogMessages.MessageKeys.CyclerManagement_VerificationDisabled_adt, cycler.Name, cycler.SerialNumber, cycler.Position));
+                        m_auditTrailLogger.Log(AuditTrailContext.Device, new RalsatraMessage(LogMessages.MessageKeys.CyclerManagement_VerificationDisabled_adt, cycler.Name, cycler.SerialNumber, cycler.Position));
                         transaction.Commit();
                     }
                 }

@@ -9,7 +9,7 @@ namespace Ident.Run.Services.HWStatusController
     using Ident.Run.InternalEvents;
     using Microsoft.Win32;
     using Microsoft.Practices.Composite.Events;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using Microsoft.Practices.Unity.InterceptionExtension;
     using Ralsatra.ApplicationFramework.Foundation.Data;
     using Ralsatra.ApplicationFramework.Foundation.Logging;

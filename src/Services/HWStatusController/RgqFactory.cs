@@ -4,14 +4,14 @@ namespace Ident.Run.Services.HWStatusController
     using System.Diagnostics.CodeAnalysis;
     using System.IO;
     using Ident.Infrastructure.Utility.Exceptions;
-    using Ident.Run.Resources.ErrorMessages;
+    using static Ident.Run.Resources.ErrorMessages;
     using Ident.Run.Utility;
     using RotorGene.RGQDeviceController.Common;
     using RotorGene.RGQDeviceController.Device.Mock;
     using RotorGene.RGQDeviceController.Device.RGQ;
     using RotorGene.RGQDeviceController.Engine;
     using RotorGene.RGQDeviceController.Engine.CyclingEngine;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using Microsoft.Practices.Unity.InterceptionExtension;
     using Ralsatra.ApplicationFramework.Internationalization;
 

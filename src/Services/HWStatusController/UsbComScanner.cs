@@ -5,12 +5,12 @@ namespace Ident.Run.Services.HWStatusController
     using Ident.Infrastructure.Services;
     using Ident.Infrastructure.Utility.Exceptions;
     using Ident.Run.InternalEvents;
-    using Ident.Run.Resources.ErrorMessages;
+    using static Ident.Run.Resources.ErrorMessages;
     using Ident.Run.Utility;
     using Microsoft.Practices.Composite.Events;
     using System.Collections.Generic;
     using System.Management;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using Microsoft.Practices.Unity.InterceptionExtension;
     using Ralsatra.ApplicationFramework.Internationalization;
     using System.Linq;

@@ -8,10 +8,10 @@ using System.Windows;
 using Ident.Infrastructure.TransferObjects;
 using Ident.ObjectModel.DataTypes;
 using Ident.ObjectModel.Profiles.Assay.Run;
-using Ident.Run.Resources.ErrorMessages;
-using Qiagen.ApplicationFramework.Foundation.Exceptions;
-using Qiagen.ApplicationFramework.Foundation.Utility.Collections;
-using Qiagen.ApplicationFramework.Internationalization;
+using static Ident.Run.Resources.ErrorMessages;
+using Ralsatra.ApplicationFramework.Foundation.Exceptions;
+using Ralsatra.ApplicationFramework.Foundation.Utility.Collections;
+using Ralsatra.ApplicationFramework.Internationalization;
 using RotorGene.RGQDeviceController.Engine;
 using RotorGene.RGQDeviceController.Engine.Run;
 using Channel = RotorGene.RGQDeviceController.Common.Types.Channel;
@@ -207,7 +207,7 @@ namespace Ident.Run.Services.RunPerformance
                 }
                 else if (channelSetup.Gain < lowerBoundAutoGain || channelSetup.Gain > upperBoundAutoGain)
                 {
-                    throw new QiagenException(new QiagenMessage(MessageKeys.DeviceAdapterMapping_ChannelWithoutGain, channelSetup.Name));
+                    throw new RalsatraException(new RalsatraMessage(MessageKeys.DeviceAdapterMapping_ChannelWithoutGain, channelSetup.Name));
                 }
             }
         }
@@ -258,14 +258,14 @@ namespace Ident.Run.Services.RunPerformance
                     }
                     else
                     {
-                        throw new QiagenException(new QiagenMessage(MessageKeys.DeviceAdapterMapping_Did_not_find_required_channel, setup.Name));
+                        throw new RalsatraException(new RalsatraMessage(MessageKeys.DeviceAdapterMapping_Did_not_find_required_channel, setup.Name));
                     }
                 }
                 else
                 {
                     // inform about invalid channel settings
-                    throw new QiagenException(
-                        new QiagenMessage(MessageKeys.DeviceAdapterMapping_Did_not_find_required_channel));
+                    throw new RalsatraException(
+                        new RalsatraMessage(MessageKeys.DeviceAdapterMapping_Did_not_find_required_channel));
                 }
 
                 channel.Gain = setup.Gain;
@@ -302,7 +302,7 @@ namespace Ident.Run.Services.RunPerformance
                 {
                     foreach (var acquisitionSetupKey in cyclingStep.AcquisitionSetupKeys)
                     {
-                        if (firstEntryIndex!= acquisitionSetupKey.RunProfileEntryIndex) throw new QiagenException(new QiagenMessage(MessageKeys.DeviceAdapterMapping_Too_Many_AcquisitionSetupKey));
+                        if (firstEntryIndex!= acquisitionSetupKey.RunProfileEntryIndex) throw new RalsatraException(new RalsatraMessage(MessageKeys.DeviceAdapterMapping_Too_Many_AcquisitionSetupKey));
 
                         if (m_channels.ContainsKey(acquisitionSetupKey.ChannelSetupName))
                         {
@@ -312,13 +312,13 @@ namespace Ident.Run.Services.RunPerformance
                             }
                             else
                             {
-                                throw new QiagenException(new QiagenMessage(MessageKeys.DeviceAdapterMapping_WrongAcquistionType,
+                                throw new RalsatraException(new RalsatraMessage(MessageKeys.DeviceAdapterMapping_WrongAcquistionType,
                                                                         acquisitionSetupKey.RunProfileEntryType, RunProfileEntryType.Cycling));
                             }
                         }
                         else
                         {
-                            throw new QiagenException(new QiagenMessage(MessageKeys.DeviceAdapterMapping_Did_not_find_required_channel,
+                            throw new RalsatraException(new RalsatraMessage(MessageKeys.DeviceAdapterMapping_Did_not_find_required_channel,
                                                                         acquisitionSetupKey.ChannelSetupName));
                         }
                     }
@@ -433,7 +433,7 @@ namespace Ident.Run.Services.RunPerformance
 
             var holdTime = TimeSpan.FromSeconds(meltRunProfileEntry.HoldTime);
 
-            QiagenObservableList<Channel> channelsPerCycle = new QiagenObservableList<Channel>();
+            RalsatraObservableList<Channel> channelsPerCycle = new RalsatraObservableList<Channel>();
 
             foreach (var acquisitionSetupKey in meltRunProfileEntry.AcquisitionSetupKeys)
             {
@@ -445,13 +445,13 @@ namespace Ident.Run.Services.RunPerformance
                     }
                     else
                     {
-                        throw new QiagenException(new QiagenMessage(MessageKeys.DeviceAdapterMapping_WrongAcquistionType,
+                        throw new RalsatraException(new RalsatraMessage(MessageKeys.DeviceAdapterMapping_WrongAcquistionType,
                                                                     acquisitionSetupKey.RunProfileEntryType, RunProfileEntryType.Melt));
                     }
                 }
                 else
                 {
-                    throw new QiagenException(new QiagenMessage(MessageKeys.DeviceAdapterMapping_Did_not_find_required_channel,
+                    throw new RalsatraException(new RalsatraMessage(MessageKeys.DeviceAdapterMapping_Did_not_find_required_channel,
                                                                 acquisitionSetupKey.ChannelSetupName));
                 }
             }

@@ -30,17 +30,19 @@ namespace Ident.Run.Services.RunPerformance
     using Ident.ObjectModel.Profiles.Assay.Run;
     using Ident.ObjectModel.Worklists;
     using Ident.Run.InternalEvents;
+    using Ident.Run.Services.CyclerService.Acquisition.Events;
+    using Ident.Run.Services.PatientDatabaseService.Events;
     using Microsoft.Practices.Composite.Presentation.Events;
-    using Microsoft.Practices.Unity;
-    using Qiagen.ApplicationFramework.Foundation.Data;
-    using Qiagen.ApplicationFramework.Foundation.Events;
-    using Qiagen.ApplicationFramework.Foundation.Exceptions;
-    using Qiagen.ApplicationFramework.Foundation.Logging;
-    using Qiagen.ApplicationFramework.Foundation.Security;
-    using Qiagen.ApplicationFramework.Foundation.Services;
-    using Qiagen.ApplicationFramework.Foundation.Utility;
-    using Qiagen.ApplicationFramework.Foundation.Utility.Wrappers;
-    using Qiagen.ApplicationFramework.Internationalization;
+    using Unity;
+    using Ralsatra.ApplicationFramework.Foundation.Data;
+    using Ralsatra.ApplicationFramework.Foundation.Events;
+    using Ralsatra.ApplicationFramework.Foundation.Exceptions;
+    using Ralsatra.ApplicationFramework.Foundation.Logging;
+    using Ralsatra.ApplicationFramework.Foundation.Security;
+    using Ralsatra.ApplicationFramework.Foundation.Services;
+    using Ralsatra.ApplicationFramework.Foundation.Utility;
+    using Ralsatra.ApplicationFramework.Foundation.Utility.Wrappers;
+    using Ralsatra.ApplicationFramework.Internationalization;
     using RotorGene.RGQDeviceController.Common;
     using RotorGene.RGQDeviceController.Common.Types;
     using RotorGene.RGQDeviceController.Engine;
@@ -103,7 +105,7 @@ namespace Ident.Run.Services.RunPerformance
         private IAnalysisService analysisService;
         private ILog log;
         private IDispatcher dispatcher;
-        private IQiagenLoggerFacade loggerFacade;
+        private IRalsatraLoggerFacade loggerFacade;
 
         /// <summary>
         /// Returns the instrument serial number the process controller is operating on.
@@ -143,7 +145,7 @@ namespace Ident.Run.Services.RunPerformance
         /// <summary>
         /// Gets or sets the exception of a failed run.
         /// </summary>
-        public QiagenException RunFailedException { get; set; }
+        public RalsatraException RunFailedException { get; set; }
 
         /// <summary>
         /// Gets or sets whether a restore of the run is required.
@@ -172,7 +174,7 @@ namespace Ident.Run.Services.RunPerformance
                 // this before that for an assay not yet cached throws here.
                 if (!this.assayProfileCache.ContainsKey(assay.AssayProfileKey))
                 {
-                    throw new QiagenException(new QiagenMessage(Ident.Run.Resources.ErrorMessages.MessageKeys.ProcessController_NoAssayProfileFound, currentTubePos));
+                    throw new RalsatraException(new RalsatraMessage(Ident.Run.Resources.ErrorMessages.MessageKeys.ProcessController_NoAssayProfileFound, currentTubePos));
                 }
 
                 var assayProfile = this.assayProfileCache[assay.AssayProfileKey];
@@ -231,7 +233,7 @@ namespace Ident.Run.Services.RunPerformance
 
                 if (sampleProfile == null)
                 {
-                    throw new QiagenException(new QiagenMessage(Ident.Run.Resources.ErrorMessages.MessageKeys.ProcessController_NoSampleProfileFound, currentTubePos));
+                    throw new RalsatraException(new RalsatraMessage(Ident.Run.Resources.ErrorMessages.MessageKeys.ProcessController_NoSampleProfileFound, currentTubePos));
                 }
 
                 // For example, a start of 5 and 4 tubes gives positions 5 to 8. Every position the
@@ -240,7 +242,7 @@ namespace Ident.Run.Services.RunPerformance
 
                 if (sample.GetTubePositionsOfSample().Any(p => !assaysTubeRange.Contains(p)))
                 {
-                    throw new QiagenException(new QiagenMessage(Ident.Run.Resources.ErrorMessages.MessageKeys.ProcessController_SampleTubesNotInRange, currentTubePos));
+                    throw new RalsatraException(new RalsatraMessage(Ident.Run.Resources.ErrorMessages.MessageKeys.ProcessController_SampleTubesNotInRange, currentTubePos));
                 }
 
                 this.AddTubeDetails(res, numberOfTubes, currentTubePos, assay, assayProfile, sample, assaysTubeRange);
@@ -259,7 +261,7 @@ namespace Ident.Run.Services.RunPerformance
                 // failed.
                 if (tubePos > numberOfTubes)
                 {
-                    throw new QiagenException(new QiagenMessage(Ident.Run.Resources.ErrorMessages.MessageKeys.ProcessController_SampleTubesExceedsCapacity, currentTubePos));
+                    throw new RalsatraException(new RalsatraMessage(Ident.Run.Resources.ErrorMessages.MessageKeys.ProcessController_SampleTubesExceedsCapacity, currentTubePos));
                 }
 
                 var tmpTubeTO = new TubeTO
@@ -586,7 +588,7 @@ namespace Ident.Run.Services.RunPerformance
             foreach (KeyValuePair<string, double> calibratedShootVal in engine.Device.CalibratedShoots)
             {
                 string value =
-                    new QiagenMessage(Ident.Run.Resources.TechnicalMessages.MessageKeys.ProcessController_ExperimentRunResult_CalibratedShoot, calibratedShootVal.Key, calibratedShootVal.Value).ToString();
+                    new RalsatraMessage(Ident.Run.Resources.TechnicalMessages.MessageKeys.ProcessController_ExperimentRunResult_CalibratedShoot, calibratedShootVal.Key, calibratedShootVal.Value).ToString();
 
                 resultContainer.HeatingCooling.Add(value);
             }
@@ -600,9 +602,9 @@ namespace Ident.Run.Services.RunPerformance
             }
 
             // The following strings are deliberately not translated since they represent REAL technical details that will otherwise barely be recognizable by technical support.
-            resultContainer.ProgramVersion = new QiagenMessage(Ident.Run.Resources.TechnicalMessages.MessageKeys.ProcessController_ExperimentRunResult_ProgramVersion, this.container.Resolve<ISecurityConfiguration>().ApplicationName, this.container.Resolve<ISecurityConfiguration>().ApplicationVersion).ToString();
+            resultContainer.ProgramVersion = new RalsatraMessage(Ident.Run.Resources.TechnicalMessages.MessageKeys.ProcessController_ExperimentRunResult_ProgramVersion, this.container.Resolve<ISecurityConfiguration>().ApplicationName, this.container.Resolve<ISecurityConfiguration>().ApplicationVersion).ToString();
 
-            resultContainer.MachineVersion = new QiagenMessage(Ident.Run.Resources.TechnicalMessages.MessageKeys.ProcessController_ExperimentRunResult_MachineVersion, engine.Device.DeviceInfo.FirmwareVersionMinor, engine.Device.DeviceInfo.FirmwareVersionMajor, engine.Device.DeviceInfo.FirmwareVersionBuild).ToString();
+            resultContainer.MachineVersion = new RalsatraMessage(Ident.Run.Resources.TechnicalMessages.MessageKeys.ProcessController_ExperimentRunResult_MachineVersion, engine.Device.DeviceInfo.FirmwareVersionMinor, engine.Device.DeviceInfo.FirmwareVersionMajor, engine.Device.DeviceInfo.FirmwareVersionBuild).ToString();
 
             resultContainer.CalibratedTemperatures.Clear();
 
@@ -643,7 +645,7 @@ namespace Ident.Run.Services.RunPerformance
                 {
                     // The audit entry is committed before InstrumentReleasedEvent is published; if
                     // logging or committing throws, no release is published.
-                    this.identAuditTrailLogger.Log(AuditTrailContext.HardwareStatus, new QiagenMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_CyclerReleased_adt, devicename));
+                    this.identAuditTrailLogger.Log(AuditTrailContext.HardwareStatus, new RalsatraMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_CyclerReleased_adt, devicename));
                     transaction.Commit();
                 }
             }
@@ -685,14 +687,14 @@ namespace Ident.Run.Services.RunPerformance
             // The translated UI text is stored in Errors and later matched by text in
             // SetAndLogOverallExperimentStatus, so both places must build it from the same key in
             // the same UI culture.
-            var hiberErrorText = new QiagenMessage(Ident.Run.Resources.ErrorMessages.MessageKeys.ProcessController_WindowsHibernateError).ToStringUI();
+            var hiberErrorText = new RalsatraMessage(Ident.Run.Resources.ErrorMessages.MessageKeys.ProcessController_WindowsHibernateError).ToStringUI();
 
             if (e != null)
             {
                 if (e.Mode == Microsoft.Win32.PowerModes.Suspend)
                 {
-                    var logMessage = new QiagenMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_SuspendDuringRun);
-                    this.Logger.Log(QiagenLogLevel.Info, QiagenLogCategory.Application, logMessage);
+                    var logMessage = new RalsatraMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_SuspendDuringRun);
+                    this.Logger.Log(RalsatraLogLevel.Info, RalsatraLogCategory.Application, logMessage);
 
                     if (this.Experiment != null && !this.Experiment.Errors.Contains(hiberErrorText))
                     {
@@ -701,8 +703,8 @@ namespace Ident.Run.Services.RunPerformance
                 }
                 else if (e.Mode == Microsoft.Win32.PowerModes.Resume)
                 {
-                    var logMessage = new QiagenMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_ResumeDuringRun);
-                    this.Logger.Log(QiagenLogLevel.Info, QiagenLogCategory.Application, logMessage);
+                    var logMessage = new RalsatraMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_ResumeDuringRun);
+                    this.Logger.Log(RalsatraLogLevel.Info, RalsatraLogCategory.Application, logMessage);
 
                     if (this.Experiment != null && !this.Experiment.Errors.Contains(hiberErrorText))
                     {
@@ -812,7 +814,7 @@ namespace Ident.Run.Services.RunPerformance
 
         private void AddLogMessage()
         {
-            this.Logger.Log(QiagenLogLevel.Info, QiagenLogCategory.Application, new QiagenMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_RunDataSetup));
+            this.Logger.Log(RalsatraLogLevel.Info, RalsatraLogCategory.Application, new RalsatraMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_RunDataSetup));
         }
 
         private void GetCyclingEngineDetails()
@@ -977,7 +979,7 @@ namespace Ident.Run.Services.RunPerformance
         {
             var taskAnalysis = new Task(() =>
             {
-                QiagenException thrownException = null;
+                RalsatraException thrownException = null;
 
                 this.IsAnalysisRunning = true;
                 try
@@ -999,7 +1001,7 @@ namespace Ident.Run.Services.RunPerformance
                 }
                 catch (Exception ex)
                 {
-                    thrownException = new QiagenException(this.AnalysisFailedExceptionMessage(ex), ex);
+                    thrownException = new RalsatraException(this.AnalysisFailedExceptionMessage(ex), ex);
                 }
                 finally
                 {
@@ -1018,21 +1020,21 @@ namespace Ident.Run.Services.RunPerformance
                 .Publish(new AnalysisStartedArgs(this.InstrumentSerialNumber));
         }
 
-        private QiagenMessage AnalysisFailedExceptionMessage(Exception e)
+        private RalsatraMessage AnalysisFailedExceptionMessage(Exception e)
         {
             // A persistence failure sets IsRestoreRequired. The next ReloadExperiment then
             // analyzes the stored copy, and the next save starts from the snapshot.
             if (e.IsOrContainsExceptionOfType<PersistenceException>())
             {
-                this.Logger.Log(QiagenLogCategory.Database, e);
+                this.Logger.Log(RalsatraLogCategory.Database, e);
                 this.IsRestoreRequired = true;
             }
 
-            var logMessage = new QiagenMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_AnalysisFailed, this.Experiment.Name);
-            this.Logger.Log(QiagenLogLevel.Error, QiagenLogCategory.Application, logMessage);
+            var logMessage = new RalsatraMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_AnalysisFailed, this.Experiment.Name);
+            this.Logger.Log(RalsatraLogLevel.Error, RalsatraLogCategory.Application, logMessage);
 
             return
-                new QiagenMessage(Ident.Run.Resources.ErrorMessages.MessageKeys.ProcessControllerException_AnalysisFailed, this.Experiment.Name);
+                new RalsatraMessage(Ident.Run.Resources.ErrorMessages.MessageKeys.ProcessControllerException_AnalysisFailed, this.Experiment.Name);
         }
 
         private void ReloadExperiment()
@@ -1076,7 +1078,7 @@ namespace Ident.Run.Services.RunPerformance
                 {
                     // This new Exception is created to katch exception of type PersistenceException in start run task so that it is not thrown twice.
                     throw new PersistenceException(
-                        new FixedValueQiagenMessage(Ident.Run.Resources.ErrorMessages.PersistenceException_msg), args.AnalysisException);
+                        new FixedValueRalsatraMessage(Ident.Run.Resources.ErrorMessages.PersistenceException_msg), args.AnalysisException);
                 }
                 else
                 {
@@ -1130,7 +1132,7 @@ namespace Ident.Run.Services.RunPerformance
                     // write audit trail
                     var userName = this.sessionController.CurrentSession.CurrentUser.UserName;
                     var cyclerName = this.runCyclingEngine.GetCyclerNameBySerialNumber(this.InstrumentSerialNumber);
-                    var auditTrailMessage = new QiagenMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_ExperimentRunReleased_adt, this.Experiment.Name,
+                    var auditTrailMessage = new RalsatraMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_ExperimentRunReleased_adt, this.Experiment.Name,
                         this.Experiment.WorklistName, cyclerName, userName);
 
                     // Only a release by the user requests a notification with the audit entry.
@@ -1295,8 +1297,8 @@ namespace Ident.Run.Services.RunPerformance
             this.EventAggregator.GetEvent<StartRunWaitOverEvent>().Unsubscribe(this.AfterStartRunWait);
             if (this.startRunFailed)
             {
-                var ex = new QiagenMessage(Ident.Run.Resources.ErrorMessages.MessageKeys.ProcessControllerException_StartRunFailed, this.InstrumentSerialNumber);
-                this.HandleStartRunException(new QiagenException(ex));
+                var ex = new RalsatraMessage(Ident.Run.Resources.ErrorMessages.MessageKeys.ProcessControllerException_StartRunFailed, this.InstrumentSerialNumber);
+                this.HandleStartRunException(new RalsatraException(ex));
                 return;
             }
 
@@ -1309,7 +1311,7 @@ namespace Ident.Run.Services.RunPerformance
             {
                 using (var transaction = unitOfWork.StartTransaction())
                 {
-                    this.identAuditTrailLogger.Log(this.Experiment.OperatorName, AuditTrailContext.RunPerformance, new QiagenMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_RunStarted_adt, this.Experiment.Name, this.Experiment.WorklistName, cyclerName), this.Experiment);
+                    this.identAuditTrailLogger.Log(this.Experiment.OperatorName, AuditTrailContext.RunPerformance, new RalsatraMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_RunStarted_adt, this.Experiment.Name, this.Experiment.WorklistName, cyclerName), this.Experiment);
                     transaction.Commit();
                 }
             }
@@ -1424,7 +1426,7 @@ namespace Ident.Run.Services.RunPerformance
             // while it is being saved.
             this.DeregisterEngineEvents();
             this.DeregisterHibernateEvent();
-            var logMessage = new QiagenMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_RunComplete);
+            var logMessage = new RalsatraMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_RunComplete);
             this.log.Info(logMessage);
 
             if (this.Experiment.RunResult == null)
@@ -1474,17 +1476,17 @@ namespace Ident.Run.Services.RunPerformance
                     if (exp.IsOrContainsExceptionOfType<PersistenceException>())
                     {
                         this.IsRestoreRequired = true;
-                        this.Logger.Log(QiagenLogCategory.Database, exp);
+                        this.Logger.Log(RalsatraLogCategory.Database, exp);
 
                         this.EventAggregator.GetEvent<PersistenceExceptionEvent>().Publish(new PersistenceExceptionEventArgs(exp));
                     }
                     else
                     {
                         this.IsRestoreRequired = false;
-                        this.Logger.Log(QiagenLogCategory.System, exp);
-                        var qiagenException = new QiagenException(new FixedValueQiagenMessage(exp.Message), exp);
+                        this.Logger.Log(RalsatraLogCategory.System, exp);
+                        var qiagenException = new RalsatraException(new FixedValueRalsatraMessage(exp.Message), exp);
 
-                        var exception = exp as QiagenException;
+                        var exception = exp as RalsatraException;
                         if (exception != null)
                         {
                             this.RunFailedException = exception;
@@ -1533,17 +1535,17 @@ namespace Ident.Run.Services.RunPerformance
                 {
                     this.IsRestoreRequired = true;
                     persistenceExceptionExists = true;
-                    this.Logger.Log(QiagenLogCategory.Database, ex);
+                    this.Logger.Log(RalsatraLogCategory.Database, ex);
 
                     this.EventAggregator.GetEvent<PersistenceExceptionEvent>().Publish(new PersistenceExceptionEventArgs(ex));
                 }
                 else
                 {
                     this.IsRestoreRequired = false;
-                    this.Logger.Log(QiagenLogCategory.System, ex);
-                    var qiagenException = new QiagenException(new FixedValueQiagenMessage(ex.Message), ex);
+                    this.Logger.Log(RalsatraLogCategory.System, ex);
+                    var qiagenException = new RalsatraException(new FixedValueRalsatraMessage(ex.Message), ex);
 
-                    var exception = ex as QiagenException;
+                    var exception = ex as RalsatraException;
                     if (exception != null)
                     {
                         this.RunFailedException = exception;
@@ -1577,7 +1579,7 @@ namespace Ident.Run.Services.RunPerformance
             {
                 // This new Exception is created to katch exception of type PersistenceException in start run task so that it is not thrown twice.
                 throw new PersistenceException(
-                    new FixedValueQiagenMessage
+                    new FixedValueRalsatraMessage
                     (
                         Ident.Run.Resources.ErrorMessages.PersistenceException_msg
                     ),
@@ -1606,7 +1608,7 @@ namespace Ident.Run.Services.RunPerformance
             var cyclerName = this.runCyclingEngine.GetCyclerNameBySerialNumber(this.InstrumentSerialNumber);
             var engine = this.runCyclingEngine.GetCyclingEngine(this.InstrumentSerialNumber);
 
-            QiagenMessage logMessage;
+            RalsatraMessage logMessage;
 
             // With no engine, there is no execution status to read, so the run is recorded as
             // Error.
@@ -1616,7 +1618,7 @@ namespace Ident.Run.Services.RunPerformance
                 // wasLogged is false only for a user abort. It selects the audit overload that
                 // takes no operator name.
                 wasLogged = true;
-                logMessage = new QiagenMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_RunFailed_adt, this.Experiment.Name, this.Experiment.WorklistName, cyclerName);
+                logMessage = new RalsatraMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_RunFailed_adt, this.Experiment.Name, this.Experiment.WorklistName, cyclerName);
             }
             else
             {
@@ -1625,15 +1627,15 @@ namespace Ident.Run.Services.RunPerformance
                     case RunExecutionStatus.SuccessfullyCompleted:
                         this.Experiment.ExperimentStatus = ExperimentStatus.Complete;
                         wasLogged = true;
-                        logMessage = new QiagenMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_RunFinished_adt, this.Experiment.Name, this.Experiment.WorklistName, cyclerName);
+                        logMessage = new RalsatraMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_RunFinished_adt, this.Experiment.Name, this.Experiment.WorklistName, cyclerName);
                         break;
                     case RunExecutionStatus.ExecutionFailure:
                         this.Experiment.ExperimentStatus = ExperimentStatus.Error;
                         wasLogged = true;
-                        logMessage = new QiagenMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_RunFailed_adt, this.Experiment.Name, this.Experiment.WorklistName, cyclerName);
+                        logMessage = new RalsatraMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_RunFailed_adt, this.Experiment.Name, this.Experiment.WorklistName, cyclerName);
                         break;
                     case RunExecutionStatus.Aborted:
-                        var hiberErrorText = new QiagenMessage(Ident.Run.Resources.ErrorMessages.MessageKeys.ProcessController_WindowsHibernateError).ToStringUI();
+                        var hiberErrorText = new RalsatraMessage(Ident.Run.Resources.ErrorMessages.MessageKeys.ProcessController_WindowsHibernateError).ToStringUI();
                         // An abort counts as Error only when the hibernate text is recorded and
                         // the user did not cancel. A resume during a run stops it and records that
                         // text. A cancel through CancelProcess stays Aborted even if a suspend
@@ -1642,12 +1644,12 @@ namespace Ident.Run.Services.RunPerformance
                         {
                             this.Experiment.ExperimentStatus = ExperimentStatus.Error;
                             wasLogged = true;
-                            logMessage = new QiagenMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_RunFailed_adt, this.Experiment.Name, this.Experiment.WorklistName, cyclerName);
+                            logMessage = new RalsatraMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_RunFailed_adt, this.Experiment.Name, this.Experiment.WorklistName, cyclerName);
                         }
                         else
                         {
                             this.Experiment.ExperimentStatus = ExperimentStatus.Aborted;
-                            logMessage = new QiagenMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_RunAborted_adt, this.Experiment.Name, this.Experiment.WorklistName, cyclerName);
+                            logMessage = new RalsatraMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_RunAborted_adt, this.Experiment.Name, this.Experiment.WorklistName, cyclerName);
                         }
 
                         break;
@@ -1704,7 +1706,7 @@ namespace Ident.Run.Services.RunPerformance
             {
                 // Every failure inside the transaction is reported as a PersistenceException, so
                 // OnRunComplete and RestoreRun treat it as restorable.
-                throw new PersistenceException(new QiagenMessage(Ident.Run.Resources.TechnicalMessages.MessageKeys.ProcessController_DatabaseError_msg, ex.Message), ex);
+                throw new PersistenceException(new RalsatraMessage(Ident.Run.Resources.TechnicalMessages.MessageKeys.ProcessController_DatabaseError_msg, ex.Message), ex);
             }
         }
 
@@ -1724,7 +1726,7 @@ namespace Ident.Run.Services.RunPerformance
                     break;
                 case ExperimentStatus.Error:
                     this.container.Resolve<IRunStatusNotificationService>().PlayNotificationSound(this.InstrumentSerialNumber, ExperimentStatus.Error);
-                    var runFailedException = new QiagenException(new QiagenMessage(Ident.Run.Resources.ErrorMessages.MessageKeys.ProcessControllerException_RunFailed));
+                    var runFailedException = new RalsatraException(new RalsatraMessage(Ident.Run.Resources.ErrorMessages.MessageKeys.ProcessControllerException_RunFailed));
                     this.RunFailedException = runFailedException;
                     var args = new ProcessCompletedArguments(runFailedException, false, this.fanHardwareError, this.InstrumentSerialNumber);
                     this.EventAggregator.GetEvent<ProcessCompletedEvent>().Publish(args);
@@ -1737,7 +1739,7 @@ namespace Ident.Run.Services.RunPerformance
 
         private void OnStepComplete(object sender, RunStepExecEventArgs args)
         {
-            var logMessage = new QiagenMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_StepComplete);
+            var logMessage = new RalsatraMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_StepComplete);
             this.log.Info(logMessage);
 
             var autoGainStep = args.CurrentStep as AutoGain;
@@ -1913,19 +1915,19 @@ namespace Ident.Run.Services.RunPerformance
 
         private void OnAborted()
         {
-            var logMessage = new QiagenMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_Aborted);
+            var logMessage = new RalsatraMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_Aborted);
             this.log.Info(logMessage);
         }
 
         private void OnProfileComplete(object sender, RunStructureExecEventArgs args)
         {
-            var logMessage = new QiagenMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_ProfileComplete);
+            var logMessage = new RalsatraMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_ProfileComplete);
             this.log.Info(logMessage);
         }
 
         private void OnProfileExecFailure(object sender, RunStructureExecFailureEventArgs args)
         {
-            var logMessage = new QiagenMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_ProcessExecFailure);
+            var logMessage = new RalsatraMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_ProcessExecFailure);
             this.log.Info(logMessage);
             // After a successful start, a failure stops the run. Before it, the failure is marked
             // once and the start wait ends early.
@@ -1942,62 +1944,62 @@ namespace Ident.Run.Services.RunPerformance
 
         private void OnProfileStarted(object sender, RunStructureExecEventArgs args)
         {
-            var logMessage = new QiagenMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_ProfileStarted);
+            var logMessage = new RalsatraMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_ProfileStarted);
             this.log.Info(logMessage);
         }
 
         private void OnAcquisitionDone(object sender, AcquisitionDoneEventArgs args)
         {
-            var logMessage = new QiagenMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_AcquisitionDone);
+            var logMessage = new RalsatraMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_AcquisitionDone);
             this.log.Info(logMessage);
         }
 
         private void OnCleanUpDone()
         {
-            var logMessage = new QiagenMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_CleanUpDone);
+            var logMessage = new RalsatraMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_CleanUpDone);
             this.log.InstrumentScopeIdentifier = this.InstrumentSerialNumber;
             this.log.Info(logMessage);
         }
 
         private void OnInitDone(ICyclingEngine evtEngine)
         {
-            var logMessage = new QiagenMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_InitDone);
+            var logMessage = new RalsatraMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_InitDone);
             this.log.Info(logMessage);
         }
 
         private void OnOTVCommitted(bool succeeded)
         {
-            var logMessage = new QiagenMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_OTVCommitted);
+            var logMessage = new RalsatraMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_OTVCommitted);
             this.log.Info(logMessage);
         }
 
         private void OnOTVRunCompleted(object sender, OTVCalibrationDoneEventArgs args)
         {
-            var logMessage = new QiagenMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_OTVRunCompleted);
+            var logMessage = new RalsatraMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_OTVRunCompleted);
             this.log.Info(logMessage);
         }
 
         private void OnStepStarted(object sender, RunStepExecEventArgs args)
         {
-            var logMessage = new QiagenMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_StepStarted);
+            var logMessage = new RalsatraMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_StepStarted);
             this.log.Info(logMessage);
         }
 
         private void OnSubprofileComplete(object sender, RunSubStructureExecEventArgs args)
         {
-            var logMessage = new QiagenMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_SubProfileComplete);
+            var logMessage = new RalsatraMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_SubProfileComplete);
             this.log.Info(logMessage);
         }
 
         private void OnSubprofileStarted(object sender, RunSubStructureExecEventArgs args)
         {
-            var logMessage = new QiagenMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_SubProfileStarted);
+            var logMessage = new RalsatraMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_SubProfileStarted);
             this.log.Info(logMessage);
         }
 
         private void OnTargetTemperatureHit(double temperature)
         {
-            var logMessage = new QiagenMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_TemperatureHit, temperature);
+            var logMessage = new RalsatraMessage(Ident.Run.Resources.LogMessages.MessageKeys.ProcessController_TemperatureHit, temperature);
             this.log.Info(logMessage);
         }
 
@@ -2028,13 +2030,13 @@ namespace Ident.Run.Services.RunPerformance
                 }
             }
 
-            var message = new CompositeQiagenMessage();
-            var qie = ex as QiagenException;
-            // A QiagenException's message is shown as is. Any other exception is logged on the
+            var message = new CompositeRalsatraMessage();
+            var qie = ex as RalsatraException;
+            // A RalsatraException's message is shown as is. Any other exception is logged on the
             // dispatcher thread with an "[serial] " prefix and is shown as a generic device error.
             if (qie != null)
             {
-                message.AppendMessage(new FixedValueQiagenMessage(qie.Message));
+                message.AppendMessage(new FixedValueRalsatraMessage(qie.Message));
             }
             else
             {
@@ -2044,14 +2046,14 @@ namespace Ident.Run.Services.RunPerformance
                   serialNumber = "[" + this.InstrumentSerialNumber + "] ";
                }
 
-               var qiagenMessage = new FixedValueQiagenMessage(
+               var qiagenMessage = new FixedValueRalsatraMessage(
                   StringFormatter.Format(CultureInfo.InvariantCulture, Ident.Run.Resources.Messages.RGQLoggerAdapter_LogFormat, serialNumber, ex.Message));
 
-               this.dispatcher.BeginInvoke(new Action(() => this.loggerFacade.Log(QiagenLogLevel.Error, QiagenLogCategory.DeviceEngine, qiagenMessage)));
-                message.AppendMessage(new QiagenMessage(Ident.Run.Resources.ErrorMessages.MessageKeys.ProcessControllerException_DeviceError));
+               this.dispatcher.BeginInvoke(new Action(() => this.loggerFacade.Log(RalsatraLogLevel.Error, RalsatraLogCategory.DeviceEngine, qiagenMessage)));
+                message.AppendMessage(new RalsatraMessage(Ident.Run.Resources.ErrorMessages.MessageKeys.ProcessControllerException_DeviceError));
             }
 
-            this.EventAggregator.GetEvent<StartRunFailedEvent>().Publish(new Tuple<string, Exception>(this.InstrumentSerialNumber, new QiagenException(message)));
+            this.EventAggregator.GetEvent<StartRunFailedEvent>().Publish(new Tuple<string, Exception>(this.InstrumentSerialNumber, new RalsatraException(message)));
         }
 
         /// <summary>

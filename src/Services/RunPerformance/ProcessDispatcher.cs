@@ -8,11 +8,11 @@ using Ident.Infrastructure.Interfaces;
 
 using Ident.ObjectModel.Experiments;
 using Ident.ObjectModel.Worklists;
-using Ident.Run.Resources.ErrorMessages;
+using static Ident.Run.Resources.ErrorMessages;
 using Ident.Run.Resources;
 using Ident.Infrastructure.Utility;
 using Microsoft.Practices.Composite.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Unity.InterceptionExtension;
 using Ralsatra.ApplicationFramework.Foundation.Exceptions;
 using Ralsatra.ApplicationFramework.Foundation.Logging;
