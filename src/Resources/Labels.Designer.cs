@@ -129,6 +129,14 @@ namespace Ident.Run.Resources
             }
         }
 
+        public static string CyclerPreviewViewModel_DisplayName
+        {
+            get
+            {
+                return ResourceManager.GetString("CyclerPreviewViewModel_DisplayName", _resourceCulture);
+            }
+        }
+
         public static string ExperimentRunProgressView_Analyzing_lbl
         {
             get
@@ -639,6 +647,7 @@ namespace Ident.Run.Resources
             public const string CurveProgressView_AnalyzeTestResult_btn = "CurveProgressView_AnalyzeTestResult_btn";
             public const string CurveProgressView_ReleaseCycler_btn = "CurveProgressView_ReleaseCycler_btn";
             public const string CurveProgressView_StopProgress_btn = "CurveProgressView_StopProgress_btn";
+            public const string CyclerPreviewViewModel_DisplayName = "CyclerPreviewViewModel_DisplayName";
             public const string ExperimentRunProgressView_Analyzing_lbl = "ExperimentRunProgressView_Analyzing_lbl";
             public const string ExperimentRunProgressView_Ready_lbl = "ExperimentRunProgressView_Ready_lbl";
             public const string ExperimentRunProgressView_RemainingTime_lbl = "ExperimentRunProgressView_RemainingTime_lbl";

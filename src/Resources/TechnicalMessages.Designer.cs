@@ -96,6 +96,15 @@ namespace Ident.Run.Resources
     }
 
 
+    public static string FinishRunViewModelName
+    {
+      get
+      {
+        return ResourceManager.GetString("FinishRunViewModelName", _resourceCulture);
+      }
+    }
+
+
     public static string Input_Value_Not_Valid
     {
       get
@@ -155,6 +164,7 @@ namespace Ident.Run.Resources
       public const string ConnectedCyclerManagement_InstrumentSerialNumberNullOrEmpty_ArgumentException = "ConnectedCyclerManagement_InstrumentSerialNumberNullOrEmpty_ArgumentException";
       public const string ConnectedCyclerManagement_InvalidSerialNumber_ArgumentException = "ConnectedCyclerManagement_InvalidSerialNumber_ArgumentException";
       public const string FinishRunViewModel_OnActivate_WasNotInitializedException = "FinishRunViewModel_OnActivate_WasNotInitializedException";
+      public const string FinishRunViewModelName = "FinishRunViewModelName";
       public const string Input_Value_Not_Valid = "Input_Value_Not_Valid";
       public const string ProcessController_DatabaseError_msg = "ProcessController_DatabaseError_msg";
       public const string ProcessController_ExperimentRunResult_CalibratedShoot = "ProcessController_ExperimentRunResult_CalibratedShoot";

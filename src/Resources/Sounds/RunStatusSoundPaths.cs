@@ -8,7 +8,7 @@ namespace Ident.Run.Resources.Sounds
   /// </summary>
   public static class RunStatusSoundPaths
   {
-    private static readonly Uri _runSuccessful;
+    private static readonly Uri _runSuccessful = new Uri("/Ident.Run;component/Resources/Sounds/RunSuccessful.wav", UriKind.Relative);
 
 
     public static Uri RunSuccessful
@@ -20,7 +20,7 @@ namespace Ident.Run.Resources.Sounds
 
 
 
-    private static readonly Uri _runFailed;
+    private static readonly Uri _runFailed = new Uri("/Ident.Run;component/Resources/Sounds/RunFailed.wav", UriKind.Relative);
 
 
     public static Uri RunFailed

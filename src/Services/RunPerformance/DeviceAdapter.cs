@@ -265,7 +265,7 @@ namespace Ident.Run.Services.RunPerformance
                 {
                     // inform about invalid channel settings
                     throw new RalsatraException(
-                        new RalsatraMessage(MessageKeys.DeviceAdapterMapping_Did_not_find_required_channel));
+                        new RalsatraMessage(MessageKeys.DeviceAdapterMapping_Did_not_find_required_channel, setup.Name));
                 }
 
                 channel.Gain = setup.Gain;
