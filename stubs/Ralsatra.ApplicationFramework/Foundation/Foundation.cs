@@ -214,3 +214,14 @@ namespace Ralsatra.ApplicationFramework.Foundation.Extensions
     {
     }
 }
+
+namespace Ralsatra.ApplicationFramework.Foundation
+{
+    /// <summary>
+    /// The module imports this namespace (RunModule.cs) without using any of its types; the
+    /// stand-in keeps the namespace and nothing more.
+    /// </summary>
+    public static class FoundationNamespace
+    {
+    }
+}
