@@ -56,6 +56,8 @@ namespace Ident.Run
             ReadApplicationSettings();
 
             // hardware status services registration
+            // The driver's log: a new adapter per resolve, since each holder sets its own scope.
+            _container.RegisterType<RotorGene.RGQDeviceController.Common.ILog, RGQLoggerAdapter>();
             RegisterLoggableClass<IUsbComScanner, UsbComScanner>();
             RegisterLoggableClass<IDeviceFactory, RgqFactory>();
             // With ContainerControlledLifetimeManager the container hands out one shared instance

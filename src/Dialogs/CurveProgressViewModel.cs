@@ -243,8 +243,8 @@ namespace Ident.Run.Dialogs {
             set {
                 if (selectedAcquisitionSetupType != value) {
                     selectedAcquisitionSetupType = value;
-                    // Default setups are plotted over cycles, and every other type over degrees.
-                    if (SelectedAcquisitionSetupType == RunProfileEntryType.Default) {
+                    // Cycling setups are plotted over cycles, and every other type over degrees.
+                    if (SelectedAcquisitionSetupType == RunProfileEntryType.Cycling) {
                         XAxisLabel = Labels.lbl_CurveView_XAxis_Cycles;
                     } else {
                         XAxisLabel = Labels.lbl_CurveView_XAxis_Degrees;

@@ -13,6 +13,7 @@ using Ralsatra.ApplicationFramework.Foundation.Exceptions;
 using Ralsatra.ApplicationFramework.Foundation.Utility;
 using Ralsatra.ApplicationFramework.Internationalization;
 using Ralsatra.ApplicationFramework.Presentation;
+using Ralsatra.ApplicationFramework.Presentation.Dialogs;
 using Ralsatra.ApplicationFramework.Presentation.Environments;
 using Ralsatra.ApplicationFramework.Presentation.MVVM;
 using RotorGene.RGQDeviceController.Common;

@@ -282,7 +282,7 @@ namespace Ident.Run.Dialogs
             // then enabled.
             if (!_isCyclerEnabled)
             {
-                if(_cyclerType == CyclerType.ThermalCyclerMDx)
+                if(_cyclerType == CyclerType.MDx)
                 {
                     CyclerIcon = CyclerSelectorIconPaths.CyclerMDxDisabledIconUri;
                     return;
@@ -294,7 +294,7 @@ namespace Ident.Run.Dialogs
             {
                 if (IsError)
                 {
-                    if (_cyclerType==CyclerType.ThermalCyclerMDx)
+                    if (_cyclerType==CyclerType.MDx)
                     {
                         CyclerIcon = CyclerSelectorIconPaths.CyclerMDxErrorIconUri;
                         return;
@@ -303,7 +303,7 @@ namespace Ident.Run.Dialogs
                     return;
                 }
 
-                if (_cyclerType == CyclerType.ThermalCyclerMDx)
+                if (_cyclerType == CyclerType.MDx)
                 {
                     CyclerIcon = CyclerSelectorIconPaths.CyclerMDxCompletedIconUri;
                     return;
@@ -312,7 +312,7 @@ namespace Ident.Run.Dialogs
                 return;
             }
 
-            if (_cyclerType == CyclerType.ThermalCyclerMDx)
+            if (_cyclerType == CyclerType.MDx)
             {
                 CyclerIcon = CyclerSelectorIconPaths.CyclerMDxEnabledIconUri;
                 return;

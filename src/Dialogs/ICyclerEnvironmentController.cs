@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Ident.Infrastructure.Interfaces;
+using Ralsatra.ApplicationFramework.Internationalization;
 
 namespace Ident.Run.Dialogs
 {

@@ -41,8 +41,8 @@ namespace Ident.Run.Services
             // Is not first Run
             if (serialNumbers.Count() > 0 || isNotificationPlayed)
             {
-                // is Failed status then add instrument
-                if (status == ExperimentStatus.Failed)
+                // is Error status then add instrument
+                if (status == ExperimentStatus.Error)
                 {
                     // The alarm, if already looping, covers this instrument too. Nothing new is
                     // started.
@@ -51,7 +51,7 @@ namespace Ident.Run.Services
                 return;
             }
 
-            if (status == ExperimentStatus.Failed)
+            if (status == ExperimentStatus.Error)
             {
                 serialNumbers.Add(serialNumber);
             }
@@ -70,7 +70,7 @@ namespace Ident.Run.Services
             serialNumbers.Remove(serialNumber);
             // The Status check keeps an acknowledgement from cutting off the success tune while it
             // plays.
-            if (serialNumbers.Count() == 0 && Status == ExperimentStatus.Failed)
+            if (serialNumbers.Count() == 0 && Status == ExperimentStatus.Error)
             {
                 NotificationSounds.Stop();
             }
@@ -82,7 +82,7 @@ namespace Ident.Run.Services
         {
             switch (Status)
             {
-                case ExperimentStatus.Completed:
+                case ExperimentStatus.Complete:
                 {
                     if (isNotificationPlayed == false)
                     {
@@ -97,8 +97,8 @@ namespace Ident.Run.Services
                         if (serialNumbers.Count() > 0)
                         {
                             // There are other instruments with failed Run
-                            Status = ExperimentStatus.Failed;
-                            // Status is switched to Failed first so that StopErrorBeep can stop
+                            Status = ExperimentStatus.Error;
+                            // Status is switched to Error first so that StopErrorBeep can stop
                             // this loop once the last failed instrument is acknowledged.
                             ContinuousErrorBeep();
                         }
@@ -106,7 +106,7 @@ namespace Ident.Run.Services
                 }
                 break;
 
-                case ExperimentStatus.Failed:
+                case ExperimentStatus.Error:
                 {
                     ContinuousErrorBeep();
                 }

@@ -1,6 +1,8 @@
 #region Using directives
 
 using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Configuration;
 
 using Ident.Run.Utility;
 #endregion
@@ -42,6 +44,15 @@ namespace Ident.Run.Utility
         {
             // Callers receive the live dictionary itself and add or read entries on it directly.
             get { return _simulatorSettings; }
+        }
+
+        /// <summary>
+        /// Gets the application settings of the host's configuration file (appSettings), e.g.
+        /// SimulatedPortNameKey, the text a simulated port's name contains
+        /// </summary>
+        public static NameValueCollection Settings
+        {
+            get { return ConfigurationManager.AppSettings; }
         }
 
     }

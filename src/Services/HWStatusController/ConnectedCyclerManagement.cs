@@ -72,6 +72,32 @@ namespace Ident.Run.Services.HWStatusController
         private bool m_disposed;
         #endregion
 
+        #region constructor
+        public ConnectedCyclerManagement(IEventAggregator eventAggregator, IRalsatraLoggerFacade logger, IDeviceFactory deviceFactory,
+            IUnitOfWorkFactory unitOfWorkFactory, IInstrumentRepository instrumentRepository, ISystemConstantsService systemConstantsService,
+            IOpticalConfigurationRepository opticalConfigurationRepository, IUsbComScanner usbComScanner, IUnityContainer container,
+            IIdentAuditTrailLogger auditTrailLogger, IMasterDataService masterDataService, IFirmwareVersionRepository firmwareVersionRepository)
+        {
+            m_eventAggregator = eventAggregator;
+            m_logger = logger;
+            m_deviceFactory = deviceFactory;
+            m_unitOfWorkFactory = unitOfWorkFactory;
+            m_instrumentRepository = instrumentRepository;
+            m_systemConstantsService = systemConstantsService;
+            m_opticalConfigurationRepository = opticalConfigurationRepository;
+            m_usbComScanner = usbComScanner;
+            m_container = container;
+            m_auditTrailLogger = auditTrailLogger;
+            m_masterDataService = masterDataService;
+            m_firmwareVersionRepository = firmwareVersionRepository;
+
+            // One state machine per serial number, created on first use; the verification service
+            // is not injected, since it needs this class itself (see ScanAllPorts).
+            m_stateMachines = new StateMachineDictionary(container);
+            SubcribeToEvents();
+        }
+        #endregion
+
         #region private methods
         /// <summary>
         /// Subscribe for new USB device found events

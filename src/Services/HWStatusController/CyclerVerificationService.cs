@@ -6,6 +6,7 @@ namespace Ident.Run.Services.HWStatusController
     using Ident.Infrastructure.Utility;
     using Ident.Infrastructure.Utility.Exceptions;
     using Ident.ObjectModel;
+    using Instrument = Ident.ObjectModel.Instrument;
     using Ident.Run.InternalEvents;
     using Microsoft.Win32;
     using Microsoft.Practices.Composite.Events;
@@ -19,7 +20,7 @@ namespace Ident.Run.Services.HWStatusController
     using System.Threading;
 
     /// <summary>
-    /// Runs a periodic check that publishes a Passed or Failed verification status for each
+    /// Runs a periodic check that publishes a ValidCalibration or Unverified verification status for each
     /// activated cycler. It also rechecks when the system clock changes and when an instrument is
     /// updated or changes state.
     /// </summary>
@@ -131,7 +132,7 @@ namespace Ident.Run.Services.HWStatusController
                 }
 
                 // Expiry dates only matter when DisableUncalibratedCyclers is set. Otherwise every
-                // cycler reports Passed whatever its date.
+                // cycler reports ValidCalibration whatever its date.
                 if (globalCalibrationValiditySettings == true)
                 {
                     this.InvalidateCyclerVerificationIfExpired();
@@ -157,7 +158,7 @@ namespace Ident.Run.Services.HWStatusController
                 // by serial number.
                 if (!string.IsNullOrWhiteSpace(currentCycler.SerialNumber))
                 {
-                    this.EventAggregator.GetEvent<CyclerVerificationChangedEvent>().Publish(new CyclerVerificationChangedArgs(currentCycler.SerialNumber, Instrument.CalibrationStatus.Passed));
+                    this.EventAggregator.GetEvent<CyclerVerificationChangedEvent>().Publish(new CyclerVerificationChangedArgs(currentCycler.SerialNumber, Instrument.CalibrationStatus.ValidCalibration));
                 }
             }
         }
@@ -168,16 +169,16 @@ namespace Ident.Run.Services.HWStatusController
             {
                 if (!string.IsNullOrWhiteSpace(currentCycler.SerialNumber))
                 {
-                    // A null NextVerification counts as Passed. With NextVerification 10:00, Now
-                    // 09:59 gives Passed and 10:01 gives Failed. An exact match publishes nothing,
+                    // A null NextVerification counts as valid. With NextVerification 10:00, Now
+                    // 09:59 gives ValidCalibration and 10:01 gives Unverified. An exact match publishes nothing,
                     // and Now is read separately for each comparison.
                     if ((currentCycler.NextVerification == null) || ((DateTime)currentCycler.NextVerification > this.dateTime.Now))
                     {
-                        this.EventAggregator.GetEvent<CyclerVerificationChangedEvent>().Publish(new CyclerVerificationChangedArgs(currentCycler.SerialNumber, Instrument.CalibrationStatus.Passed));
+                        this.EventAggregator.GetEvent<CyclerVerificationChangedEvent>().Publish(new CyclerVerificationChangedArgs(currentCycler.SerialNumber, Instrument.CalibrationStatus.ValidCalibration));
                     }
                     else if (currentCycler.NextVerification < this.dateTime.Now)
                     {
-                        this.EventAggregator.GetEvent<CyclerVerificationChangedEvent>().Publish(new CyclerVerificationChangedArgs(currentCycler.SerialNumber, Instrument.CalibrationStatus.Failed));
+                        this.EventAggregator.GetEvent<CyclerVerificationChangedEvent>().Publish(new CyclerVerificationChangedArgs(currentCycler.SerialNumber, Instrument.CalibrationStatus.Unverified));
                     }
                 }
             }

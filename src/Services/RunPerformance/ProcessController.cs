@@ -32,6 +32,7 @@ namespace Ident.Run.Services.RunPerformance
     using Ident.Run.InternalEvents;
     using Ident.Run.Services.CyclerService.Acquisition.Events;
     using Ident.Run.Services.PatientDatabaseService.Events;
+    using Microsoft.Practices.Composite.Events;
     using Microsoft.Practices.Composite.Presentation.Events;
     using Unity;
     using Ralsatra.ApplicationFramework.Foundation.Data;
@@ -106,6 +107,42 @@ namespace Ident.Run.Services.RunPerformance
         private ILog log;
         private IDispatcher dispatcher;
         private IRalsatraLoggerFacade loggerFacade;
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="ProcessController"/> class.
+        /// </summary>
+        public ProcessController(IEventAggregator eventAggregator, IRalsatraLoggerFacade loggerFacade, IUnityContainer container, IDeviceAdapter deviceAdapter,
+            Ident.Run.Services.HWStatusController.IRunCyclingEngine runCyclingEngine, IWorklistToExperimentTransformer worklistToExperimentTransformer,
+            IExperimentRepository experimentRepository, IWorklistRepository worklistRepository, IAssayProfileRepository assayProfileRepository,
+            IIdentAuditTrailLogger identAuditTrailLogger, IUnitOfWorkFactory unitOfWorkFactory, IMasterDataService masterdataService,
+            ISessionController sessionController, ISystemConstantsService systemConstantsService, IDispatcher dispatcher, IPluginManager pluginManager)
+            : base(eventAggregator, loggerFacade)
+        {
+            this.assayProfileCache = new Dictionary<AssayProfileKey, AssayProfile>();
+            this.container = container;
+            this.deviceAdapter = deviceAdapter;
+            this.runCyclingEngine = runCyclingEngine;
+            this.worklistToExperimentTransformer = worklistToExperimentTransformer;
+            this.experimentRepository = experimentRepository;
+            this.worklistRepository = worklistRepository;
+            this.assayProfileRepository = assayProfileRepository;
+            this.identAuditTrailLogger = identAuditTrailLogger;
+            this.unitOfWorkFactory = unitOfWorkFactory;
+            this.masterdataService = masterdataService;
+            this.sessionController = sessionController;
+            this.systemConstantsService = systemConstantsService;
+            this.dispatcher = dispatcher;
+            this.loggerFacade = loggerFacade;
+            this.pluginManager = pluginManager;
+
+            // The log is scoped by the InstrumentSerialNumber setter, so it exists before the
+            // first run; curve visualization is supported until a plugin of the run says not.
+            this.log = container.Resolve<ILog>();
+            this.isCurveVisualizationSupported = true;
+
+            this.EventAggregator.GetEvent<AnalysisFinishedEvent>().Subscribe(this.OnAnalysisFinishedEvent);
+            this.EventAggregator.GetEvent<PersistenceExceptionEvent>().Subscribe(this.OnPersistenceException);
+        }
 
         /// <summary>
         /// Returns the instrument serial number the process controller is operating on.

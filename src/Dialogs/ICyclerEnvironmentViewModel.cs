@@ -1,0 +1,12 @@
+using System;
+using Ralsatra.ApplicationFramework.Presentation.MVVM;
+
+namespace Ident.Run.Dialogs
+{
+    /// <summary>
+    /// The view model of the CyclerEnvironmentView, as the container maps it.
+    /// </summary>
+    public interface ICyclerEnvironmentViewModel : IViewModel, IDisposable
+    {
+    }
+}
