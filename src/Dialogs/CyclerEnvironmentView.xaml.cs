@@ -16,8 +16,8 @@ namespace Ident.Run.Dialogs
         /// </summary>
         public CyclerEnvironmentView()
         {           
-            // Loads the XAML, whose only content is an empty grid named
-            // CyclerEnvironmentView_LayoutRoot.
+            // Loads the XAML: the grid CyclerEnvironmentView_LayoutRoot with the region hosts of the
+            // experiment information and of the instrument information.
             this.InitializeComponent();
         }
     }

@@ -8,7 +8,7 @@ namespace Ident.Run.Dialogs
     {
 
         /// <summary>
-        /// Code-behind only loads the XAML, which declares no content of its own.
+        /// Code-behind only loads the XAML, which declares the tile: its icons, progress and state.
         /// </summary>
         public CyclerPreviewView()
         {

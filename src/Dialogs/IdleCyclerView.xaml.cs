@@ -10,7 +10,7 @@ namespace Ident.Run.Dialogs
 	public partial class IdleCyclerView : QiaViewBase, IIdleCyclerView
 	{
 		/// <summary>
-		/// The markup holds only an empty layout grid.
+		/// The markup holds the layout grid with the view model's display name.
 		/// </summary>
 		public IdleCyclerView()
 		{
