@@ -23,6 +23,7 @@ namespace Ident.Run.Example
             var container = new UnityContainer();
             var host = ExampleHost.Create(container);
             host.Logger.MinimumLevel = RalsatraLogLevel.Notification;
+            host.SystemConstants.CyclerVerificationCheckFrequency = 1000;
             Console.WriteLine("Starting the run module");
             new RunModule(container, host.Logger).Initialize();
             var simulator = IdentApplicationSettings.SimulatorSettings.Single();
@@ -86,8 +87,22 @@ namespace Ident.Run.Example
                 }
             }
 
+            Console.WriteLine($"Verification heartbeat: {serialNumber} stored as {host.Instruments.GetBySerialNumber(serialNumber).CalibrationInformation.CalibrationStatus}");
             controller.ReleaseCycler();
             Console.WriteLine($"Released {cycler.CyclerName}: {cyclers.GetStateBySerialNumber(serialNumber)}");
+
+            var started = new ManualResetEventSlim();
+            completed.Reset();
+            events.GetEvent<ProcessStartedEvent>().Subscribe(args => started.Set(), ThreadOption.PublisherThread, true, null);
+            var canceled = ExampleHost.CreateExperiment(host, serialNumber);
+            events.GetEvent<RunCheckStartRunNotifyEvent>().Publish(serialNumber);
+            dispatcher.StartRun(canceled, ExampleHost.CreateWorklist("S-005"));
+            started.Wait(TimeSpan.FromSeconds(10));
+            dispatcher.GetProcessController(serialNumber).CancelProcess();
+            completed.Wait(TimeSpan.FromMinutes(1));
+            Console.WriteLine();
+            Console.WriteLine($"A second run, canceled after its start: stored as {host.Experiments.GetById(canceled.Id).ExperimentStatus}");
+            dispatcher.GetProcessController(serialNumber).ReleaseCycler();
             return stored.ExperimentStatus == ExperimentStatus.Complete ? 0 : 1;
         }
     }

@@ -2,6 +2,7 @@ using System.Linq;
 using Ident.ObjectModel.DataTypes;
 using Ident.Run.Example;
 using Ident.Run.Resources;
+using Ident.Run.Services.PatientDatabaseService.Events;
 using Ralsatra.ApplicationFramework.Internationalization;
 using Xunit;
 
@@ -15,8 +16,10 @@ namespace Ident.Run.Tests
             using (var test = new TestHost().Scan().Activate())
             {
                 test.Host.Settings.FinishRunSystemSettings.UserMustReleaseRun = true;
+                var analysed = test.Record<UpdateAnalysisFinishedStatusEvent, UpdateAnalysisFinishedStatusArgs>();
                 var run = test.StartedRun(ExampleHost.CreateWorklist("S-001"));
                 test.Cancel(run);
+                TestHost.WaitFor(analysed);
                 var stored = test.Host.Experiments.GetByName("Demo run");
                 Assert.Equal(RunReleaseStatus.AwaitingRelease, stored.RunRelease.RunReleaseStatus);
 
@@ -29,6 +32,7 @@ namespace Ident.Run.Tests
 
                 run.UpdateStoredExperimentCommentAndStatus("Reviewed again", RunReleaseStatus.Released);
                 Assert.Equal("Reviewed again", run.GetExperimentComment);
+                Assert.Equal(RunReleaseStatus.ReleasedByUser, test.Host.Experiments.GetByName("Demo run").RunRelease.RunReleaseStatus);
                 Assert.False(test.Host.AuditTrail.Entries.Last().IsNotificationRequired);
             }
         }

@@ -51,6 +51,17 @@ namespace Ident.Host
         {
             lock (items) items.Remove(item);
         }
+
+        /// <summary>Puts the item in the stored one's place, or adds it when none is stored.</summary>
+        protected void Replace(T stored, T item)
+        {
+            lock (items)
+            {
+                var index = items.IndexOf(stored);
+                if (index < 0) items.Add(item);
+                else items[index] = item;
+            }
+        }
     }
 
     public class InstrumentRepository : InMemoryRepository<InstrumentBase>, IInstrumentRepository
@@ -92,16 +103,18 @@ namespace Ident.Host
 
         public Experiment GetByName(string name) => All.LastOrDefault(experiment => experiment.Name == name);
 
-        /// <summary>Gives a new experiment the next id; an experiment with a stored id replaces the stored one.</summary>
+        /// <summary>
+        /// Gives a new experiment the next id and stores a copy of it, as a database keeps its own
+        /// row: a copy with a stored id replaces the stored one; the stored copy, read by GetById,
+        /// keeps the changes made to it.
+        /// </summary>
         public void SaveOrUpdate(Experiment experiment)
         {
             lock (sync)
             {
                 if (experiment.Id == 0) experiment.Id = ++lastId;
                 var stored = GetById(experiment.Id);
-                if (stored == experiment) return;
-                if (stored != null) Remove(stored);
-                Add(experiment);
+                if (stored != experiment) Replace(stored, experiment.DeepClone());
             }
         }
 
