@@ -35,7 +35,9 @@ namespace Ident.Run.Example
             optics.Emittors.Add(new OpticalEmittor { Position = 1, Name = "Led470" });
             optics.Detectors.Add(new OpticalDetector { Position = 1, Name = "Filter510" });
             host.OpticalConfigurations.Add(optics);
-            host.FirmwareVersions.Add(new FirmwareVersion { Major = 2, Minor = 6, Build = 75 });
+            var firmware = new FirmwareVersion { Major = 2, Minor = 6, Build = 75 };
+            host.FirmwareVersions.Add(firmware);
+            host.MasterData.AddShootLocation(firmware, new ShootLocation { Name = "Shoot A", Position = 1.5 });
             var user = new User { UserName = "operator", Password = "secret" };
             user.Permissions.Add(Ident.Infrastructure.Interfaces.UserPermissions.Identifier.Command_Stop);
             host.Session.AddUser(user);

@@ -27,7 +27,9 @@ namespace Ident.Run.Tests
                 Assert.NotSame(test.Container.Resolve<IProcessController>(), test.Container.Resolve<IProcessController>());
                 Assert.IsType<DeviceAdapter>(test.Container.Resolve<IDeviceAdapter>());
                 Assert.NotNull(test.Container.Resolve<ICyclerVerificationService>());
-                Assert.Equal("Ident.Run.Dialogs.CyclerPreviewView", test.Container.Resolve<ViewModelAssociations>().GetViewType(typeof(CyclerPreviewViewModel)).FullName);
+                var associations = test.Container.Resolve<ViewModelAssociations>();
+                Assert.Equal("Ident.Run.Dialogs.CyclerPreviewView", associations.GetViewType(typeof(CyclerPreviewViewModel)).FullName);
+                Assert.Equal(typeof(CyclerPreviewViewModel), associations.GetPreviewViewModelType(typeof(CyclerEnvironmentViewModel)));
             }
         }
     }

@@ -40,6 +40,8 @@ namespace Ident.Run.Tests
                 Assert.Contains(progress, p => p.PercentageCompleted == 100);
                 Assert.Contains(test.Host.AuditTrail.Entries, e => ((RalsatraMessage)e.Message).MessageKey == LogMessages.MessageKeys.ProcessController_RunFinished_adt && e.ExperimentId == experiment.Id);
                 Assert.Equal(InstrumentState.Completed, test.Cyclers.GetStateBySerialNumber(TestHost.SerialNumber));
+                Assert.Equal("Demo assay", test.Host.Plugin.FilledAssays.Single().Assay.ProfileName);
+                Assert.Contains(stored.RunResult.HeatingCooling, entry => entry.Contains("Shoot A"));
             }
         }
 
@@ -83,6 +85,7 @@ namespace Ident.Run.Tests
                 var shutdown = new PreviewApplicationShutdownEventArgs();
                 test.Host.EventAggregator.GetEvent<PreviewApplicationShutdownEvent>().Publish(shutdown);
                 Assert.True(shutdown.IsCanceled);
+                Assert.Equal(Messages.ProcessDispatcher_PendingReleases_ApplicationCannotShutdown, shutdown.CancelMessage.ToString());
 
                 TestHost.WaitFor(started);
                 var controller = test.Dispatcher.GetProcessController(TestHost.SerialNumber);
