@@ -8,11 +8,7 @@ namespace Microsoft.Practices.Composite.Regions
 {
     public interface IRegion
     {
-        string Name { get; }
-
         IList<object> Views { get; }
-
-        object ActiveView { get; }
 
         void Add(object view);
 
@@ -32,17 +28,7 @@ namespace Microsoft.Practices.Composite.Regions
 
     public class Region : IRegion
     {
-        public Region(string name)
-        {
-            Name = name;
-            Views = new List<object>();
-        }
-
-        public string Name { get; }
-
-        public IList<object> Views { get; }
-
-        public object ActiveView { get; private set; }
+        public IList<object> Views { get; } = new List<object>();
 
         public void Add(object view)
         {
@@ -52,18 +38,16 @@ namespace Microsoft.Practices.Composite.Regions
         public void Remove(object view)
         {
             Views.Remove(view);
-            if (Equals(ActiveView, view)) ActiveView = null;
         }
 
         public void Activate(object view)
         {
             Add(view);
-            ActiveView = view;
         }
 
         public void Deactivate(object view)
         {
-            if (Equals(ActiveView, view)) ActiveView = null;
+            // A deactivated view stays in the region.
         }
     }
 
@@ -93,7 +77,7 @@ namespace Microsoft.Practices.Composite.Regions
                 {
                     if (!regions.TryGetValue(regionName, out var region))
                     {
-                        region = new Region(regionName);
+                        region = new Region();
                         regions.Add(regionName, region);
                     }
 
