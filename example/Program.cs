@@ -5,6 +5,7 @@ using Ident.Infrastructure.Events.Process;
 using Ident.Infrastructure.Interfaces;
 using Ident.ObjectModel.DataTypes;
 using Ident.Run.Services.CyclerService.Acquisition.Events;
+using Ident.Run.Services.PatientDatabaseService.Events;
 using Ident.Run.Utility;
 using Microsoft.Practices.Composite.Presentation.Events;
 using Ralsatra.ApplicationFramework.Foundation.Logging;
@@ -92,6 +93,8 @@ namespace Ident.Run.Example
             Console.WriteLine($"Released {cycler.CyclerName}: {cyclers.GetStateBySerialNumber(serialNumber)}");
 
             var started = new ManualResetEventSlim();
+            var analysed = new ManualResetEventSlim();
+            events.GetEvent<UpdateAnalysisFinishedStatusEvent>().Subscribe(args => analysed.Set(), ThreadOption.PublisherThread, true, null);
             completed.Reset();
             events.GetEvent<ProcessStartedEvent>().Subscribe(args => started.Set(), ThreadOption.PublisherThread, true, null);
             var canceled = ExampleHost.CreateExperiment(host, serialNumber);
@@ -100,6 +103,7 @@ namespace Ident.Run.Example
             started.Wait(TimeSpan.FromSeconds(10));
             dispatcher.GetProcessController(serialNumber).CancelProcess();
             completed.Wait(TimeSpan.FromMinutes(1));
+            analysed.Wait(TimeSpan.FromMinutes(1));
             Console.WriteLine();
             Console.WriteLine($"A second run, canceled after its start: stored as {host.Experiments.GetById(canceled.Id).ExperimentStatus}");
             dispatcher.GetProcessController(serialNumber).ReleaseCycler();

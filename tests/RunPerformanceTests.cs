@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using Ident.Infrastructure.Events.Process;
 using Ident.Infrastructure.Interfaces;
@@ -10,6 +11,7 @@ using Ident.Run.Services.CyclerService.Acquisition.Events;
 using Ralsatra.ApplicationFramework.Foundation.Exceptions;
 using Ralsatra.ApplicationFramework.Internationalization;
 using Ralsatra.ApplicationFramework.Presentation.Events;
+using Unity;
 using Xunit;
 
 namespace Ident.Run.Tests
@@ -42,6 +44,7 @@ namespace Ident.Run.Tests
                 Assert.Equal(InstrumentState.Completed, test.Cyclers.GetStateBySerialNumber(TestHost.SerialNumber));
                 Assert.Equal("Demo assay", test.Host.Plugin.FilledAssays.Single().Assay.ProfileName);
                 Assert.Contains(stored.RunResult.HeatingCooling, entry => entry.Contains("Shoot A"));
+                Assert.Equal("2.6.75", stored.RunResult.MachineVersion);
             }
         }
 
@@ -66,6 +69,61 @@ namespace Ident.Run.Tests
                 TestHost.WaitFor(analysis);
                 Assert.True(System.Threading.SpinWait.SpinUntil(() => test.Host.Analysis.Analyses.Any(a => a.Experiment.Id == experiment.Id), 5000));
             }
+        }
+
+        [Fact]
+        public void ARunWhoseSaveFailedIsRestoredThenSavedAndAnalysed()
+        {
+            using (var test = new TestHost().Scan().Activate())
+            {
+                var store = new StoreLosingItsConnection(test.Host.Experiments);
+                test.Container.RegisterInstance<IExperimentRepository>(store);
+                var failed = test.Record<PersistenceExceptionEvent, PersistenceExceptionEventArgs>();
+                var analysis = test.Record<AnalysisStartedEvent, AnalysisStartedArgs>();
+                var run = test.StartedRun(ExampleHost.CreateWorklist("S-001"));
+
+                store.FailNextSave = true;
+                run.CancelProcess();
+                TestHost.WaitFor(failed);
+                Assert.True(test.Dispatcher.CheckIfRestoreRunRequired());
+                Assert.NotEqual(ExperimentStatus.Aborted, test.Host.Experiments.GetByName("Demo run").ExperimentStatus);
+
+                test.Dispatcher.RestoreRun();
+                TestHost.WaitFor(analysis);
+                Assert.Equal(ExperimentStatus.Aborted, test.Host.Experiments.GetByName("Demo run").ExperimentStatus);
+            }
+        }
+
+        /// <summary>The host's experiment store, failing once on a save as a lost database connection does.</summary>
+        private sealed class StoreLosingItsConnection : IExperimentRepository
+        {
+            private readonly IExperimentRepository store;
+
+            public StoreLosingItsConnection(IExperimentRepository store)
+            {
+                this.store = store;
+            }
+
+            public bool FailNextSave { get; set; }
+
+            public Experiment GetById(int id) => store.GetById(id);
+
+            public Experiment GetByName(string name) => store.GetByName(name);
+
+            public void SaveOrUpdate(Experiment experiment)
+            {
+                if (FailNextSave)
+                {
+                    FailNextSave = false;
+                    throw new InvalidOperationException("The database connection was lost.");
+                }
+
+                store.SaveOrUpdate(experiment);
+            }
+
+            public void Update(Experiment experiment) => store.Update(experiment);
+
+            public void Delete(Experiment experiment) => store.Delete(experiment);
         }
 
         [Fact]

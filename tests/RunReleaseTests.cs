@@ -23,16 +23,16 @@ namespace Ident.Run.Tests
                 var stored = test.Host.Experiments.GetByName("Demo run");
                 Assert.Equal(RunReleaseStatus.AwaitingRelease, stored.RunRelease.RunReleaseStatus);
 
-                run.UpdateStoredExperimentCommentAndStatus("Reviewed", RunReleaseStatus.ReleasedByUser);
+                run.UpdateStoredExperimentCommentAndStatus("Reviewed", RunReleaseStatus.ManuallyCommittedWithSignature);
                 stored = test.Host.Experiments.GetByName("Demo run");
-                Assert.Equal(new object[] { "Reviewed", ExperimentStatus.Aborted, RunReleaseStatus.ReleasedByUser, "operator" }, new object[] { stored.Comment, stored.ExperimentStatus, stored.RunRelease.RunReleaseStatus, stored.RunRelease.UserId });
+                Assert.Equal(new object[] { "Reviewed", ExperimentStatus.Aborted, RunReleaseStatus.ManuallyCommittedWithSignature, "operator" }, new object[] { stored.Comment, stored.ExperimentStatus, stored.RunRelease.RunReleaseStatus, stored.RunRelease.UserId });
                 var audit = test.Host.AuditTrail.Entries.Last();
                 Assert.Same(LogMessages.MessageKeys.ProcessController_ExperimentRunReleased_adt, ((RalsatraMessage)audit.Message).MessageKey);
                 Assert.True(audit.IsNotificationRequired);
 
                 run.UpdateStoredExperimentCommentAndStatus("Reviewed again", RunReleaseStatus.Released);
                 Assert.Equal("Reviewed again", run.GetExperimentComment);
-                Assert.Equal(RunReleaseStatus.ReleasedByUser, test.Host.Experiments.GetByName("Demo run").RunRelease.RunReleaseStatus);
+                Assert.Equal(RunReleaseStatus.ManuallyCommittedWithSignature, test.Host.Experiments.GetByName("Demo run").RunRelease.RunReleaseStatus);
                 Assert.False(test.Host.AuditTrail.Entries.Last().IsNotificationRequired);
             }
         }

@@ -211,7 +211,7 @@ namespace Ident.Run.Dialogs
             }
             else if (!IsEnvironmentEnabled)
             {
-                if (cyclerType == CyclerType.Q)
+                if (cyclerType == CyclerType.MDx)
                 {
                     return CyclerSelectorIconPaths.CyclerMDxDisabledIconUri;
                 }
@@ -219,7 +219,7 @@ namespace Ident.Run.Dialogs
             }
             else if (IsEnvironmentActive)
             {
-                if (cyclerType == CyclerType.Q)
+                if (cyclerType == CyclerType.MDx)
                 {
                     return CyclerSelectorIconPaths.CyclerMDxActiveIconUri;
                 }
@@ -229,19 +229,19 @@ namespace Ident.Run.Dialogs
             {
                 if (IsError)
                 {
-                    if (cyclerType == CyclerType.Q)
+                    if (cyclerType == CyclerType.MDx)
                     {
                         return CyclerSelectorIconPaths.CyclerMDxErrorIconUri;
                     }
                     return CyclerSelectorIconPaths.CyclerErrorIconUri;
                 }
-                if (cyclerType == CyclerType.Q)
+                if (cyclerType == CyclerType.MDx)
                 {
                     return CyclerSelectorIconPaths.CyclerMDxCompletedIconUri;
                 }
                 return CyclerSelectorIconPaths.CyclerCompletedIconUri;
             }
-            if (cyclerType == CyclerType.Q)
+            if (cyclerType == CyclerType.MDx)
             {
                 return CyclerSelectorIconPaths.CyclerMDxEnabledIconUri;
             }

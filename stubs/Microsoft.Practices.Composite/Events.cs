@@ -1,10 +1,9 @@
 // Stand-in for the event aggregator of Prism's Composite Application Library: one event object
-// per event type, with filtered, optionally weak subscriptions delivered on the thread asked for.
+// per event type, with filtered, optionally weak subscriptions delivered on the publishing thread.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using Microsoft.Practices.Composite.Presentation.Events;
 
 namespace Microsoft.Practices.Composite.Events
@@ -19,6 +18,9 @@ namespace Microsoft.Practices.Composite.Events
     {
         private readonly Dictionary<Type, EventBase> events = new Dictionary<Type, EventBase>();
 
+        /// <summary>The host's handler for unhandled UI exceptions: what a UIThread subscriber throws goes there.</summary>
+        public Action<Exception> UnhandledUIThreadException { get; set; }
+
         public TEventType GetEvent<TEventType>() where TEventType : EventBase
         {
             lock (events)
@@ -26,6 +28,7 @@ namespace Microsoft.Practices.Composite.Events
                 if (!events.TryGetValue(typeof(TEventType), out var existing))
                 {
                     existing = Activator.CreateInstance<TEventType>();
+                    existing.Aggregator = this;
                     events.Add(typeof(TEventType), existing);
                 }
 
@@ -36,6 +39,7 @@ namespace Microsoft.Practices.Composite.Events
 
     public abstract class EventBase
     {
+        internal EventAggregator Aggregator { get; set; }
     }
 }
 
@@ -46,13 +50,13 @@ namespace Microsoft.Practices.Composite.Presentation.Events
     public enum ThreadOption
     {
         PublisherThread,
-        UIThread,
-        BackgroundThread
+        UIThread
     }
 
     /// <summary>
     /// An event with a payload. There is no UI thread in this host, so UIThread subscribers are
-    /// called on the publishing thread, like PublisherThread ones.
+    /// called on the publishing thread, like PublisherThread ones; but what they throw goes, as a
+    /// UI dispatcher hands it on, to the aggregator's handler for unhandled UI exceptions.
     /// </summary>
     public class CompositePresentationEvent<TPayload> : EventBase
     {
@@ -93,13 +97,13 @@ namespace Microsoft.Practices.Composite.Presentation.Events
             {
                 var action = subscription.GetAction();
                 if (action == null || !subscription.Passes(payload)) continue;
-                if (subscription.ThreadOption == ThreadOption.BackgroundThread)
-                {
-                    ThreadPool.QueueUserWorkItem(_ => action(payload));
-                }
-                else
+                try
                 {
                     action(payload);
+                }
+                catch (Exception exception) when (subscription.ThreadOption == ThreadOption.UIThread && Aggregator?.UnhandledUIThreadException != null)
+                {
+                    Aggregator.UnhandledUIThreadException(exception);
                 }
             }
         }

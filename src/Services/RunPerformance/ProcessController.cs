@@ -140,8 +140,8 @@ namespace Ident.Run.Services.RunPerformance
             this.log = container.Resolve<ILog>();
             this.isCurveVisualizationSupported = true;
 
-            this.EventAggregator.GetEvent<AnalysisFinishedEvent>().Subscribe(this.OnAnalysisFinishedEvent);
-            this.EventAggregator.GetEvent<PersistenceExceptionEvent>().Subscribe(this.OnPersistenceException);
+            this.EventAggregator.GetEvent<AnalysisFinishedEvent>().Subscribe(this.OnAnalysisFinishedEvent, ThreadOption.UIThread, false, null);
+            this.EventAggregator.GetEvent<PersistenceExceptionEvent>().Subscribe(this.OnPersistenceException, ThreadOption.UIThread, false, null);
         }
 
         /// <summary>
@@ -641,7 +641,7 @@ namespace Ident.Run.Services.RunPerformance
             // The following strings are deliberately not translated since they represent REAL technical details that will otherwise barely be recognizable by technical support.
             resultContainer.ProgramVersion = new RalsatraMessage(Ident.Run.Resources.TechnicalMessages.MessageKeys.ProcessController_ExperimentRunResult_ProgramVersion, this.container.Resolve<ISecurityConfiguration>().ApplicationName, this.container.Resolve<ISecurityConfiguration>().ApplicationVersion).ToString();
 
-            resultContainer.MachineVersion = new RalsatraMessage(Ident.Run.Resources.TechnicalMessages.MessageKeys.ProcessController_ExperimentRunResult_MachineVersion, engine.Device.DeviceInfo.FirmwareVersionMinor, engine.Device.DeviceInfo.FirmwareVersionMajor, engine.Device.DeviceInfo.FirmwareVersionBuild).ToString();
+            resultContainer.MachineVersion = new RalsatraMessage(Ident.Run.Resources.TechnicalMessages.MessageKeys.ProcessController_ExperimentRunResult_MachineVersion, engine.Device.DeviceInfo.FirmwareVersionMajor, engine.Device.DeviceInfo.FirmwareVersionMinor, engine.Device.DeviceInfo.FirmwareVersionBuild).ToString();
 
             resultContainer.CalibratedTemperatures.Clear();
 
@@ -1137,6 +1137,7 @@ namespace Ident.Run.Services.RunPerformance
         [Tag("ServiceCall")]
         public void UpdateStoredExperimentCommentAndStatus(string newComment, RunReleaseStatus runReleaseStatus)
         {
+            var isReleasedByUser = runReleaseStatus == RunReleaseStatus.ManuallyCommittedWithSignature || runReleaseStatus == RunReleaseStatus.ManuallyCommittedWithoutSignature;
             // The stored update and the audit entry are committed in separate transactions. If the
             // audit step fails, the stored comment and status stay changed.
             using (var unitOfWork = this.unitOfWorkFactory.Create())
@@ -1149,9 +1150,9 @@ namespace Ident.Run.Services.RunPerformance
                     // The status is taken from the in-memory experiment, not passed in.
                     experimentFromDB.ExperimentStatus = this.Experiment.ExperimentStatus;
 
-                    // Only Cancelled and ReleasedByUser change the stored release data. For these,
-                    // the stored user and date are written.
-                    if (runReleaseStatus == RunReleaseStatus.Cancelled || runReleaseStatus == RunReleaseStatus.ReleasedByUser)
+                    // Only Cancelled and a release by the user, signed or not, change the stored
+                    // release data. For these, the stored user and date are written.
+                    if (runReleaseStatus == RunReleaseStatus.Cancelled || isReleasedByUser)
                     {
                         experimentFromDB.RunRelease.RunReleaseStatus = runReleaseStatus;
                         experimentFromDB.RunRelease.UserId = this.sessionController.CurrentSession.CurrentUser.UserName;
@@ -1173,7 +1174,7 @@ namespace Ident.Run.Services.RunPerformance
                         this.Experiment.WorklistName, cyclerName, userName);
 
                     // Only a release by the user requests a notification with the audit entry.
-                    if (runReleaseStatus == RunReleaseStatus.ReleasedByUser)
+                    if (isReleasedByUser)
                     {
                         this.container.Resolve<IIdentAuditTrailLogger>().Log(
                             AuditTrailContext.RunPerformance,

@@ -75,6 +75,8 @@ namespace Ident.Host
             var unitOfWork = new InMemoryUnitOfWork();
             var dispatcher = new ImmediateDispatcher();
             var authentication = new AuthenticationService(host.Session);
+            // As the host's handler for unhandled UI exceptions, the logger takes what a UI subscriber throws.
+            host.EventAggregator.UnhandledUIThreadException = exception => host.Logger.Log(RalsatraLogCategory.System, exception);
             container.RegisterInstance<IEventAggregator>(host.EventAggregator);
             container.RegisterInstance<IRalsatraLoggerFacade>(host.Logger);
             container.RegisterInstance<IUnitOfWorkFactory>(unitOfWork);
