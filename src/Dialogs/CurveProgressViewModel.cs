@@ -488,7 +488,7 @@ namespace Ident.Run.Dialogs {
                 MinXWidth = new Point(acquiredCurveData[1][SelectedAcquisitionSetupKey].XAxisMinimum, 0);
                 // The axis is flipped only for a melt setup whose maximum lies below its minimum.
                 // For example, a minimum of 95 and a maximum of 60 gives true, while the same
-                // values on a Default setup give false.
+                // values on a Cycling setup give false.
                 XAxisFlipped = MaxXWidth.X < MinXWidth.X && SelectedAcquisitionSetupType == RunProfileEntryType.Melt;
 
                 UpdateSelection();

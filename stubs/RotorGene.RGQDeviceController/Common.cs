@@ -89,20 +89,16 @@ namespace RotorGene.RGQDeviceController.Common
 
 namespace RotorGene.RGQDeviceController.Common.Types
 {
-    /// <summary>An optical channel: a source and a detector, read at a gain.</summary>
+    /// <summary>An optical channel, made of a source and a detector, read at a gain.</summary>
     public class Channel
     {
         public Channel(string name, Source source, Detector detector)
         {
             Name = name;
-            Source = source;
-            Detector = detector;
         }
 
         public string Name { get; }
         public double Gain { get; set; }
-        internal Source Source { get; }
-        internal Detector Detector { get; }
     }
 
     /// <summary>One tube's reading of an acquisition.</summary>

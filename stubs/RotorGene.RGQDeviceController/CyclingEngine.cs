@@ -78,7 +78,6 @@ namespace RotorGene.RGQDeviceController.Engine.CyclingEngine
 
         public void Initialize()
         {
-            State = Status.Initializing;
             State = cycler.IsOpen && !DeviceDisconnected ? Status.Idle : Status.Disconnected;
             Log.Info($"Cycler {SerialNumber} on {UsedPortName} initialised: {State}.");
             InitDone?.Invoke(this);
@@ -199,10 +198,10 @@ namespace RotorGene.RGQDeviceController.Engine.CyclingEngine
                 Finish(run, RunExecutionStatus.Aborted, Status.Idle);
                 Aborted?.Invoke();
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 Finish(run, RunExecutionStatus.ExecutionFailure, Status.Error);
-                RunExecFailure?.Invoke(this, new RunStructureExecFailureEventArgs(e.Message));
+                RunExecFailure?.Invoke(this, new RunStructureExecFailureEventArgs());
             }
 
             RunComplete?.Invoke();

@@ -171,12 +171,6 @@ namespace RotorGene.RGQDeviceController.Engine.Foundation
 
     public class RunStructureExecFailureEventArgs : EventArgs
     {
-        public RunStructureExecFailureEventArgs(string reason)
-        {
-            Reason = reason;
-        }
-
-        public string Reason { get; }
     }
 
     public class OTVCalibrationDoneEventArgs : EventArgs

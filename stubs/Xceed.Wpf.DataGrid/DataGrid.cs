@@ -15,10 +15,6 @@ namespace Xceed.Wpf.DataGrid
     /// <summary>A grid of the items of ItemsSource, one row each, with the given columns.</summary>
     public class DataGridControl : ItemsControl
     {
-        public static readonly DependencyProperty SelectedItemProperty = DependencyProperty.Register(
-            nameof(SelectedItem), typeof(object), typeof(DataGridControl),
-            new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
-
         public static readonly DependencyProperty SelectedIndexProperty = DependencyProperty.Register(
             nameof(SelectedIndex), typeof(int), typeof(DataGridControl),
             new FrameworkPropertyMetadata(-1, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
@@ -28,12 +24,6 @@ namespace Xceed.Wpf.DataGrid
             new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
 
         private readonly List<object> selectedItems = new List<object>();
-
-        public object SelectedItem
-        {
-            get { return GetValue(SelectedItemProperty); }
-            set { SetValue(SelectedItemProperty, value); }
-        }
 
         /// <summary>The index of the selected item; -1 for none.</summary>
         public int SelectedIndex

@@ -65,7 +65,6 @@ namespace Ident.Infrastructure.Events.Process
         {
             Error = error;
             Canceled = canceled;
-            FanHardwareError = fanHardwareError;
             InstrumentSerialNumber = instrumentSerialNumber;
         }
 
@@ -73,9 +72,6 @@ namespace Ident.Infrastructure.Events.Process
         public RalsatraException Error { get; }
 
         public bool Canceled { get; }
-
-        /// <summary>Whether the cycler's fan failed during the run.</summary>
-        public bool FanHardwareError { get; }
 
         /// <summary>Whether the run ended because the cycler was disconnected.</summary>
         public bool DeviceDisconnected { get; set; }
@@ -115,10 +111,7 @@ namespace Ident.Infrastructure.Events.Process
     {
         public ProcessStartedArguments(string instrumentSerialNumber)
         {
-            InstrumentSerialNumber = instrumentSerialNumber;
         }
-
-        public string InstrumentSerialNumber { get; }
     }
 
     /// <summary>Published when a run could not be started: the cycler's serial number and why.</summary>
@@ -158,13 +151,7 @@ namespace Ident.Infrastructure.Events
     {
         public BackgroundErrorArguments(Exception exception, string caption)
         {
-            Exception = exception;
-            Caption = caption;
         }
-
-        public Exception Exception { get; }
-
-        public string Caption { get; }
     }
 
     /// <summary>Asks whether an approval is in progress; a subscriber sets the answer on the arguments.</summary>
@@ -200,9 +187,6 @@ namespace Ident.Infrastructure.Events
     {
         public EnvironmentNavigationRequestEventArgs(string environmentKey)
         {
-            EnvironmentKey = environmentKey;
         }
-
-        public string EnvironmentKey { get; }
     }
 }

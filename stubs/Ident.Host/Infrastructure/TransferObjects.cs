@@ -110,31 +110,16 @@ namespace Ident.Infrastructure.TransferObjects
             AcquisitionSetupKey = acquisitionSetupKey;
         }
 
-        /// <summary>The curve of a tube with a sample; its color is kept as a CurveColor, which needs no WPF.</summary>
+        /// <summary>The curve of a tube with a sample; the sample's color, style and names are not kept.</summary>
         public CurveDataTO(int tubePosition, AcquisitionSetupKey acquisitionSetupKey, double xAxisMinimum, double xAxisMaximum, List<Point> measurementPoints,
             System.Windows.Media.Color color, CurveStyle curveStyle, string sampleId, string sampleType, string assayProfileName)
             : this(tubePosition, acquisitionSetupKey, xAxisMinimum, xAxisMaximum, measurementPoints)
         {
-            Color = new CurveColor { Alpha = color.A, Red = color.R, Green = color.G, Blue = color.B };
-            CurveStyle = curveStyle;
-            SampleId = sampleId;
-            SampleType = sampleType;
-            AssayProfileName = assayProfileName;
         }
 
         public int TubePosition { get; }
 
         public AcquisitionSetupKey AcquisitionSetupKey { get; }
-
-        public CurveColor Color { get; }
-
-        public CurveStyle CurveStyle { get; }
-
-        public string SampleId { get; }
-
-        public string SampleType { get; }
-
-        public string AssayProfileName { get; }
     }
 
     /// <summary>One tube's reading of an acquisition, as a point of its curve.</summary>

@@ -63,7 +63,6 @@ namespace Ident.ObjectModel.DataTypes
 
     public enum RunProfileEntryType
     {
-        Default,
         Cycling,
         Melt
     }
@@ -76,9 +75,8 @@ namespace Ident.ObjectModel.DataTypes
     }
 
     /// <summary>
-    /// Names one acquisition of a run profile: the channel, the kind and 1-based index of its entry
-    /// (counted among the entries of that kind), and the 1-based number of this channel's
-    /// acquisition within the entry. Keys are equal when these four are.
+    /// Names one acquisition of a run profile: the channel, and the kind and 1-based index of its
+    /// entry (counted among the entries of that kind). Keys are equal when these three are.
     /// </summary>
     public class AcquisitionSetupKey
     {
@@ -87,8 +85,6 @@ namespace Ident.ObjectModel.DataTypes
         public RunProfileEntryType RunProfileEntryType { get; set; }
 
         public int RunProfileEntryIndex { get; set; }
-
-        public int AcquisitionNumber { get; set; } = 1;
 
         /// <summary>The display name, filled by RunProfile.FillShortAcquisitionNames.</summary>
         public string ShortName { get; set; }
@@ -103,13 +99,12 @@ namespace Ident.ObjectModel.DataTypes
             return obj is AcquisitionSetupKey other
                 && other.ChannelSetupName == ChannelSetupName
                 && other.RunProfileEntryType == RunProfileEntryType
-                && other.RunProfileEntryIndex == RunProfileEntryIndex
-                && other.AcquisitionNumber == AcquisitionNumber;
+                && other.RunProfileEntryIndex == RunProfileEntryIndex;
         }
 
         public override int GetHashCode()
         {
-            return (ChannelSetupName ?? string.Empty).GetHashCode() ^ ((int)RunProfileEntryType << 24) ^ (RunProfileEntryIndex << 12) ^ AcquisitionNumber;
+            return (ChannelSetupName ?? string.Empty).GetHashCode() ^ ((int)RunProfileEntryType << 24) ^ (RunProfileEntryIndex << 12);
         }
     }
 

@@ -20,8 +20,6 @@ namespace Ident.Host
     {
         private HostServices()
         {
-            AuditTrail = new AuditTrailLogger(Session, Clock);
-            Plugins.AddPlugin(Plugin);
         }
 
         public EventAggregator EventAggregator { get; } = new EventAggregator();
@@ -30,15 +28,11 @@ namespace Ident.Host
 
         public InstrumentRepository Instruments { get; } = new InstrumentRepository();
 
-        public LegacyMDxCyclerRepository LegacyMDxCyclers { get; } = new LegacyMDxCyclerRepository();
-
         public OpticalConfigurationRepository OpticalConfigurations { get; } = new OpticalConfigurationRepository();
 
         public FirmwareVersionRepository FirmwareVersions { get; } = new FirmwareVersionRepository();
 
         public ExperimentRepository Experiments { get; } = new ExperimentRepository();
-
-        public WorklistRepository Worklists { get; } = new WorklistRepository();
 
         public AssayProfileRepository AssayProfiles { get; } = new AssayProfileRepository();
 
@@ -50,20 +44,14 @@ namespace Ident.Host
 
         public SessionController Session { get; } = new SessionController();
 
-        public AuditTrailLogger AuditTrail { get; }
-
-        public PluginManager Plugins { get; } = new PluginManager();
+        public AuditTrailLogger AuditTrail { get; } = new AuditTrailLogger();
 
         /// <summary>The one installed plugin; assay profiles name it by its key.</summary>
         public Plugin Plugin { get; } = new Plugin(new PluginKey("AssayPlugin", "1.0"));
 
         public AnalysisService Analysis { get; } = new AnalysisService();
 
-        public ApplicationIdService ApplicationId { get; } = new ApplicationIdService();
-
         public Clock Clock { get; } = new Clock();
-
-        public SecurityConfiguration SecurityConfiguration { get; } = new SecurityConfiguration();
 
         /// <summary>
         /// Registers the host services into the container: one instance each, except the instrument
@@ -75,15 +63,17 @@ namespace Ident.Host
             var unitOfWork = new InMemoryUnitOfWork();
             var dispatcher = new ImmediateDispatcher();
             var authentication = new AuthenticationService(host.Session);
+            var plugins = new PluginManager();
+            plugins.AddPlugin(host.Plugin);
             container.RegisterInstance<IEventAggregator>(host.EventAggregator);
             container.RegisterInstance<IRalsatraLoggerFacade>(host.Logger);
             container.RegisterInstance<IUnitOfWorkFactory>(unitOfWork);
             container.RegisterInstance<IInstrumentRepository>(host.Instruments);
-            container.RegisterInstance<ILegacyMDxCyclerRepository>(host.LegacyMDxCyclers);
+            container.RegisterInstance<ILegacyMDxCyclerRepository>(new LegacyMDxCyclerRepository());
             container.RegisterInstance<IOpticalConfigurationRepository>(host.OpticalConfigurations);
             container.RegisterInstance<IFirmwareVersionRepository>(host.FirmwareVersions);
             container.RegisterInstance<IExperimentRepository>(host.Experiments);
-            container.RegisterInstance<IWorklistRepository>(host.Worklists);
+            container.RegisterInstance<IWorklistRepository>(new WorklistRepository());
             container.RegisterInstance<IAssayProfileRepository>(host.AssayProfiles);
             container.RegisterInstance<IMasterDataService>(host.MasterData);
             container.RegisterInstance<ISystemConstantsService>(host.SystemConstants);
@@ -94,14 +84,14 @@ namespace Ident.Host
             container.RegisterInstance<IAuthenticationService>(authentication);
             container.RegisterInstance<IServiceUserAuthenticationService>(authentication);
             container.RegisterInstance<IIdentAuditTrailLogger>(host.AuditTrail);
-            container.RegisterInstance<IPluginManager>(host.Plugins);
+            container.RegisterInstance<IPluginManager>(plugins);
             container.RegisterInstance<IRunProfileCompatibilityCheckService>(new RunProfileCompatibilityCheckService(host.AssayProfiles));
             container.RegisterInstance<IAnalysisService>(host.Analysis);
-            container.RegisterInstance<IApplicationIdService>(host.ApplicationId);
+            container.RegisterInstance<IApplicationIdService>(new ApplicationIdService());
             container.RegisterInstance<IDateTime>(host.Clock);
             container.RegisterInstance<IDispatcher>(dispatcher);
             container.RegisterInstance<IComponentDispatcher>(dispatcher);
-            container.RegisterInstance<ISecurityConfiguration>(host.SecurityConfiguration);
+            container.RegisterInstance<ISecurityConfiguration>(new SecurityConfiguration());
             container.RegisterType<IInstrumentStateMachine, InstrumentStateMachine>();
             return host;
         }

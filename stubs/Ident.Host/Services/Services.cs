@@ -88,33 +88,17 @@ namespace Ident.Host
 
     public class AuditTrailEntry
     {
-        public DateTime Time { get; set; }
-
-        public string UserName { get; set; }
-
-        public AuditTrailContext Context { get; set; }
-
         public RalsatraMessageBase Message { get; set; }
 
         public int? ExperimentId { get; set; }
 
-        public string ExperimentName { get; set; }
-
         public bool IsNotificationRequired { get; set; }
     }
 
-    /// <summary>Keeps the entries; an entry without a user name is the signed-in user's.</summary>
+    /// <summary>Keeps the entries.</summary>
     public class AuditTrailLogger : IIdentAuditTrailLogger
     {
-        private readonly ISessionController sessionController;
-        private readonly IDateTime clock;
         private readonly List<AuditTrailEntry> entries = new List<AuditTrailEntry>();
-
-        public AuditTrailLogger(ISessionController sessionController, IDateTime clock)
-        {
-            this.sessionController = sessionController;
-            this.clock = clock;
-        }
 
         public List<AuditTrailEntry> Entries
         {
@@ -123,36 +107,30 @@ namespace Ident.Host
 
         public void Log(AuditTrailContext context, RalsatraMessageBase message)
         {
-            Add(CurrentUserName, context, message, null, null, false);
+            Add(message, null, false);
         }
 
         public void Log(AuditTrailContext context, RalsatraMessageBase message, Experiment experiment, bool isNotificationRequired = false)
         {
-            Add(CurrentUserName, context, message, experiment.Id, experiment.Name, isNotificationRequired);
+            Add(message, experiment.Id, isNotificationRequired);
         }
 
         public void Log(string userName, AuditTrailContext context, RalsatraMessageBase message, Experiment experiment)
         {
-            Add(userName, context, message, experiment.Id, experiment.Name, false);
+            Add(message, experiment.Id, false);
         }
 
         public void Log(AuditTrailContext context, RalsatraMessageBase message, int experimentId, string experimentName, bool isNotificationRequired)
         {
-            Add(CurrentUserName, context, message, experimentId, experimentName, isNotificationRequired);
+            Add(message, experimentId, isNotificationRequired);
         }
 
-        private string CurrentUserName => sessionController.CurrentSession?.CurrentUser?.UserName;
-
-        private void Add(string userName, AuditTrailContext context, RalsatraMessageBase message, int? experimentId, string experimentName, bool isNotificationRequired)
+        private void Add(RalsatraMessageBase message, int? experimentId, bool isNotificationRequired)
         {
             var entry = new AuditTrailEntry
             {
-                Time = clock.Now,
-                UserName = userName,
-                Context = context,
                 Message = message,
                 ExperimentId = experimentId,
-                ExperimentName = experimentName,
                 IsNotificationRequired = isNotificationRequired
             };
             lock (entries) entries.Add(entry);
@@ -204,9 +182,9 @@ namespace Ident.Host
 
     public class ApplicationIdService : IApplicationIdService
     {
-        public string ApplicationId { get; set; } = Guid.NewGuid().ToString();
+        private readonly string applicationId = Guid.NewGuid().ToString();
 
-        public string GetApplicationId() => ApplicationId;
+        public string GetApplicationId() => applicationId;
     }
 
     /// <summary>The system clock, or the time a test fixes.</summary>

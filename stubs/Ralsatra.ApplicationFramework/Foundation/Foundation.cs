@@ -196,7 +196,6 @@ namespace Ralsatra.ApplicationFramework.Foundation.Utility.Collections
 
     public interface IRalsatraObservableCollection<T> : ICollection<T>, INotifyCollectionChanged
     {
-        void AddRange(IEnumerable<T> items);
     }
 
     public class RalsatraObservableCollection<T> : RalsatraObservableList<T>, IRalsatraObservableCollection<T>

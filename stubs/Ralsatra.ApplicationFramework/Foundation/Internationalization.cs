@@ -8,21 +8,18 @@ using System.Resources;
 
 namespace Ralsatra.ApplicationFramework.Internationalization
 {
-    /// <summary>Names one resource text: its resource manager, its name and its numeric id.</summary>
+    /// <summary>Names one resource text: its resource manager and its name (the numeric id is not kept).</summary>
     public class MessageKey
     {
         public MessageKey(ResourceManager resourceManager, string resourceName, int id)
         {
             ResourceManager = resourceManager;
             ResourceName = resourceName;
-            Id = id;
         }
 
         public ResourceManager ResourceManager { get; }
 
         public string ResourceName { get; }
-
-        public int Id { get; }
 
         public string GetText(CultureInfo culture)
         {
@@ -122,13 +119,10 @@ namespace Ralsatra.ApplicationFramework.Internationalization
     /// <summary>An enum value with its display text.</summary>
     public class EnumTranslation<T>
     {
-        public EnumTranslation(T value, RalsatraMessageBase translation)
+        public EnumTranslation(RalsatraMessageBase translation)
         {
-            Value = value;
             Translation = translation;
         }
-
-        public T Value { get; }
 
         public RalsatraMessageBase Translation { get; }
     }
@@ -143,7 +137,7 @@ namespace Ralsatra.ApplicationFramework.Internationalization
         {
             var name = value.ToString();
             var words = string.Concat(name.Select((c, i) => i > 0 && char.IsUpper(c) && !char.IsUpper(name[i - 1]) ? " " + c : c.ToString()));
-            return new EnumTranslation<T>(value, new FixedValueRalsatraMessage(words));
+            return new EnumTranslation<T>(new FixedValueRalsatraMessage(words));
         }
     }
 

@@ -162,7 +162,6 @@ namespace Ralsatra.ApplicationFramework.Presentation.Dialogs
 
     public interface INonModalErrorDialogViewModel : IViewModel
     {
-        void ShowError(RalsatraMessageBase message, string caption, IRegionManager regionManager, string dialogRegionName);
     }
 
     /// <summary>A non-modal dialog showing a caption and a message, closed with OK.</summary>

@@ -9,11 +9,6 @@ namespace Ralsatra.ApplicationFramework.Presentation
     /// <summary>An environment of the application, named by its key.</summary>
     public class ApplicationEnvironment
     {
-        public ApplicationEnvironment(string environmentKey)
-        {
-            EnvironmentKey = environmentKey;
-        }
-
         public string EnvironmentKey { get; }
     }
 }
