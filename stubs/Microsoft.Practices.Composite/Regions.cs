@@ -13,10 +13,6 @@ namespace Microsoft.Practices.Composite.Regions
         void Add(object view);
 
         void Remove(object view);
-
-        void Activate(object view);
-
-        void Deactivate(object view);
     }
 
     public interface IRegionManager
@@ -38,16 +34,6 @@ namespace Microsoft.Practices.Composite.Regions
         public void Remove(object view)
         {
             Views.Remove(view);
-        }
-
-        public void Activate(object view)
-        {
-            Add(view);
-        }
-
-        public void Deactivate(object view)
-        {
-            // A deactivated view stays in the region.
         }
     }
 

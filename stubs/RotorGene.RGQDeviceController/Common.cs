@@ -21,7 +21,6 @@ namespace RotorGene.RGQDeviceController.Common
     public enum Status
     {
         Disconnected,
-        Initializing,
         Idle,
         Running,
         Error

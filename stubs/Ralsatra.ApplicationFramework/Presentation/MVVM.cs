@@ -92,14 +92,12 @@ namespace Ralsatra.ApplicationFramework.Presentation.MVVM
         {
             OnActivate();
             State = ViewModelState.Activated;
-            region?.Activate(this);
         }
 
         public void Deactivate()
         {
             OnDeactivate();
             State = ViewModelState.Deactivated;
-            region?.Deactivate(this);
         }
 
         /// <summary>Releases the view model and takes it out of its region.</summary>
