@@ -211,7 +211,7 @@ namespace Ident.Run
                 // ends Initialize.
                 IdentApplicationSettings.SimulatorSettings.Add(key, newSetting);
 
-                _logger.Log(RalsatraLogLevel.Error, RalsatraLogCategory.Configuration, new Ralsatra.ApplicationFramework.Internationalization.RalsatraMessage(Ident.Run.Resources.LogMessages.MessageKeys.RunModule_FoundSimulatorConfiguration, key));
+                _logger.Log(RalsatraLogLevel.Info, RalsatraLogCategory.Configuration, new Ralsatra.ApplicationFramework.Internationalization.RalsatraMessage(Ident.Run.Resources.LogMessages.MessageKeys.RunModule_FoundSimulatorConfiguration, key));
             }
         }
     }

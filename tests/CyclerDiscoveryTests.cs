@@ -1,5 +1,6 @@
 using System.Management;
 using System.Threading;
+using Ident.Infrastructure.Events;
 using Ident.Infrastructure.Interfaces;
 using Ident.Infrastructure.Utility.Exceptions;
 using Ident.ObjectModel.DataTypes;
@@ -22,6 +23,19 @@ namespace Ident.Run.Tests
                 Assert.Equal(InstrumentState.Blocked, test.Cyclers.GetStateBySerialNumber(TestHost.SerialNumber));
                 Assert.False(test.Cyclers.IsConnectedWithFalseOpticalConfiguration(TestHost.SerialNumber));
                 Assert.Equal(3, test.Host.Plugin.OtvPoints[TestHost.SerialNumber].Count);
+            }
+        }
+
+        [Fact]
+        public void AFirmwareWithNoSupportedBuildUpToItsOwnIsRefused()
+        {
+            using (var test = new TestHost())
+            {
+                test.Host.FirmwareVersions.All.ForEach(test.Host.FirmwareVersions.Remove);
+                var errors = test.Record<BackgroundErrorEvent, BackgroundErrorArguments>();
+                test.Cyclers.ScanAllPorts();
+                TestHost.WaitFor(errors, seconds: 10);
+                Assert.Null(test.Host.Instruments.GetBySerialNumber(TestHost.SerialNumber));
             }
         }
 

@@ -91,6 +91,12 @@ namespace Ident.Run.Tests
                 Assert.All(run.Steps.OfType<PCRAcquireStep>(), step => Assert.Equal(new[] { 1, 1 }, new[] { step.AcquisitionNumberInfo.AcquisitionNumber, step.AcquisitionNumberInfo.RunEntryNumber }));
                 Assert.Equal(new double[] { 70, 71, 72 }, run.Steps.OfType<MeltAcquireStep>().Select(step => step.Temperature));
                 Assert.Empty(run.Steps.OfType<AutoGain>());
+
+                var meltWithoutAcquisition = Profile();
+                ((MeltRunProfileEntry)meltWithoutAcquisition.RunProfileEntries[2]).AcquisitionSetupKeys.Clear();
+                run = Execute(test, Build(test, meltWithoutAcquisition));
+                Assert.Equal(new double[] { 70, 71, 72 }, run.Temperatures.Skip(9));
+                Assert.Empty(run.Steps.OfType<MeltAcquireStep>());
             }
         }
 

@@ -5,6 +5,7 @@ using Ident.Infrastructure.Events.Process;
 using Ident.Infrastructure.Interfaces;
 using Ident.Infrastructure.Utility;
 using Ident.Run.InternalEvents;
+using Ident.Run.Services;
 using Ident.Run.Services.CyclerService.Events;
 using Microsoft.Practices.Composite.Events;
 using Microsoft.Practices.Composite.Presentation.Events;
@@ -121,8 +122,9 @@ namespace Ident.Run.Dialogs
                 _curveProgressViewModel.Prepare(ScopedRegionManager, Ident.Infrastructure.RegionNames.InstrumentInformationRegion);
             }
 
-            // The handler is added on every activation and removed only in
-            // DeactivateActiveCyclerViewModels, so the two calls must stay paired.
+            // The handler is removed first, so an activation while the run views are shown does
+            // not add it twice. DeactivateActiveCyclerViewModels removes it.
+            _curveProgressViewModel.PropertyChanged -= CurveProgressViewModel_PropertyChanged;
             _curveProgressViewModel.PropertyChanged += CurveProgressViewModel_PropertyChanged;
 
             //Now activate
@@ -297,8 +299,9 @@ namespace Ident.Run.Dialogs
         private void OnErrordialogClosed(object sender, EventArgs args)
         {
             ((NonModalDialogViewModelBase)_permissionErrorDialog).Closed -= OnErrordialogClosed;
-            // Closing the error dialog silences the instrument's error beep.
-            _cyclerEnvironmentController.ProcessController.StopErrorBeep();
+            // Closing the error dialog silences the instrument's error beep. The notification
+            // service is asked directly, as the run views and their controller may be gone.
+            Container.Resolve<IRunStatusNotificationService>().StopErrorBeep(CurrentCyclerSerialNumber);
         }
 
         private void OnInstrumentStateChangedEvent(InstrumentStateChangedEventArgs obj)

@@ -391,6 +391,7 @@ namespace Ident.Run.Dialogs
             if (_state == InstrumentState.Running)
             {
                 IsRunning = true;
+                IsCompleted = false;
                 UpdateCompletedPercentage();
                 // This is raised again so that the view picks up the running flag even when
                 // IsRunning was already true on reactivation.
@@ -404,6 +405,12 @@ namespace Ident.Run.Dialogs
             else if (_state == InstrumentState.Completed || _state == InstrumentState.ConnectionLost)
             {
                 IsCompleted = true;
+                IsRunning = false;
+            }
+            else if (_state == InstrumentState.Idle || _state == InstrumentState.WaitingForStart)
+            {
+                // The cycler may have been released or gone idle while the tile was inactive.
+                IsCompleted = false;
                 IsRunning = false;
             }
             UpdateIcons();

@@ -513,12 +513,15 @@ namespace Ident.Run.Dialogs
                 }
             }
 
-            this.GetLogger().Log(RalsatraLogLevel.Notification, RalsatraLogCategory.User, loggerMessage);
-
             // isTracking is set to true on every branch that did not release the run here (invalid
-            // password, expired password, locked out, deactivated). That keeps approval navigation
-            // from running after a failed release. For an expired password, navigation happens
-            // later in the change password Closed handler instead.
+            // password, expired password, locked out, deactivated). That keeps the release from
+            // being logged and approval navigation from running after a failed release. For an
+            // expired password, both happen later in the change password Closed handler instead.
+            if (!this.isTracking)
+            {
+                this.GetLogger().Log(RalsatraLogLevel.Notification, RalsatraLogCategory.User, loggerMessage);
+            }
+
             if (!this.isTracking && gotoApproval)
             {
                 this.NavigateToApproval();
@@ -583,6 +586,7 @@ namespace Ident.Run.Dialogs
                     if (((INonModalDialog)sender).DialogResult == MessageBoxResult.OK)
                     {
                         this.ReleaseExperiment(true);
+                        this.GetLogger().Log(RalsatraLogLevel.Notification, RalsatraLogCategory.User, new RalsatraMessage(LogMessages.MessageKeys.RunView_Release, this.CyclerName));
 
                         if (gotoApproval)
                         {

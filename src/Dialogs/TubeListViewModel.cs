@@ -95,8 +95,8 @@ namespace Ident.Run.Dialogs
             // Add all tubes from controller
             this.tubeListRows.AddRange(this.cyclerEnvironmentController.ProcessController.GetTubes());
 
-            // The query is deferred, so the controller sees the rows' selection as it is whenever
-            // it enumerates this value.
+            // The controller copies the positions, so a later change of the rows' selection is
+            // passed on to it again.
             this.cyclerEnvironmentController.SelectedTubes = this.ComputeSelectedTubes();
         }
 

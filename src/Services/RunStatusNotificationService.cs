@@ -86,7 +86,8 @@ namespace Ident.Run.Services
                 {
                     if (isNotificationPlayed == false)
                     {
-
+                        // The previous player has stopped by now, so it is disposed.
+                        NotificationSounds?.Dispose();
                         NotificationSounds = new SoundPlayer(Application.GetResourceStream(RunStatusSoundPaths.RunSuccessful).Stream);
                         isNotificationPlayed = true;
                         // PlaySync blocks until the tune ends. While it plays,
@@ -123,6 +124,7 @@ namespace Ident.Run.Services
         /// </summary>
         private void ContinuousErrorBeep()
         {
+            NotificationSounds?.Dispose();
             NotificationSounds = new SoundPlayer(Application.GetResourceStream(RunStatusSoundPaths.RunFailed).Stream);
             // PlayLooping returns at once and repeats until Stop is called.
             NotificationSounds.PlayLooping();

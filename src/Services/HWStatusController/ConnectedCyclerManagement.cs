@@ -241,15 +241,15 @@ namespace Ident.Run.Services.HWStatusController
                 var supportedFirmwareVersions = GetSupportedFirmwareVersions;
                 var foundFittingFirmwareVersions = supportedFirmwareVersions.Any(v => v.Major == major && v.Minor == minor && v.Build == build);
 
-                // Firmware 2.6 with build 75 or higher is accepted even without an exact entry.
-                // The highest supported 2.6 build below the device's build is used instead, and
+                // Firmware 2.6 with build 75 or higher is accepted even without an exact entry,
+                // if a lower 2.6 build is supported. The highest of those is used instead, and
                 // only for the shoot location lookup. Example: a device on 2.6.80 with 2.6.70 and
                 // 2.6.75 supported is treated as 2.6.75.
                 if (!foundFittingFirmwareVersions && major == 2 && minor == 6 && build >= 75)
                 {
-                    foundFittingFirmwareVersions = true;
-                    var bestCandidate = supportedFirmwareVersions.Where(v => v.Build < build && v.Minor == minor && v.Major == major).OrderBy(b => b.Build).Last();
-                    build = bestCandidate.Build;
+                    var bestCandidate = supportedFirmwareVersions.Where(v => v.Build < build && v.Minor == minor && v.Major == major).OrderBy(b => b.Build).LastOrDefault();
+                    foundFittingFirmwareVersions = bestCandidate != null;
+                    build = bestCandidate?.Build ?? build;
                 }
 
                 if (!foundFittingFirmwareVersions)
@@ -791,9 +791,12 @@ namespace Ident.Run.Services.HWStatusController
             }
 
             ICyclingEngine engine;
-            if (m_connectedCyclingEngines.TryGetValue(instrumentSerialNumber, out engine))
+            lock (m_lock)
             {
-                return engine;
+                if (m_connectedCyclingEngines.TryGetValue(instrumentSerialNumber, out engine))
+                {
+                    return engine;
+                }
             }
 
             return null;
@@ -1352,9 +1355,8 @@ namespace Ident.Run.Services.HWStatusController
                 m_usbComScanner.Dispose();
             }
 
-            // Only connected engines are disposed here. Pending and failed engines are disposed
-            // only through RemovePhysicalDevice.
-            foreach (ICyclingEngine engine in m_connectedCyclingEngines.Values)
+            // Connected, pending and failed engines are all disposed here.
+            foreach (ICyclingEngine engine in m_connectedCyclingEngines.Values.Concat(m_pendingConfigurationList.Values).Concat(m_failedCyclingEngines))
             {
                 engine.Dispose();
             }

@@ -245,8 +245,12 @@ namespace Ident.Run.Services.HWStatusController
             // The handle is signalled once all queued callbacks have finished.
             this.timer.Dispose(disposedHandle);
             // The wait is bounded by one interval. A callback still running after that keeps going
-            // after the timer is cleared.
-            WaitHandle.WaitAll(new WaitHandle[] { disposedHandle }, this.intervalInMs); // wait for all timer calls are done
+            // after the timer is cleared, and the timer signals the handle later, so only a
+            // signalled handle is disposed here.
+            if (WaitHandle.WaitAll(new WaitHandle[] { disposedHandle }, this.intervalInMs)) // wait for all timer calls are done
+            {
+                disposedHandle.Dispose();
+            }
             this.timer = null;
         }
     }

@@ -72,13 +72,13 @@ namespace Ident.Run.Services.HWStatusController
             catch (ArgumentException e)
             {
                 // An ArgumentException before the device exists is reported as an unknown port.
-                // One raised later returns null, so callers must handle a null engine.
+                // One raised later goes to the caller as it is.
                 if (realtimeCyclerDevice == null)
                 {
                     throw new HWStatusControllerException(new RalsatraMessage(MessageKeys.HWStatusControllerException_UnknownComPort, portName), e);
                 }
 
-                return null;
+                throw;
             }
             catch (IOException e)
             {

@@ -169,10 +169,9 @@ namespace Ident.Run.Services.HWStatusController
 
         private static IList<string> FindAdditionalPorts(IList<string> smallList, IList<string> bigList)
         {
-            // Entries are compared only when bigList is longer. With old [COM3, COM4] and new
-            // [COM3, COM5], the counts are equal, so this returns null and neither change is
-            // reported.
-            bool hasAdditionalPorts = bigList.Count > smallList.Count;
+            // Returns the entries of bigList that smallList lacks, or null when there are none.
+            // With old [COM3, COM4] and new [COM3, COM5], an arrival reports COM5.
+            bool hasAdditionalPorts = bigList.Except(smallList).Any();
             List<string> additionalPorts = new List<string>();
             if (hasAdditionalPorts)
             {

@@ -429,7 +429,8 @@ namespace Ident.Run.Services.RunPerformance
                 }
             }
 
-            var runProfileEntryIndex= meltRunProfileEntry.AcquisitionSetupKeys.FirstOrDefault().RunProfileEntryIndex;
+            // As for a cycling entry, a melt with no acquisition keeps the index 0.
+            var runProfileEntryIndex= meltRunProfileEntry.AcquisitionSetupKeys.FirstOrDefault()?.RunProfileEntryIndex ?? 0;
 
             var holdTime = TimeSpan.FromSeconds(meltRunProfileEntry.HoldTime);
 

@@ -47,13 +47,14 @@ namespace Ident.Run.Services.RunPerformance
 
         private void OnInstrumentReleased(InstrumentReleasedArguments obj)
         {
-            // Frees the serial for the next StartRun; an untracked serial is ignored.
-            this.pCArray.Remove(obj.SerialNumber);
+            // Frees the serial for the next StartRun; an untracked serial is ignored. The lock
+            // keeps the restore task's snapshot from reading the dictionary meanwhile.
+            lock (this.pCArray) this.pCArray.Remove(obj.SerialNumber);
         }
 
         private void OnStartRunFailed(Tuple<string, Exception> tuple)
         {
-            this.pCArray.Remove(tuple.Item1);
+            lock (this.pCArray) this.pCArray.Remove(tuple.Item1);
         }
 
         #region IProcessDispatcher Members
@@ -107,7 +108,7 @@ namespace Ident.Run.Services.RunPerformance
             var processController = container.Resolve<IProcessController>();
             // Registered before the start call, so the entry already exists while the run starts
             // and a second start for the same serial is refused.
-            this.pCArray.Add(experiment.InstrumentSerialNumber, processController);
+            lock (this.pCArray) this.pCArray.Add(experiment.InstrumentSerialNumber, processController);
             processController.StartProcessExecution(experiment, worklist);
         }
 
@@ -141,7 +142,8 @@ namespace Ident.Run.Services.RunPerformance
             {
                 // The snapshot fixes the list for the loop; each entry is checked again below in
                 // case it changed meanwhile.
-                var controllers = pCArray.Values.Where(m => m.IsRestoreRequired).ToList();
+                List<IProcessController> controllers;
+                lock (pCArray) controllers = pCArray.Values.Where(m => m.IsRestoreRequired).ToList();
 
                 for (var i = 0; i < controllers.Count; i++)
                 {
