@@ -56,7 +56,7 @@ namespace Ident.Run.Converter
             // A single curve is returned as it is.
             if (value is CurveDataTO)
             {
-                return (CurveDataTO)value;
+                return value;
             }
 
             // Null or any other type gives null.

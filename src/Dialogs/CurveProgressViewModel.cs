@@ -83,7 +83,7 @@ namespace Ident.Run.Dialogs {
         protected override void OnPrepare() {
 
             if (!initialized) {
-                throw new RalsatraException(new Ralsatra.ApplicationFramework.Internationalization.RalsatraMessage(Ident.Run.Resources.ErrorMessages.MessageKeys.ViewModelNotInitialized, new object[] { DisplayName }));
+                throw new RalsatraException(new Ralsatra.ApplicationFramework.Internationalization.RalsatraMessage(ErrorMessages.MessageKeys.ViewModelNotInitialized, new object[] { DisplayName }));
             }
 
             // The filters compare against currentCycler when each event arrives, so only events
@@ -534,7 +534,7 @@ namespace Ident.Run.Dialogs {
         private void OnStopProcessCommand(EmptyCommandArgument obj) {
 
             // Any answer other than OK aborts without touching the process.
-            if (Container.Resolve<IConfirmationDialogViewModel>().ShowConfirmation(new Ralsatra.ApplicationFramework.Internationalization.RalsatraMessage(Ident.Run.Resources.Messages.MessageKeys.CurveProgressViewModel_CancelProcessConfirmation_Text), Ident.Run.Resources.Messages.CurveProgressViewModel_CancelProcessConfirmation_Header) != MessageBoxResult.OK) {
+            if (Container.Resolve<IConfirmationDialogViewModel>().ShowConfirmation(new Ralsatra.ApplicationFramework.Internationalization.RalsatraMessage(Messages.MessageKeys.CurveProgressViewModel_CancelProcessConfirmation_Text), Messages.CurveProgressViewModel_CancelProcessConfirmation_Header) != MessageBoxResult.OK) {
                 return;
             }
 
@@ -544,7 +544,7 @@ namespace Ident.Run.Dialogs {
                 //Should not happen
 
                 //Inform user
-                Container.Resolve<IInformationDialogViewModel>().ShowInformation(new Ralsatra.ApplicationFramework.Internationalization.RalsatraMessage(Ident.Run.Resources.Messages.MessageKeys.CurveProgressViewModel_CancelNotPossibleInformation_Text_msg), Ident.Run.Resources.Messages.CurveProgressViewModel_CancelNotPossibleInformation_Header);
+                Container.Resolve<IInformationDialogViewModel>().ShowInformation(new Ralsatra.ApplicationFramework.Internationalization.RalsatraMessage(Messages.MessageKeys.CurveProgressViewModel_CancelNotPossibleInformation_Text_msg), Messages.CurveProgressViewModel_CancelNotPossibleInformation_Header);
                 return;
             }
 

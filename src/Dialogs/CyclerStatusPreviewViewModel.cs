@@ -471,7 +471,7 @@ namespace Ident.Run.Dialogs
                     // Rethrowing on the dispatcher lets the failure surface on the UI thread
                     // outside this handler. Only the first failure is rethrown; the flag is never
                     // reset, so later failures in this instance are swallowed.
-                    System.Windows.Application.Current.Dispatcher.BeginInvoke(new Action(() => throw ex), Array.Empty<object>());
+                    System.Windows.Application.Current.Dispatcher.BeginInvoke(new Action(() => throw ex));
                     _isExceptionDispatchingHandled = true;
                 }
             }

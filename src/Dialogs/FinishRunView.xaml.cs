@@ -39,7 +39,7 @@ namespace Ident.Run.Dialogs
             base.OnAddAllViewModelHandlers(newViewModel);
             // The DataContext must be a FinishRunViewModel, otherwise the next line throws.
             this.viewModel = this.DataContext as FinishRunViewModel;
-            this.viewModel.ClearPasswordField += new EventHandler(this.ReleaseDialogView_ClearPasswordField);
+            this.viewModel.ClearPasswordField += this.ReleaseDialogView_ClearPasswordField;
             // Read once on attach so the warning is right before any key is pressed.
             this.viewModel.IsCapsLocked = Console.CapsLock;
         }
@@ -53,7 +53,7 @@ namespace Ident.Run.Dialogs
             base.OnReleaseAllViewModelHandlers(oldViewModel);
             // Removal works with a fresh delegate because delegates compare equal by target and
             // method; it detaches from the view model stored at attach time.
-            this.viewModel.ClearPasswordField -= new EventHandler(this.ReleaseDialogView_ClearPasswordField);
+            this.viewModel.ClearPasswordField -= this.ReleaseDialogView_ClearPasswordField;
         }
 
         /// <summary>

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Configuration;
 
-using Ident.Run.Utility;
 #endregion
 
 namespace Ident.Run.Utility

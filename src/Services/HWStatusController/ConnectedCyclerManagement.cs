@@ -94,7 +94,7 @@ namespace Ident.Run.Services.HWStatusController
             // One state machine per serial number, created on first use; the verification service
             // is not injected, since it needs this class itself (see ScanAllPorts).
             m_stateMachines = new StateMachineDictionary(container);
-            SubcribeToEvents();
+            SubscribeToEvents();
         }
         #endregion
 
@@ -102,7 +102,7 @@ namespace Ident.Run.Services.HWStatusController
         /// <summary>
         /// Subscribe for new USB device found events
         /// </summary>
-        private void SubcribeToEvents()
+        private void SubscribeToEvents()
         {
             m_eventAggregator.GetEvent<NewUsbDeviceFoundEvent>().Subscribe(OnNewUsbDeviceFoundEvent);
             m_eventAggregator.GetEvent<UsbDeviceRemovedEvent>().Subscribe(OnUsbDeviceRemovedEvent);
@@ -120,7 +120,7 @@ namespace Ident.Run.Services.HWStatusController
         private void OnRunCompleteEvent(ProcessCompletedArguments args)
         {
             // A successful run returns at once. Only canceled and failed runs fall through to the
-            // error log and DisposeIntrumentIfNeeded.
+            // error log and DisposeInstrumentIfNeeded.
             if (args.HasProcessFinishedSuccessfully)
             {
                 m_stateMachines.GetBySerialNumber(args.InstrumentSerialNumber).FireTrigger(InstrumentStateTrigger.RunCompleted);
@@ -151,7 +151,7 @@ namespace Ident.Run.Services.HWStatusController
                 m_logger.Log(RalsatraLogLevel.Error, RalsatraLogCategory.Error, args.Error.MessageWrapper);
             }
 
-            DisposeIntrumentIfNeeded(args.InstrumentSerialNumber);
+            DisposeInstrumentIfNeeded(args.InstrumentSerialNumber);
         }
 
         private void OnInstrumentReleasedEvent(InstrumentReleasedArguments args)
@@ -222,9 +222,6 @@ namespace Ident.Run.Services.HWStatusController
             // return early.
             m_connectedCyclingEngines.Add(serialNumber, engine);
             engine.Log.InstrumentScopeIdentifier = serialNumber;
-
-            IPluginManager pluginManager;
-            IList<OTVPoint> otvPoints;
 
             using (var unitOfWork = m_unitOfWorkFactory.Create())
             {
@@ -309,15 +306,13 @@ namespace Ident.Run.Services.HWStatusController
                     transaction.Commit();
                     // State triggers fire only after the commit, so InstrumentAttached (and
                     // InstrumentActivated) reflect a persisted instrument.
-                    GetInstrumentStateTrigger(serialNumber, instrument);
+                    FireAttachedTriggers(serialNumber, instrument);
                 }
             }
 
             // OTV points are pushed to the plugins after the outer unit of work has been disposed.
             // AddOTVPoint opens its own unit of work per plugin.
-            pluginManager = Container.Resolve<IPluginManager>();
-            otvPoints = new List<OTVPoint>();
-            AddOTVPoint(engine, serialNumber, pluginManager, otvPoints);
+            AddOTVPoint(engine, serialNumber, Container.Resolve<IPluginManager>(), new List<OTVPoint>());
         }
 
         private void OpticalConfigurationDetails(ICyclingEngine engine, string serialNumber, int opticalConfigurationKey)
@@ -334,7 +329,7 @@ namespace Ident.Run.Services.HWStatusController
             }
         }
 
-        private void GetInstrumentStateTrigger(string serialNumber, InstrumentBase instrument)
+        private void FireAttachedTriggers(string serialNumber, InstrumentBase instrument)
         {
             var stateMachine = m_stateMachines.GetBySerialNumber(serialNumber);
             stateMachine.FireTrigger(InstrumentStateTrigger.InstrumentAttached);
@@ -350,8 +345,7 @@ namespace Ident.Run.Services.HWStatusController
             foreach (var otvPoint in engine.Device.OTVCalibration)
             {
                 // Item1 of each calibration tuple is the required value and Item2 the applied one.
-                var tmpOTVPoint = new OTVPoint {Required = otvPoint.Item1, Applied = otvPoint.Item2};
-                otvPoints.Add(tmpOTVPoint);
+                otvPoints.Add(new OTVPoint {Required = otvPoint.Item1, Applied = otvPoint.Item2});
             }
 
             // Every plugin receives the same otvPoints list, each in its own unit of work and
@@ -462,10 +456,10 @@ namespace Ident.Run.Services.HWStatusController
                 var tmpStateType = String.Empty;
                 switch (thermalCoefficientAir.ThermalType)
                 {
-                    case ObjectModel.Instrument.Rotor.ThermalType.Transition:
+                    case ThermalType.Transition:
                         tmpStateType = IdentString.ThermalModelAttributeValueStateTransition;
                         break;
-                    case ObjectModel.Instrument.Rotor.ThermalType.OilFeedback:
+                    case ThermalType.OilFeedback:
                         tmpStateType = IdentString.ThermalModelAttributeValueStateOil;
                         break;
                     // Thermal types other than Transition and OilFeedback get an empty state
@@ -487,10 +481,10 @@ namespace Ident.Run.Services.HWStatusController
                 var tmpStateType = String.Empty;
                 switch (thermalCoefficientSample.ThermalType)
                 {
-                    case ObjectModel.Instrument.Rotor.ThermalType.Transition:
+                    case ThermalType.Transition:
                         tmpStateType = IdentString.ThermalModelAttributeValueStateTransition;
                         break;
-                    case ObjectModel.Instrument.Rotor.ThermalType.OilFeedback:
+                    case ThermalType.OilFeedback:
                         tmpStateType = IdentString.ThermalModelAttributeValueStateOil;
                         break;
                     default:
@@ -505,8 +499,7 @@ namespace Ident.Run.Services.HWStatusController
 
             // Each observation set keeps the thermal model versions it applies to, so the device
             // can select the matching sets.
-            List<ThermalModelObservationSet> observationSets = rotorType.ObservationSets.Select(GetRotorGeneObservationSet).ToList();
-            heatModelRotor.ObservationSets = observationSets;
+            heatModelRotor.ObservationSets = rotorType.ObservationSets.Select(GetRotorGeneObservationSet).ToList();
 
             return heatModelRotor;
         }
@@ -534,10 +527,10 @@ namespace Ident.Run.Services.HWStatusController
             var stateValue = string.Empty;
             switch (observation.ThermalType)
             {
-                case ObjectModel.Instrument.Rotor.ThermalType.Transition:
+                case ThermalType.Transition:
                     stateValue = IdentString.ThermalModelAttributeValueStateTransition;
                     break;
-                case ObjectModel.Instrument.Rotor.ThermalType.OilFeedback:
+                case ThermalType.OilFeedback:
                     stateValue = IdentString.ThermalModelAttributeValueStateOil;
                     break;
                 default:
@@ -715,7 +708,7 @@ namespace Ident.Run.Services.HWStatusController
             }
         }
 
-        private void DisposeIntrumentIfNeeded(string serialNumber)
+        private void DisposeInstrumentIfNeeded(string serialNumber)
         {
             // The list is read before the lock is taken. Only ejected instruments are disposed
             // when a run ends.
@@ -738,10 +731,9 @@ namespace Ident.Run.Services.HWStatusController
                 m_recentlyEjectedInstruments.Remove(serialNumber);
 
                 // Remove engine from connected engines list if needed
-                    ICyclingEngine engine;
-                if (m_connectedCyclingEngines.TryGetValue(serialNumber, out engine))
+                if (m_connectedCyclingEngines.TryGetValue(serialNumber, out var engine))
                 {
-                    m_connectedCyclingEngines[serialNumber].Dispose();
+                    engine.Dispose();
                     m_connectedCyclingEngines.Remove(serialNumber);                    
                 }
                    
@@ -757,9 +749,9 @@ namespace Ident.Run.Services.HWStatusController
                     return;
                 }
 
-                var eng = m_pendingConfigurationList[serialNumber];
-                m_pendingConfigurationList.Remove(eng.SerialNumber);
-                ConfigureEngine(eng);
+                var pendingEngine = m_pendingConfigurationList[serialNumber];
+                m_pendingConfigurationList.Remove(pendingEngine.SerialNumber);
+                ConfigureEngine(pendingEngine);
             }
         }
 
@@ -882,7 +874,7 @@ namespace Ident.Run.Services.HWStatusController
                 m_eventAggregator.GetEvent<UsbDeviceRemovedEvent>().Publish(new UsbDeviceRemovedArgs(removedConnectedCyclerPortName));
             }
 
-            // Verification events are subscribed here rather than in SubcribeToEvents, so
+            // Verification events are subscribed here rather than in SubscribeToEvents, so
             // verification handling starts only after a port scan.
             m_cyclerVerificationService = Container.Resolve<ICyclerVerificationService>();
             m_eventAggregator.GetEvent<CyclerVerificationChangedEvent>().Subscribe(OnCyclerVerificationStateChanged);
@@ -1068,7 +1060,7 @@ namespace Ident.Run.Services.HWStatusController
         {
             // Rejects an empty serial number and refuses changes while the instrument is in Run
             // state.
-            InstrumentSerialNumberException(instrumentToUpdate);
+            CheckInstrumentCanBeUpdated(instrumentToUpdate);
 
             string instrumentSerialNumber;
             string existingInstrumentSerialNumber = null;
@@ -1090,7 +1082,7 @@ namespace Ident.Run.Services.HWStatusController
                     {
                         // Throws if the displaced instrument is in Run state. Nothing has been
                         // saved at this point, so the transaction rolls back.
-                        InstrumentSerialNumberUpdateException(instrumentToUpdate, existingInstrument);
+                        CheckExistingInstrumentCanBeUpdated(instrumentToUpdate, existingInstrument);
 
                         existingInstrument.Position = 0;
                         existingInstrumentTrigger = InstrumentStateTrigger.InstrumentDeactivated;
@@ -1132,7 +1124,7 @@ namespace Ident.Run.Services.HWStatusController
             MaintainStateMachineTrigger(instrumentSerialNumber, existingInstrumentSerialNumber, existingInstrumentTrigger, updatedInstrumentTrigger);
         }
 
-        private void InstrumentSerialNumberUpdateException(CyclerTO instrumentToUpdate, InstrumentBase existingInstrument)
+        private void CheckExistingInstrumentCanBeUpdated(CyclerTO instrumentToUpdate, InstrumentBase existingInstrument)
         {
             if (!CanSafelyModifyInstrument(existingInstrument.SerialNumber))
             {
@@ -1168,7 +1160,7 @@ namespace Ident.Run.Services.HWStatusController
             m_auditTrailLogger.Log(AuditTrailContext.Device, msg);
         }
 
-        private void InstrumentSerialNumberException(CyclerTO instrumentToUpdate)
+        private void CheckInstrumentCanBeUpdated(CyclerTO instrumentToUpdate)
         {
             if (string.IsNullOrEmpty(instrumentToUpdate.SerialNumber)) throw new ArgumentException(TechnicalMessages.ConnectedCyclerManagement_InvalidSerialNumber_ArgumentException, "instrumentToUpdate");
 
@@ -1384,8 +1376,7 @@ namespace Ident.Run.Services.HWStatusController
             List<OTVPoint> otvPoints = new List<OTVPoint>();
             foreach (var otvPoint in engine.Device.OTVCalibration)
             {
-                var tmpOTVPoint = new OTVPoint { Required = otvPoint.Item1, Applied = otvPoint.Item2 };
-                otvPoints.Add(tmpOTVPoint);
+                otvPoints.Add(new OTVPoint { Required = otvPoint.Item1, Applied = otvPoint.Item2 });
             }
 
             return otvPoints;

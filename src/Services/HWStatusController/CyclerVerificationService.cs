@@ -82,7 +82,7 @@ namespace Ident.Run.Services.HWStatusController
             this.disposed = true; // Note disposing has been done.
         }
 
-        [TagAttribute("ServiceCall")]
+        [Tag("ServiceCall")]
         public void StartHeartbeat()
         {
             if (this.isTimerStarted == true)
@@ -98,7 +98,7 @@ namespace Ident.Run.Services.HWStatusController
             this.ActivateHibernateHandler();
         }
 
-        [TagAttribute("ServiceCall")]
+        [Tag("ServiceCall")]
         public void StopHeartbeat()
         {
             if (this.isTimerStarted == false)

@@ -26,22 +26,22 @@ namespace Ident.Run.Services.HWStatusController
             this.container = container;
         }
 
-        [TagAttribute("ServiceCall")]
+        [Tag("ServiceCall")]
         public ICyclingEngine CreateEngine(string portName)
         {
             IRealtimeCyclerDevice realtimeCyclerDevice = null;
             try
             {
                 // This logger goes to the engine in both branches. Its scope is the port name.
-                var simulatedCyclerTraceLogger = this.container.Resolve<ILog>();
-                simulatedCyclerTraceLogger.InstrumentScopeIdentifier = portName;
+                var engineTraceLogger = this.container.Resolve<ILog>();
+                engineTraceLogger.InstrumentScopeIdentifier = portName;
 
                 // This is a substring match, so any port name containing the key is simulated. A
                 // null portName throws a NullReferenceException here, which neither catch handles.
                 if (portName.Contains(IdentApplicationSettings.Settings["SimulatedPortNameKey"]))
                 {
                    // now use simulator
-                    var simulator = new Simulator(simulatedCyclerTraceLogger);
+                    var simulator = new Simulator(engineTraceLogger);
                     // Without per-port settings, the simulator keeps its own defaults.
                     if (IdentApplicationSettings.SimulatorSettings.ContainsKey(portName))
                     {
@@ -67,7 +67,7 @@ namespace Ident.Run.Services.HWStatusController
                     realtimeCyclerDevice = new RotorGeneQ(portName, traceLogger);
                 }
 
-                return new CyclingEngine(realtimeCyclerDevice, simulatedCyclerTraceLogger);
+                return new CyclingEngine(realtimeCyclerDevice, engineTraceLogger);
             }
             catch (ArgumentException e)
             {

@@ -70,7 +70,7 @@ namespace Ident.Run.Services.HWStatusController
             }
         }
 
-        [TagAttribute("ServiceCall")]
+        [Tag("ServiceCall")]
         public void Dispose()
         {
             this.Dispose(true);
@@ -78,7 +78,7 @@ namespace Ident.Run.Services.HWStatusController
         }
 
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Globalization", "CA1303", Justification = "ToVa: That is an technical string.")]
-        [TagAttribute("ServiceCall")]
+        [Tag("ServiceCall")]
         public void ScanAllPorts()
         {
             this.connectedCycler.Clear();
@@ -86,12 +86,12 @@ namespace Ident.Run.Services.HWStatusController
             this.connectedCycler.AddRange(this.simulatorList);
             // The pattern sits between % wildcards, so it can match anywhere in PNPDeviceID.
             // PNPClass 'Ports' limits results to port devices.
-            ManagementObjectSearcher oss = new ManagementObjectSearcher(StringFormatter.Format(CultureInfo.InvariantCulture, "Select * From Win32_PnPEntity where PNPClass = 'Ports' and PNPDeviceID like '%{0}%'", this.container.Resolve<ISystemConstantsService>().DeviceTypePattern));
+            ManagementObjectSearcher searcher = new ManagementObjectSearcher(StringFormatter.Format(CultureInfo.InvariantCulture, "Select * From Win32_PnPEntity where PNPClass = 'Ports' and PNPDeviceID like '%{0}%'", this.container.Resolve<ISystemConstantsService>().DeviceTypePattern));
             try
             {
-                foreach (ManagementObject channel in oss.Get())
+                foreach (ManagementObject port in searcher.Get())
                 {
-                    string caption = channel["Caption"].ToString();
+                    string caption = port["Caption"].ToString();
 
                     this.connectedCycler.Add(caption);
                 }
@@ -105,7 +105,7 @@ namespace Ident.Run.Services.HWStatusController
             }
         }
 
-        [TagAttribute("ServiceCall")]
+        [Tag("ServiceCall")]
         private void OnDeviceChangeEvent(object sender, EventArrivedEventArgs usbEvent)
         {
             if (usbEvent.NewEvent != null)
@@ -118,9 +118,9 @@ namespace Ident.Run.Services.HWStatusController
                 {
                     case "2":
                         // Device Inserted
-                        List<string> oldList = new List<string>(this.connectedCycler);
+                        List<string> portsBeforeArrival = new List<string>(this.connectedCycler);
                         this.ScanAllPorts();
-                        var addedPorts = FindAdditionalPorts(oldList, this.connectedCycler);
+                        var addedPorts = FindAdditionalPorts(portsBeforeArrival, this.connectedCycler);
                         if (addedPorts != null)
                         {
                             foreach (var addedport in addedPorts)
@@ -132,11 +132,11 @@ namespace Ident.Run.Services.HWStatusController
                         break;
                     case "3":
                         // Device Removed
-                        List<string> oldList2 = new List<string>(this.connectedCycler);
+                        List<string> portsBeforeRemoval = new List<string>(this.connectedCycler);
                         this.ScanAllPorts();
                         // The arguments are swapped so the result holds the entries that
                         // disappeared.
-                        var removedPorts = FindAdditionalPorts(this.connectedCycler, oldList2);
+                        var removedPorts = FindAdditionalPorts(this.connectedCycler, portsBeforeRemoval);
                         if (removedPorts != null)
                         {
                             foreach (var removedport in removedPorts)
@@ -150,7 +150,7 @@ namespace Ident.Run.Services.HWStatusController
             }
         }
 
-        [TagAttribute("ServiceCall")]
+        [Tag("ServiceCall")]
         public void ActivateSimulators()
         {
             // Empty settings leave the simulator list unchanged.
@@ -204,11 +204,10 @@ namespace Ident.Run.Services.HWStatusController
             // This guard ensures only one watcher is ever created.
             if (this.usbMonitor == null)
             {
-                WqlEventQuery q;
-                q = new WqlEventQuery("SELECT * from Win32_DeviceChangeEvent");
+                var query = new WqlEventQuery("SELECT * from Win32_DeviceChangeEvent");
 
-                this.usbMonitor = new ManagementEventWatcher(q);
-                this.usbMonitor.EventArrived += new EventArrivedEventHandler(this.OnDeviceChangeEvent);
+                this.usbMonitor = new ManagementEventWatcher(query);
+                this.usbMonitor.EventArrived += this.OnDeviceChangeEvent;
                 this.usbMonitor.Start();
             }
         }

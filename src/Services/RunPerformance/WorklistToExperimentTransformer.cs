@@ -37,7 +37,7 @@ namespace Ident.Run.Services.RunPerformance
 
         #region constructors
 
-        public WorklistToExperimentTransformer(IEventAggregator eventAggregator, ISessionController sessionController, IRalsatraLoggerFacade @logger, IUnityContainer container) : base(eventAggregator, logger)
+        public WorklistToExperimentTransformer(IEventAggregator eventAggregator, ISessionController sessionController, IRalsatraLoggerFacade logger, IUnityContainer container) : base(eventAggregator, logger)
         {
             this.sessionController = sessionController;
             this.container = container;
@@ -168,7 +168,7 @@ namespace Ident.Run.Services.RunPerformance
 
             foreach (Ident.ObjectModel.Worklists.WorklistImportExport.QIAsymphony.ThirdLevel.SamplePrepBatch batch in worklist.SamplePrepBatches)
             {
-                Ident.ObjectModel.Experiments.QIAsymphony.ThirdLevel.SPBatchExperiment batchExperiment = new Ident.ObjectModel.Experiments.QIAsymphony.ThirdLevel.SPBatchExperiment();
+                SPBatchExperiment batchExperiment = new SPBatchExperiment();
                 batchExperiment.BatchId = batch.BatchId;
 
                 // Clear SPBatch 
@@ -180,7 +180,7 @@ namespace Ident.Run.Services.RunPerformance
 
                 foreach (Ident.ObjectModel.Worklists.WorklistImportExport.QIAsymphony.FourthLevel.QIAsymphonyKitInformation kitInformation in batch.KitInformation)
                 {
-                    Ident.ObjectModel.Experiments.QIAsymphony.FourthLevel.KitInformationExperiment kitInformationExperiment = new Ident.ObjectModel.Experiments.QIAsymphony.FourthLevel.KitInformationExperiment();
+                    KitInformationExperiment kitInformationExperiment = new KitInformationExperiment();
 
                     kitInformationExperiment.ExpirationDate = kitInformation.ExpirationDate;
                     kitInformationExperiment.Homogeneity = kitInformation.Homogeneity;
@@ -204,7 +204,7 @@ namespace Ident.Run.Services.RunPerformance
             // SamplePreparationTrack like the batches.
             foreach (var loadedKit in worklist.SamplePrepLoadedKits)
             {
-                Ident.ObjectModel.Experiments.QIAsymphony.ThirdLevel.SPLoadedKitExperiment spLoadedKitExperiment = new Ident.ObjectModel.Experiments.QIAsymphony.ThirdLevel.SPLoadedKitExperiment();
+                SPLoadedKitExperiment spLoadedKitExperiment = new SPLoadedKitExperiment();
                 spLoadedKitExperiment.ExpiryDate = loadedKit.ExpiryDate;
                 spLoadedKitExperiment.LotNumber = loadedKit.LotNumber;
                 spLoadedKitExperiment.MaterialNumber = loadedKit.MaterialNumber;
