@@ -77,12 +77,12 @@ namespace Ident.Run.Services.RunPerformance
         }
 
         /// <inheritdoc />
-        public void AddTubePositionsForMelt(int allTubePositions)
+        public void AddTubePositionsForMelt(int numberOfTubes)
         {
-            // Replaces the melt tube list with 1 to allTubePositions. Zero or a negative count
+            // Replaces the melt tube list with 1 to numberOfTubes. Zero or a negative count
             // leaves it empty.
             m_tubePositionsForMelt.Clear();
-            for (var i = 1; i <= allTubePositions; i++)
+            for (var i = 1; i <= numberOfTubes; i++)
             {
                 m_tubePositionsForMelt.Add(i);
             }
@@ -280,15 +280,15 @@ namespace Ident.Run.Services.RunPerformance
         protected virtual void ProcessCyclingRunEntry(CyclingRunProfileEntry cyclingRunProfileEntry)
         {
             IDictionary<int, List<Channel>> channelsPerCycle = new Dictionary<int, List<Channel>>();
-            int tubePositionStep = 0;
+            int stepNumber = 0;
 
             // Every acquisition in one cycling entry must share the RunProfileEntryIndex of the
             // first step that acquires. With no acquiring step the index stays 0.
-            var firstValidAcquisitionSetup = cyclingRunProfileEntry.CyclingSteps.Where(c => c.AcquisitionSetupKeys.Count > 0).FirstOrDefault();
+            var firstAcquiringStep = cyclingRunProfileEntry.CyclingSteps.Where(c => c.AcquisitionSetupKeys.Count > 0).FirstOrDefault();
             int firstEntryIndex = 0;
-            if(firstValidAcquisitionSetup != null)
+            if(firstAcquiringStep != null)
             {
-                firstEntryIndex = cyclingRunProfileEntry.CyclingSteps.Where(c => c.AcquisitionSetupKeys.Count > 0).FirstOrDefault().AcquisitionSetupKeys.FirstOrDefault().RunProfileEntryIndex;
+                firstEntryIndex = firstAcquiringStep.AcquisitionSetupKeys.FirstOrDefault().RunProfileEntryIndex;
             }
 
 
@@ -297,7 +297,7 @@ namespace Ident.Run.Services.RunPerformance
                 List<Channel> channelsPerStep = new List<Channel>();
                 // The key is the step's 1-based position, which HandleCycleSteps uses to match
                 // steps with their channels. Steps with no channels get no entry.
-                tubePositionStep++;
+                stepNumber++;
                 if (cyclingStep.AcquisitionSetupKeys.Count > 0)
                 {
                     foreach (var acquisitionSetupKey in cyclingStep.AcquisitionSetupKeys)
@@ -326,7 +326,7 @@ namespace Ident.Run.Services.RunPerformance
 
                 if (channelsPerStep.Count > 0)
                 {
-                    channelsPerCycle.Add(tubePositionStep, channelsPerStep);
+                    channelsPerCycle.Add(stepNumber, channelsPerStep);
                 }
             }
             
@@ -434,7 +434,7 @@ namespace Ident.Run.Services.RunPerformance
 
             var holdTime = TimeSpan.FromSeconds(meltRunProfileEntry.HoldTime);
 
-            RalsatraObservableList<Channel> channelsPerCycle = new RalsatraObservableList<Channel>();
+            RalsatraObservableList<Channel> meltChannels = new RalsatraObservableList<Channel>();
 
             foreach (var acquisitionSetupKey in meltRunProfileEntry.AcquisitionSetupKeys)
             {
@@ -442,7 +442,7 @@ namespace Ident.Run.Services.RunPerformance
                 {
                     if (acquisitionSetupKey.RunProfileEntryType == RunProfileEntryType.Melt)
                     {
-                        channelsPerCycle.Add(m_channels[acquisitionSetupKey.ChannelSetupName]);
+                        meltChannels.Add(m_channels[acquisitionSetupKey.ChannelSetupName]);
                     }
                     else
                     {
@@ -460,7 +460,7 @@ namespace Ident.Run.Services.RunPerformance
             // The last argument is the negation of KeepLEDOn.
             m_runStructure.AddMelt(meltRunProfileEntry.StartTemperature, meltRunProfileEntry.EndTemperature,
                                    meltRunProfileEntry.TemperatureStep, holdTime,
-                                   channelsPerCycle, m_tubePositionsForMelt, runProfileEntryIndex, meltRunProfileEntry.IsGainOptimization,
+                                   meltChannels, m_tubePositionsForMelt, runProfileEntryIndex, meltRunProfileEntry.IsGainOptimization,
                                    meltRunProfileEntry.AutoGainUpperLimit, !meltRunProfileEntry.KeepLEDOn);
         }
     }

@@ -26,7 +26,7 @@ namespace Ident.Run.Services.RunPerformance
         /// </summary>
         void AddTubePositionsPerChannel(IDictionary<string, List<int>> allTubePositionsPerChannel);
 
-        void AddTubePositionsForMelt(int allTubePositions);
+        void AddTubePositionsForMelt(int numberOfTubes);
 
         void PerformAutoGainIfNecessary(IArbitraryCycle arbitraryCycle);
     }

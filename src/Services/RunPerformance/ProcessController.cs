@@ -352,17 +352,17 @@ namespace Ident.Run.Services.RunPerformance
 
         private bool DoesNextAssayHaveNewStripTube(Assay assay)
         {
-            var hasStripTubePatter = false;
+            var hasStripTubePattern = false;
             var nextAssay = this.Experiment.Assays.ElementAtOrDefault(this.Experiment.Assays.IndexOf(assay) + 1);
             if (nextAssay != null)
             {
                 if (this.Experiment.RotorTypeName == this.systemConstantsService.Rotor72WellTypeName)
                 {
-                    hasStripTubePatter = nextAssay.HasStripTubePattern;
+                    hasStripTubePattern = nextAssay.HasStripTubePattern;
                 }
             }
 
-            return hasStripTubePatter;
+            return hasStripTubePattern;
         }
 
         private void AddEmptyTubeTO(IList<TubeTO> res, int numberOfTubes, int currentTubePosition)
@@ -387,8 +387,7 @@ namespace Ident.Run.Services.RunPerformance
         {
             get
             {
-                var mode = this.Experiment == null ? null : this.Experiment.ApplicationMode;
-                return mode;
+                return this.Experiment == null ? null : this.Experiment.ApplicationMode;
             }
         }
 
@@ -567,7 +566,7 @@ namespace Ident.Run.Services.RunPerformance
         /// </param>
         private void AddTemperatureValueToExperiment(IRunStructure runStructure)
         {
-            ExperimentRunResult etr = this.Experiment.RunResult;
+            ExperimentRunResult runResult = this.Experiment.RunResult;
 
             var temperatureInside = new Curve();
             var temperatureOutside = new Curve();
@@ -584,14 +583,14 @@ namespace Ident.Run.Services.RunPerformance
                 timestamp.Data.Add(entry.Timestamp.Ticks);
             }
 
-            etr.TemperatureInside = temperatureInside;
-            etr.TemperatureOutside = temperatureOutside;
-            etr.ReferenceTemperature = referenceTemperature;
-            etr.Timestamp = timestamp;
-            etr.StartTime = this.Experiment.CreationDate;
+            runResult.TemperatureInside = temperatureInside;
+            runResult.TemperatureOutside = temperatureOutside;
+            runResult.ReferenceTemperature = referenceTemperature;
+            runResult.Timestamp = timestamp;
+            runResult.StartTime = this.Experiment.CreationDate;
             // This overwrites the end time set in OnRunComplete with the time of saving.
-            etr.EndTime = DateTime.Now.ToUniversalTime();
-            etr.UserStartingRun = this.Experiment.OperatorName;
+            runResult.EndTime = DateTime.Now.ToUniversalTime();
+            runResult.UserStartingRun = this.Experiment.OperatorName;
         }
 
         /// <summary>
@@ -804,9 +803,9 @@ namespace Ident.Run.Services.RunPerformance
 
                         foreach (var assay in this.Experiment.Assays)
                         {
-                            var cycler = this.assayProfileRepository.GetByNameVersionAndMode(assay.AssayProfileKey);
+                            var assayProfile = this.assayProfileRepository.GetByNameVersionAndMode(assay.AssayProfileKey);
 
-                            this.pluginManager.Resolve<IPluginRunDataSetupService>(cycler.PluginKey).FillAssayRunData(assay, this.Experiment.InstrumentSerialNumber);
+                            this.pluginManager.Resolve<IPluginRunDataSetupService>(assayProfile.PluginKey).FillAssayRunData(assay, this.Experiment.InstrumentSerialNumber);
 
                             this.AddLogMessage();
                         }
@@ -918,7 +917,7 @@ namespace Ident.Run.Services.RunPerformance
             }
 
             // Auto gain is requested here only when it is enabled and not configured to run
-            // before. The null argument is passed as it stands.
+            // before.
             if (this.Experiment.MergedRunProfile.SetAutoGainTemperature && !this.Experiment.MergedRunProfile.AutoGainBefore)
             {
                 this.deviceAdapter.PerformAutoGainIfNecessary(null);
@@ -1080,8 +1079,7 @@ namespace Ident.Run.Services.RunPerformance
             // Experiment is not replaced by that copy.
             if (this.IsRestoreRequired)
             {
-                var id = this.Experiment.Id;
-                var experimentFromDB = this.experimentRepository.GetById(id);
+                var experimentFromDB = this.experimentRepository.GetById(this.Experiment.Id);
                 this.experimentRepository.SaveOrUpdate(experimentFromDB);
 
                 foreach (var assay in experimentFromDB.Assays)
@@ -1335,8 +1333,8 @@ namespace Ident.Run.Services.RunPerformance
             this.EventAggregator.GetEvent<StartRunWaitOverEvent>().Unsubscribe(this.AfterStartRunWait);
             if (this.startRunFailed)
             {
-                var ex = new RalsatraMessage(Ident.Run.Resources.ErrorMessages.MessageKeys.ProcessControllerException_StartRunFailed, this.InstrumentSerialNumber);
-                this.HandleStartRunException(new RalsatraException(ex));
+                var message = new RalsatraMessage(Ident.Run.Resources.ErrorMessages.MessageKeys.ProcessControllerException_StartRunFailed, this.InstrumentSerialNumber);
+                this.HandleStartRunException(new RalsatraException(message));
                 return;
             }
 
@@ -1905,8 +1903,8 @@ namespace Ident.Run.Services.RunPerformance
             foreach (var value in curveValues)
             {
                 // The -1 acquisition index is how melt acquisition keys are looked up.
-                var melt = this.Experiment.MergedRunProfile.AcquisitionSetupKeyByChannelNameAndIndex(meltAcquireStep.ChannelName, -1, meltAcquireStep.AcquisitionNumberInfo.RunEntryNumber);
-                var acquisitionIndex = GetAcquisitionIndex(this.Experiment.Tubes[value.TubePosition - 1], melt);
+                var acquisitionSetupKey = this.Experiment.MergedRunProfile.AcquisitionSetupKeyByChannelNameAndIndex(meltAcquireStep.ChannelName, -1, meltAcquireStep.AcquisitionNumberInfo.RunEntryNumber);
+                var acquisitionIndex = GetAcquisitionIndex(this.Experiment.Tubes[value.TubePosition - 1], acquisitionSetupKey);
                 this.Experiment.Tubes[value.TubePosition - 1].Acquisitions[acquisitionIndex].RawData.Curve.Data.Add(value.MeasurementPoint.Y);
             }
 
@@ -2062,8 +2060,8 @@ namespace Ident.Run.Services.RunPerformance
                 {
                     // The stored experiment is deleted, so a failed start leaves no record. The
                     // in-memory Experiment stays set.
-                    var tmp = this.experimentRepository.GetById(this.Experiment.Id);
-                    this.experimentRepository.Delete(tmp);
+                    var storedExperiment = this.experimentRepository.GetById(this.Experiment.Id);
+                    this.experimentRepository.Delete(storedExperiment);
                     transaction.Commit();
                 }
             }

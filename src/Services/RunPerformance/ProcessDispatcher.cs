@@ -29,7 +29,7 @@ namespace Ident.Run.Services.RunPerformance
     public class ProcessDispatcher : ServiceBase, IProcessDispatcher
     {
         private readonly IUnityContainer container;
-        private readonly Dictionary<string, IProcessController> pCArray;
+        private readonly Dictionary<string, IProcessController> processControllers;
         private readonly IConnectedCyclerManagement connectedCyclerManagement;
 
         public ProcessDispatcher(IEventAggregator eventAggregator, IRalsatraLoggerFacade loggerFacade, IUnityContainer container,
@@ -37,7 +37,7 @@ namespace Ident.Run.Services.RunPerformance
             : base(eventAggregator, loggerFacade)
         {
             this.container = container;
-            this.pCArray = new Dictionary<string, IProcessController>();
+            this.processControllers = new Dictionary<string, IProcessController>();
             this.connectedCyclerManagement = connectedCyclerManagement;
 
             eventAggregator.GetEvent<InstrumentReleasedEvent>().Subscribe(OnInstrumentReleased);
@@ -49,12 +49,12 @@ namespace Ident.Run.Services.RunPerformance
         {
             // Frees the serial for the next StartRun; an untracked serial is ignored. The lock
             // keeps the restore task's snapshot from reading the dictionary meanwhile.
-            lock (this.pCArray) this.pCArray.Remove(obj.SerialNumber);
+            lock (this.processControllers) this.processControllers.Remove(obj.SerialNumber);
         }
 
         private void OnStartRunFailed(Tuple<string, Exception> tuple)
         {
-            lock (this.pCArray) this.pCArray.Remove(tuple.Item1);
+            lock (this.processControllers) this.processControllers.Remove(tuple.Item1);
         }
 
         #region IProcessDispatcher Members
@@ -67,8 +67,8 @@ namespace Ident.Run.Services.RunPerformance
         public IProcessController GetProcessController(string instrumentSerialNumber)
         {
             // A null or unknown serial matches no key, so null is returned.
-            var keyPCArray = this.pCArray.Keys.FirstOrDefault(m => m == instrumentSerialNumber);
-            return keyPCArray == null ? null : this.pCArray[keyPCArray];
+            var serialNumberKey = this.processControllers.Keys.FirstOrDefault(m => m == instrumentSerialNumber);
+            return serialNumberKey == null ? null : this.processControllers[serialNumberKey];
         }
 
         /// <summary>
@@ -99,7 +99,7 @@ namespace Ident.Run.Services.RunPerformance
         {
             // One controller per instrument: a serial that is still tracked throws
             // InstrumentAlreadyInUse.
-            if (this.pCArray.ContainsKey(experiment.InstrumentSerialNumber))
+            if (this.processControllers.ContainsKey(experiment.InstrumentSerialNumber))
             {
                 throw new RalsatraException(new RalsatraMessage(
                     MessageKeys.ProcessControllerException_InstrumentAlreadyInUse, experiment.InstrumentSerialNumber));
@@ -108,7 +108,7 @@ namespace Ident.Run.Services.RunPerformance
             var processController = container.Resolve<IProcessController>();
             // Registered before the start call, so the entry already exists while the run starts
             // and a second start for the same serial is refused.
-            lock (this.pCArray) this.pCArray.Add(experiment.InstrumentSerialNumber, processController);
+            lock (this.processControllers) this.processControllers.Add(experiment.InstrumentSerialNumber, processController);
             processController.StartProcessExecution(experiment, worklist);
         }
 
@@ -116,7 +116,7 @@ namespace Ident.Run.Services.RunPerformance
         {
             // Any tracked controller, restoring or not, cancels shutdown; entries leave only on
             // instrument release or a failed start.
-            if (pCArray.Count > 0)
+            if (processControllers.Count > 0)
             {
                 RalsatraMessageBase message = new FixedValueRalsatraMessage(
                     Messages.ProcessDispatcher_PendingReleases_ApplicationCannotShutdown);
@@ -126,7 +126,7 @@ namespace Ident.Run.Services.RunPerformance
 
         public bool CheckIfRestoreRunRequired()
         {
-            foreach (KeyValuePair<string, IProcessController> item in pCArray)
+            foreach (KeyValuePair<string, IProcessController> item in processControllers)
             {
                 if (item.Value.IsRestoreRequired)
                     return true;
@@ -143,7 +143,7 @@ namespace Ident.Run.Services.RunPerformance
                 // The snapshot fixes the list for the loop; each entry is checked again below in
                 // case it changed meanwhile.
                 List<IProcessController> controllers;
-                lock (pCArray) controllers = pCArray.Values.Where(m => m.IsRestoreRequired).ToList();
+                lock (processControllers) controllers = processControllers.Values.Where(m => m.IsRestoreRequired).ToList();
 
                 for (var i = 0; i < controllers.Count; i++)
                 {
@@ -151,13 +151,13 @@ namespace Ident.Run.Services.RunPerformance
                     if (processController == null) continue;
                     if (!processController.IsRestoreRequired) continue;
 
-                    var task1 = new Task(processController.RestoreRun);
-                    task1.Start();
+                    var restoreTask = new Task(processController.RestoreRun);
+                    restoreTask.Start();
                     try
                     {
                         // Waiting on each restore makes them run one after another; a failure is
                         // logged and the next controller is still restored.
-                        task1.Wait();
+                        restoreTask.Wait();
                     }
                     catch (AggregateException ae)
                     {
