@@ -468,9 +468,9 @@ namespace Ident.Run.Dialogs {
             acquiredCurveData.Clear();
             displayedCurveData.Clear();
 
-            var CurrentTotalCurveData = cyclerEnvironmentController.ProcessController.GetCurrentTotalCurveData;
+            var currentTotalCurveData = cyclerEnvironmentController.ProcessController.GetCurrentTotalCurveData;
 
-            foreach (var curveDataTransferObject in CurrentTotalCurveData) {
+            foreach (var curveDataTransferObject in currentTotalCurveData) {
                 Dictionary<AcquisitionSetupKey, CurveDataTO> acquisitionSetupCurveData;
                 if (!acquiredCurveData.TryGetValue(curveDataTransferObject.TubePosition, out acquisitionSetupCurveData)) {
                     acquiredCurveData[curveDataTransferObject.TubePosition] = new Dictionary<AcquisitionSetupKey, CurveDataTO>();
@@ -495,9 +495,9 @@ namespace Ident.Run.Dialogs {
             }
             // ToLocalTime treats a value of unspecified kind as UTC and leaves a local value
             // unchanged. Only the short time is shown.
-            var Temp = cyclerEnvironmentController.ProcessController.ProcessStartTime;
-            Temp = Temp.ToLocalTime();
-            ProcessStartTime = Temp.ToShortTimeString();
+            var startTime = cyclerEnvironmentController.ProcessController.ProcessStartTime;
+            startTime = startTime.ToLocalTime();
+            ProcessStartTime = startTime.ToShortTimeString();
 
         }
 

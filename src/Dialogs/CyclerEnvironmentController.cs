@@ -63,23 +63,23 @@ namespace Ident.Run.Dialogs
         {
             // No initialization check here. If the dispatcher returns no controller, the comment
             // is dropped without an error.
-            var system = mProcessDispatcher.GetProcessController(InstrumentSerialNumber);
-            if(system == null)
+            var processController = mProcessDispatcher.GetProcessController(InstrumentSerialNumber);
+            if(processController == null)
                 return;
             
-            system.SetExperimentComment(experimentComment);
+            processController.SetExperimentComment(experimentComment);
         }
 
         /// <summary>
         /// Raises SelectedCurvesChanged, while the SelectedTubes setter raises SelectedTubesChanged
         /// for the same list. A listener needs both events to see every change.
         /// </summary>
-        public void SetSelectedCurves(IEnumerable<int> tubeIds)
+        public void SetSelectedCurves(IEnumerable<int> tubePositions)
         {
             // The list is cleared before AddRange, so a null argument throws after the clear. The
             // list is then left empty and no event is raised.
             _selectedTubes.Clear();
-            _selectedTubes.AddRange(tubeIds);
+            _selectedTubes.AddRange(tubePositions);
             OnSelectedCurvesChanged();
         }
 

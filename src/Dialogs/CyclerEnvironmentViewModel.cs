@@ -77,11 +77,11 @@ namespace Ident.Run.Dialogs
             }
             else
             {
-                ActivateIdleCycleViewModels();
+                ActivateIdleCyclerViewModels();
             }
         }
 
-        private void ActivateIdleCycleViewModels()
+        private void ActivateIdleCyclerViewModels()
         {
             //Only idle controls belongs to pool so just do it
             if (_idleCyclerViewModel == null)
@@ -345,7 +345,7 @@ namespace Ident.Run.Dialogs
             if
                 (State == ViewModelState.Activated)
             {
-                ActivateIdleCycleViewModels();
+                ActivateIdleCyclerViewModels();
             }
         }
 

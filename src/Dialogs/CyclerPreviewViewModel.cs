@@ -380,10 +380,9 @@ namespace Ident.Run.Dialogs
                 }
                 catch (Exception ex)
                 {
-                    var currentException = ex;
                     if (!isExceptionThrown)
                     {
-                        Application.Current.Dispatcher.BeginInvoke(new Action(() => { throw currentException; }));
+                        Application.Current.Dispatcher.BeginInvoke(new Action(() => { throw ex; }));
                         isExceptionThrown = true;
                     }
                 }

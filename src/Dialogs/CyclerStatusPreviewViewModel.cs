@@ -36,7 +36,7 @@ namespace Ident.Run.Dialogs
             _processDispatcher = processDispatcher;
             // This fixed URI is what UnpluggedIcon and CompletionStatusIcon return when no
             // unplugged or status icon applies.
-            _unplggedIconUri = new UriBuilder().Uri;
+            _noIconUri = new UriBuilder().Uri;
         }
 
         #endregion
@@ -158,7 +158,7 @@ namespace Ident.Run.Dialogs
                 // then.
                 if (_serialNumber.Length > 10)
                 {
-                    return _unplggedIconUri;
+                    return _noIconUri;
                 }
                 else if (_state == InstrumentState.ConnectionLost ||
                       _state == InstrumentState.PrintFetchError ||
@@ -166,17 +166,17 @@ namespace Ident.Run.Dialogs
                       _state == InstrumentState.Stopping)
                     return CyclerSelectorIconPaths.StatusUnpluggedPassiveIconUri;
                 else
-                    return _unplggedIconUri;
+                    return _noIconUri;
             }
         }
         public bool IsCompleted
         {
-            get => _iscompleted;
+            get => _isCompleted;
             private set
             {
-                if (value != _iscompleted)
+                if (value != _isCompleted)
                 {
-                    _iscompleted = value;
+                    _isCompleted = value;
                     OnPropertyChanged(Properties.Resources.ViewModel_PropertyName_CyclerStatusPreview_IsCompleted);
                 }
             }
@@ -246,16 +246,15 @@ namespace Ident.Run.Dialogs
                 return;
             }
 
-            CompletionStatusIcon = _unplggedIconUri;
+            CompletionStatusIcon = _noIconUri;
         }
 
         private void AssignCyclerIcon()
         {
-            string mDxPatern = "^MDx";
+            string mdxPattern = "^MDx";
             if (!PersistenceExceptionHelper.IsPersistenceExceptionThrown)
             {
-                var cycler = _connectedCyclerManagement.IsRegistered(_serialNumber);
-                if (!cycler)
+                if (!_connectedCyclerManagement.IsRegistered(_serialNumber))
                 {
                     CyclerIcon = CyclerSelectorIconPaths.CyclerUnregisteredIconUri;
 
@@ -263,7 +262,7 @@ namespace Ident.Run.Dialogs
                 }
                 // The cycler type is refreshed from the registered instrument only for serials
                 // starting with "MDx". Otherwise it keeps the value set in Initialize.
-                if (Regex.IsMatch(_serialNumber, mDxPatern))
+                if (Regex.IsMatch(_serialNumber, mdxPattern))
                     _cyclerType = _connectedCyclerManagement.GetSingleInstrumentBySerialNumber(_serialNumber).CyclerType;
             }
             else
@@ -290,7 +289,7 @@ namespace Ident.Run.Dialogs
                 CyclerIcon = CyclerSelectorIconPaths.CyclerDisabledIconUri;
                 return;
             }
-            if (_iscompleted)
+            if (_isCompleted)
             {
                 if (IsError)
                 {
@@ -442,15 +441,15 @@ namespace Ident.Run.Dialogs
 
         private void UpdateCompletedPercentage()
         {
-            var cycler = _processDispatcher.GetProcessController(_serialNumber);
+            var processController = _processDispatcher.GetProcessController(_serialNumber);
             // With no process controller for this serial, progress reads as 0.
-            if (cycler == null)
+            if (processController == null)
             {
                 CompletedPercentage = 0;
 
                 return;
             }
-            CompletedPercentage = cycler.GetProcessCompletedPercentage;
+            CompletedPercentage = processController.GetProcessCompletedPercentage;
         }
 
         [SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes", Justification = "The exception is rethrown on dispatcher.")]
@@ -495,7 +494,7 @@ namespace Ident.Run.Dialogs
         #region Fields
 
         private readonly IConnectedCyclerManagement _connectedCyclerManagement;
-        private readonly Uri _unplggedIconUri;
+        private readonly Uri _noIconUri;
 
         private readonly IEventAggregator _eventAggregator;
         private int _completedPercentage;
@@ -504,7 +503,7 @@ namespace Ident.Run.Dialogs
         private CyclerTO _cyclerTO;
 
         private string _serialNumber;
-        private bool _iscompleted;
+        private bool _isCompleted;
         private bool _isCyclerEnabled;
         private bool _isRunning;
         private bool _isExceptionDispatchingHandled;

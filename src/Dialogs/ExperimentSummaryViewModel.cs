@@ -262,8 +262,8 @@ namespace Ident.Run.Dialogs
                     // The assay profile's PluginKey selects the plugin that judges whether earlier
                     // data can be reused.
                     var assayProfile = assayProfileRepository.GetByNameVersionAndModePrefetched(assay.AssayProfileKey);
-                    var pluginReusabeDataService = Container.Resolve<IPluginManager>().Resolve<IPluginReusableDataService>(assayProfile.PluginKey);
-                    var messages =pluginReusabeDataService.GetReusableDataAssessmentMessages(assayProfile, experiment, mController.InstrumentSerialNumber);
+                    var pluginReusableDataService = Container.Resolve<IPluginManager>().Resolve<IPluginReusableDataService>(assayProfile.PluginKey);
+                    var messages =pluginReusableDataService.GetReusableDataAssessmentMessages(assayProfile, experiment, mController.InstrumentSerialNumber);
 
                     // Messages from all assays are gathered first, so duplicates across assays can
                     // be removed in one pass.

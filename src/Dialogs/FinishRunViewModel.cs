@@ -39,7 +39,7 @@ namespace Ident.Run.Dialogs
     {
         #region Private fields
 
-        private readonly ISessionController controller;
+        private readonly ISessionController sessionController;
         private readonly ISystemConstantsService systemConstantsService;
         private readonly IEventAggregator eventAggregator;
 
@@ -48,7 +48,7 @@ namespace Ident.Run.Dialogs
         private IRalsatraLoggerFacade logger;
 
         private bool isInitialized;
-        private bool canApprovalInProcess;
+        private bool isApprovalInProgress;
         private bool isPasswordValid;
         private bool isTracking;
 
@@ -78,7 +78,7 @@ namespace Ident.Run.Dialogs
             this.DisplayName = TechnicalMessages.FinishRunViewModelName;
 
             this.systemConstantsService = systemConstantsService;
-            this.controller = sessionController;
+            this.sessionController = sessionController;
             this.Messages = new RalsatraObservableCollection<MessageItem>();
 
             // The backing fields are set directly, not through the Password setter. The setter
@@ -295,18 +295,18 @@ namespace Ident.Run.Dialogs
             return this.ShowModal();
         }
 
-        public void Initialize(ICyclerEnvironmentController controller, bool canApprovalInProcess)
+        public void Initialize(ICyclerEnvironmentController controller, bool isApprovalInProgress)
         {
             this.cyclerEnvironmentController = controller;
             this.isInitialized = true;
 
-            this.canApprovalInProcess = canApprovalInProcess;
+            this.isApprovalInProgress = isApprovalInProgress;
             
-            if (this.canApprovalInProcess)
+            if (this.isApprovalInProgress)
             {
                 // When approval is already in process, this message is shown and the
                 // go-to-approval command stays disabled, because its CanExecute requires
-                // canApprovalInProcess to be false.
+                // isApprovalInProgress to be false.
                 this.ApprovalValidationMessage = new RalsatraMessage(ErrorMessages.MessageKeys.FinishRunViewModel_ApprovalInProcess).ToString();
             }
         }
@@ -429,13 +429,13 @@ namespace Ident.Run.Dialogs
 
                 // Service users are checked against the session's service PIN; other users are
                 // checked against their user name.
-                if (this.controller.CurrentSession.CurrentUser.IsServiceUser)
+                if (this.sessionController.CurrentSession.CurrentUser.IsServiceUser)
                 {
-                    authResult = this.Container.Resolve<IServiceUserAuthenticationService>().UnlockServiceUserSession(this.Password, this.controller.CurrentSession.ServiceUserPin);
+                    authResult = this.Container.Resolve<IServiceUserAuthenticationService>().UnlockServiceUserSession(this.Password, this.sessionController.CurrentSession.ServiceUserPin);
                 }
                 else
                 {
-                    authResult = this.Container.Resolve<IAuthenticationService>().CheckCredentials(this.Password, this.controller.CurrentSession.CurrentUser.UserName);
+                    authResult = this.Container.Resolve<IAuthenticationService>().CheckCredentials(this.Password, this.sessionController.CurrentSession.CurrentUser.UserName);
                 }
 
                 // Only AuthenticationStatus.Ok releases the run. Every other status handled here
@@ -457,7 +457,7 @@ namespace Ident.Run.Dialogs
                             this.isTracking = true;
                             // The user name is read before EndSession, while the current session
                             // still holds the user.
-                            var userName = this.controller.CurrentSession.CurrentUser.UserName;
+                            var userName = this.sessionController.CurrentSession.CurrentUser.UserName;
 
                             // Order matters: the audit entry is written, the user is told, this
                             // dialog closes, the session ends, and only then is the log on command
@@ -470,7 +470,7 @@ namespace Ident.Run.Dialogs
 
                             this.DialogResult = MessageBoxResult.Cancel;
                             this.Close();
-                            this.controller.EndSession();
+                            this.sessionController.EndSession();
                             this.Container.Resolve<IApplicationCommands>().LogOnCommand.Execute(EmptyCommandArgument.Empty);
                         }
                         else
@@ -478,13 +478,13 @@ namespace Ident.Run.Dialogs
                             if (authResult.Status == AuthenticationStatus.AccountDeactivated)
                             {
                                 this.isTracking = true;
-                                var userName = this.controller.CurrentSession.CurrentUser.UserName;
+                                var userName = this.sessionController.CurrentSession.CurrentUser.UserName;
 
                                 // The audit entry and the notice dialog come before Close and
                                 // EndSession, because both read the current session user.
                                 this.AuditTrailUserDeactivatedMessage(userName);
                                 this.Close();
-                                this.controller.EndSession();
+                                this.sessionController.EndSession();
                                 this.Container.Resolve<IApplicationCommands>().LogOnCommand.Execute(EmptyCommandArgument.Empty);
                             }
                             else
@@ -541,7 +541,7 @@ namespace Ident.Run.Dialogs
                 {
                     var auditTrailMessage = new RalsatraMessage(
                         LogMessages.MessageKeys.FinishRunViewModel_AuditTrail_UserDeactivated,
-                        this.controller.CurrentSession.CurrentUser.UserName);
+                        this.sessionController.CurrentSession.CurrentUser.UserName);
                     this.Container.Resolve<IIdentAuditTrailLogger>().Log(AuditTrailContext.Login, auditTrailMessage, this.runSummary.ExperimentId, this.runSummary.ExperimentName, false);
                     transaction.Commit();
                 }
@@ -564,7 +564,7 @@ namespace Ident.Run.Dialogs
             {
                 using (IGenericTransaction transaction = unitOfWork.StartTransaction())
                 {
-                    var auditTrailMessage = new RalsatraMessage(LogMessages.MessageKeys.FinishRunViewModel_AuditTrail_PasswordEnteredWrongTooManyTimes_msg, this.controller.CurrentSession.CurrentUser.UserName);
+                    var auditTrailMessage = new RalsatraMessage(LogMessages.MessageKeys.FinishRunViewModel_AuditTrail_PasswordEnteredWrongTooManyTimes_msg, this.sessionController.CurrentSession.CurrentUser.UserName);
                     this.Container.Resolve<IIdentAuditTrailLogger>().Log(AuditTrailContext.Login, auditTrailMessage, this.runSummary.ExperimentId, this.runSummary.ExperimentName, false);
                     transaction.Commit();
                 }
@@ -578,7 +578,7 @@ namespace Ident.Run.Dialogs
         {
             this.isTracking = true;
             var changePasswordViewModel = this.Container.Resolve<IChangePasswordViewModel>();
-            changePasswordViewModel.Show(this.controller.CurrentSession.CurrentUser.UserName, this.Password);
+            changePasswordViewModel.Show(this.sessionController.CurrentSession.CurrentUser.UserName, this.Password);
             // The release is deferred until the change password dialog closes. Only an OK result
             // releases the run and, if requested, goes on to approval.
             changePasswordViewModel.Closed += (sender, e) =>
@@ -616,7 +616,7 @@ namespace Ident.Run.Dialogs
             {
                 using (IGenericTransaction transaction = unitOfWork.StartTransaction())
                 {
-                    var userName = this.controller.CurrentSession.CurrentUser.UserName;
+                    var userName = this.sessionController.CurrentSession.CurrentUser.UserName;
                     // Looks up the experiment by name only to put its worklist name in the audit
                     // message.
                     var worklistName = this.Container.Resolve<IExperimentRepository>().GetByName(this.runSummary.ExperimentName).WorklistName;
@@ -687,7 +687,7 @@ namespace Ident.Run.Dialogs
             {
                 if (this.IsSignatureEnabled)
                 {
-                    if (this.isInitialized && this.IsValid() && this.controller.CurrentUserHasPermission(Dpl.CommitRunWithoutApproval))
+                    if (this.isInitialized && this.IsValid() && this.sessionController.CurrentUserHasPermission(Dpl.CommitRunWithoutApproval))
                     {
                         return this.Password.Length > 0;
                     }
@@ -698,12 +698,12 @@ namespace Ident.Run.Dialogs
                 }
                 else
                 {
-                    return this.isInitialized && this.IsValid() && this.controller.CurrentUserHasPermission(Dpl.CommitRunWithoutApproval);
+                    return this.isInitialized && this.IsValid() && this.sessionController.CurrentUserHasPermission(Dpl.CommitRunWithoutApproval);
                 }
             }
             else
             {
-                return this.isInitialized && this.IsValid() && this.controller.CurrentUserHasPermission(Dpl.CommitRunWithoutApproval);
+                return this.isInitialized && this.IsValid() && this.sessionController.CurrentUserHasPermission(Dpl.CommitRunWithoutApproval);
             }
         }
 
@@ -728,7 +728,7 @@ namespace Ident.Run.Dialogs
             // A mismatch between the experiment's application mode and the session mode disables
             // the command. As a side effect, ApprovalValidationMessage is set to name the expected
             // mode.
-            if (this.cyclerEnvironmentController.ProcessController.ExperimentApplicationMode != this.controller.CurrentSession.Mode)
+            if (this.cyclerEnvironmentController.ProcessController.ExperimentApplicationMode != this.sessionController.CurrentSession.Mode)
             {
                 this.ApprovalValidationMessage = new RalsatraMessage(
                     ErrorMessages.MessageKeys.FinishRunViewModel_IncorrectApplicationMode,
@@ -742,7 +742,7 @@ namespace Ident.Run.Dialogs
                 {
                     // Same rule as the release command, plus the GoToApproval permission and no
                     // approval already in process.
-                    if (this.isInitialized && this.IsValid() && this.controller.CurrentUserHasPermission(Dpl.GoToApproval) && this.controller.CurrentUserHasPermission(Dpl.CommitRunWithoutApproval) && !this.canApprovalInProcess)
+                    if (this.isInitialized && this.IsValid() && this.sessionController.CurrentUserHasPermission(Dpl.GoToApproval) && this.sessionController.CurrentUserHasPermission(Dpl.CommitRunWithoutApproval) && !this.isApprovalInProgress)
                     {
                         return this.Password.Length > 0;
                     }
@@ -753,12 +753,12 @@ namespace Ident.Run.Dialogs
                 }
                 else
                 {
-                    return this.isInitialized && this.IsValid() && this.controller.CurrentUserHasPermission(Dpl.GoToApproval) && this.controller.CurrentUserHasPermission(Dpl.CommitRunWithoutApproval) && !this.canApprovalInProcess;
+                    return this.isInitialized && this.IsValid() && this.sessionController.CurrentUserHasPermission(Dpl.GoToApproval) && this.sessionController.CurrentUserHasPermission(Dpl.CommitRunWithoutApproval) && !this.isApprovalInProgress;
                 }
             }
             else
             {
-                return this.isInitialized && this.IsValid() && this.controller.CurrentUserHasPermission(Dpl.GoToApproval) && this.controller.CurrentUserHasPermission(Dpl.CommitRunWithoutApproval) && !this.canApprovalInProcess;
+                return this.isInitialized && this.IsValid() && this.sessionController.CurrentUserHasPermission(Dpl.GoToApproval) && this.sessionController.CurrentUserHasPermission(Dpl.CommitRunWithoutApproval) && !this.isApprovalInProgress;
             }
         }
 

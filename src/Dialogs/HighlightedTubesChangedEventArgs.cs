@@ -6,17 +6,17 @@ namespace Ident.Run.Dialogs
 {
 	public class HighlightedTubesChangedEventArgs : EventArgs
 	{
-		private IList<TubeTO> highlightedSamples;
+		private IList<TubeTO> highlightedTubes;
 
 		public HighlightedTubesChangedEventArgs(IList<TubeTO> highlightedTubes)
 		{
 			// The caller's list is kept by reference, not copied.
-			highlightedSamples = highlightedTubes;
+			this.highlightedTubes = highlightedTubes;
 		}
 
 		public IList<TubeTO> HighlightedTubes
 		{
-			get { return highlightedSamples; }
+			get { return highlightedTubes; }
 		}
 	}
 }

@@ -34,7 +34,7 @@ namespace Ident.Run.Dialogs
 
         void SetHighlightCurves(IEnumerable<int> highlightedCurveTubePositions);
 
-        void SetSelectedCurves(IEnumerable<int> tubeIds);
+        void SetSelectedCurves(IEnumerable<int> tubePositions);
 
         IEnumerable<int> HighlightedTubes { get; set; }
 

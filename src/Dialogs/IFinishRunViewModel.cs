@@ -10,6 +10,6 @@ namespace Ident.Run.Dialogs
     public interface IFinishRunViewModel : IViewModel, IDisposable
     {
         MessageBoxResult ShowDialog();
-        void Initialize(ICyclerEnvironmentController controller, bool canApprovalInProcess);
+        void Initialize(ICyclerEnvironmentController controller, bool isApprovalInProgress);
     }
 }

@@ -254,11 +254,11 @@ namespace Ident.Run.Dialogs
         /// <param name="e">Arguments describing the event</param>
         private void CyclerEnvironmentController_HighlightedTubesChanged(object sender, EventArgs e)
         {
-            var highlightedTubeList = this.cyclerEnvironmentController.HighlightedTubes;
+            var highlightedPositions = this.cyclerEnvironmentController.HighlightedTubes;
 
             // The result follows the order of the tube list, not the order of HighlightedTubes.
             // Positions with no matching row are left out.
-            var highlightedTubes = this.tubeListRows.Where(tubeListRow => highlightedTubeList.Contains(tubeListRow.TubePosition));
+            var highlightedTubes = this.tubeListRows.Where(tubeListRow => highlightedPositions.Contains(tubeListRow.TubePosition));
 
             // ToList fixes the set now, so subscribers get a snapshot, not a query that is re-run
             // later.
